@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace GridSystem
+{
+    /// <summary>
+    /// Component with no members of its own.
+    /// </summary>
+    public class PackGridObject : MonoBehaviour
+    {
+    }
+}

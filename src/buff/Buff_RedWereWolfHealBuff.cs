@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+namespace buff
+{
+    public class Buff_RedWereWolfHealBuff : UnstackableBuff
+    {
+    }
+}

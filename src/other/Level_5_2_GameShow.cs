@@ -1,0 +1,20 @@
+using game;
+using game.Monster;
+using game.vfx;
+using plug;
+using resource;
+using UnityEngine;
+
+namespace other
+{
+    public class Level_5_2_GameShow : Map5_GameShowController
+    {
+        /// <summary>
+        /// Overrides the base per-frame logic so this level runs none of it.
+        /// </summary>
+        protected override void Update()
+        {
+            //do nothing
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using plug;
+using tool;
+using so;
+using game.Bullet;
+using UnityEngine.Events;
+
+namespace soldier
+{
+    /// <summary>
+    /// A healer that reuses the archer's states. Its "attack" heals allies in range.
+    /// </summary>
+    public class Soldier_Map_5_Priest : Soldier_Map_5_Archer
+    {
+        protected override void CheckSoldierState()
+        {
+            if (meleeDamager.isAttackEnemy)
+                MeleeAtk();
+            else
+                InFlagRangeAndNotAtk();
+        }
+
+        protected override void MeleeAtk()
+        {
+            // Only starts the heal animation if some ally in range is injured and the cooldown is
+            // over.
+            if (HadLowHpSoldier() && !meleeDamager.isAtkCd)
+                soldierState = SoldierState.Melee_Atk;
+            else
+                soldierState = SoldierState.Idle;
+        }
+
+        protected override void Attack()
+        {
+            FindLowHpSoldier(meleeDamager.Damageables);
+        }
+
+        /// <summary>
+        /// An empty list does nothing. Otherwise it heals the candidate with the lowest CurHp, by
+        /// the damager's damage value.
+        /// </summary>
+        private void FindLowHpSoldier(System.Collections.Generic.List<Damageable> damageables)
+        {
+            if (damageables.Count < 1)
+                return;
+
+            var target = damageables[0];
+            for (var i = 1; i < damageables.Count; i++)
+                if (!damageables[i].isMaxHp && damageables[i].CurHp < target.CurHp)
+                    target = damageables[i];
+
+            target.GainHealthWithFx(meleeDamager.normalCauseDamager.GetDamage);
+        }
+
+        private bool HadLowHpSoldier()
+        {
+            // No allies in range means nothing to heal.
+            if (meleeDamager.Damageables.Count < 1)
+                return false;
+
+            foreach (var damageable in meleeDamager.Damageables)
+                if (!damageable.isMaxHp)
+                    return true;
+
+            return false;
+        }
+    }
+}

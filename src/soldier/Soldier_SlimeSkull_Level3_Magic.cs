@@ -1,0 +1,18 @@
+using plug;
+using buff;
+using UnityEngine.Events;
+
+
+namespace soldier
+{
+    public class Soldier_SlimeSkull_Level3_Magic : Soldier_SlimeSkull_Master
+    {
+        /// <summary>
+        /// Each target hit by the explosion gets the unstackable magic buff.
+        /// </summary>
+        protected override void OnDeadExpTakeDamage(Damageable damageable)
+        {
+             damageable.go.GetAbComponent<Buffable>().AddUnstackableBuff<Buff_Slime_Dead_Magic>(this).StartBuff();
+        }
+    }
+}
