@@ -1,7 +1,6 @@
 using item;
 using UnityEngine;
 using data;
-using point;
 
 /// <summary>
 /// A trigger segment between one path point and the next, on the Path layer and tag.

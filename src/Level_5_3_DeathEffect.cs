@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using game;
-using PathCreation;
 using DG.Tweening;
 using so;
 using data;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WheatGoddossLogic;
 
 public class PixelLaser : MonoBehaviour
 {

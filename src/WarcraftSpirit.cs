@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using point;
 using item;
 using audio;
 using game.Detail;

@@ -4,7 +4,6 @@ using item;
 using Player;
 using UnityEngine;
 using Enemy;
-using point;
 using tool;
 
 /// <summary>

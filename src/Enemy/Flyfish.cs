@@ -1,8 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.Events;
-using Spine.Unity;
-using Spine;
 using plug;
 
 namespace Enemy

@@ -3,9 +3,7 @@ using UnityEngine;
 using data;
 using UnityEngine.Events;
 using item;
-using system;
 using tower;
-using managers;
 using game.Other;
 
 namespace Enemy

@@ -1,12 +1,7 @@
 using plug;
 using UnityEngine;
-using control;
 using UnityEngine.Events;
 using data;
-using util;
-using plug.fx;
-using status;
-using managers;
 using item;
 
 namespace Enemy

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using data;
 using item;
-using Spine;
 using tower;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using spine_controller;
-using managers;
 using so;
 using game;
 

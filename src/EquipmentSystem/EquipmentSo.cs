@@ -1,5 +1,4 @@
 using GridSystem;
-using ItemSystem;
 using UnityEngine;
 using EquipmentSystem;
 using game;

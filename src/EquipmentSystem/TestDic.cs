@@ -1,7 +1,6 @@
 using System;
 using data;
 using so;
-using ItemSystem;
 using EquipmentSystem;
 using UnityEngine;
 

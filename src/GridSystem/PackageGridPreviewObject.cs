@@ -1,14 +1,10 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using EquipmentSystem;
-using Framework;
-using Framework.UI;
 using GridSystem;
 using item;
 using TMPro;
 using ui;
-using UI;
-using ui.panel;
 using UnityEngine;
 using UnityEngine.UI;
 

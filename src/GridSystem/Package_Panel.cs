@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.InputSystem;
 using EquipmentSystem;
 using item;
-using ItemSystem;
 using so;
 using ui;
 

@@ -1,18 +1,13 @@
 using System;
 using data;
 using DG.Tweening;
-using Game.Other;
 using game;
 using game.manager;
 using other;
 using plug;
 using soldier;
 using so;
-using so.world;
-using system;
-using UI;
 using ui;
-using ui.global;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using Random = UnityEngine.Random;

@@ -1,5 +1,4 @@
 using game;
-using su;
 using UnityEngine;
 
 namespace buff

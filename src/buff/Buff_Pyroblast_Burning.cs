@@ -4,7 +4,6 @@ using plug;
 using UnityEngine;
 using tower;
 using data;
-using Class;
 
 namespace buff
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using data;
 using so;
-using Class;
 using plug;
 using game;
 

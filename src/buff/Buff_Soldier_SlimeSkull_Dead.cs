@@ -2,7 +2,6 @@ using UnityEngine;
 using buff;
 using data;
 using so;
-using Class;
 using plug;
 using game;
 

@@ -1,7 +1,6 @@
 using tower;
 using plug;
 using data;
-using Class;
 using buff;
 using game;
 using so;

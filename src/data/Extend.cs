@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
-using D2dPhysic_AlgorithmCore;
 using other;
 using so;
 using UnityEngine;

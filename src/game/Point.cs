@@ -1,17 +1,12 @@
 using System;
-using Cinemachine;
 using cfg;
 using game.Detail;
-using GamePlay;
 using UnityEngine;
 using UnityEngine.Tilemaps;
 using other;
 using pick;
 using Object = UnityEngine.Object;
-using random;
-using cfg.common;
 using cfg.item;
-using cfg.item2;
 
 namespace game
 {

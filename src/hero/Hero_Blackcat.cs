@@ -1,5 +1,4 @@
 using UnityEngine;
-using Struct;
 using UnityEngine.Events;
 using System.Collections.Generic;
 using game;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Struct;
 using UnityEngine.Events;
 using plug;
 using item;

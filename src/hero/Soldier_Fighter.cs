@@ -4,7 +4,6 @@ using UnityEngine.Events;
 using other;
 using so;
 using Random = System.Random;
-using Unity.Mathematics;
 using data;
 using skill;
 using buff;

@@ -10,7 +10,6 @@ using plug;
 using skill;
 using soldier;
 using so;
-using status;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;

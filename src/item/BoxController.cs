@@ -1,5 +1,4 @@
 using game;
-using game.dataEditor;
 using game.Detail;
 using game.Other;
 using other;
@@ -7,9 +6,7 @@ using pick;
 using Player;
 using plug;
 using so;
-using system;
 using tower;
-using UI;
 using ui;
 using UnityEngine;
 using UnityEngine.InputSystem;

@@ -1,7 +1,6 @@
 using data;
 using game.Other;
 using other;
-using other.pool;
 using plug;
 using so;
 using soldier;

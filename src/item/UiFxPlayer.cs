@@ -1,6 +1,5 @@
 using data;
 using DG.Tweening;
-using Game.Other;
 using game;
 using game.Other;
 using other;

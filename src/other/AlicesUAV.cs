@@ -1,6 +1,5 @@
 using buff;
 using buff.buff;
-using Damage;
 using game;
 using game.manager;
 using hero;

@@ -3,24 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
 using System.Runtime.CompilerServices;
-using Unity.Mathematics;
 using UnityEngine;
-using Unity.Collections;
-using Unity.Collections.LowLevel.Unsafe;
 using UnityEngine.Playables;
 using UnityEngine.EventSystems;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.InputSystem;
-using UnityEngine.Profiling;
-using UnityEngine.SocialPlatforms;
-using UnityEngine.U2D;
 using UnityEngine.SceneManagement;
 using UnityEngine.Audio;
 using UnityEngine.Rendering;
 using TMPro;
-using Cinemachine;
 using DG.Tweening;
 
 

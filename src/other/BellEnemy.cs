@@ -3,7 +3,6 @@ using Enemy;
 using so;
 using UnityEngine.Events;
 using game.manager;
-using location;
 using tool;
 
 namespace other

@@ -6,7 +6,6 @@ using game.Detail;
 using game.Other;
 using UnityEngine;
 using game.manager;
-using goods;
 using other;
 using plug;
 using so;

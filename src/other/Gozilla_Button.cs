@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening.Core.Easing;
 using game;
 using game.Other;
-using mapRuntimeScecne;
 using so;
 using UnityEngine;
 using UnityEngine.InputSystem;

@@ -1,10 +1,8 @@
-using enemyAnimationFSM;
 using UnityEngine;
 using game;
 using game.Detail;
 using game.Other;
 using game.manager;
-using goods;
 using plug;
 
 namespace other

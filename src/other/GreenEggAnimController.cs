@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using enemyAnimationFSM;
 using game;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using game;
-using game.Frame;
 using game.manager;
 using Player;
 using UnityEngine;

@@ -1,16 +1,13 @@
-using DevelopMaster;
 using DG.Tweening;
 using Enemy;
 using game;
 using game.manager;
-using game.SpawnPoint;
 using hero;
 using item;
 using plug;
 using so;
 using timeline;
 using ui;
-using Unity.Collections;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using data;
 using DG.Tweening;
 using Enemy;
-using manager;
 using so;
 using UnityEngine;
 using UnityEngine.Events;

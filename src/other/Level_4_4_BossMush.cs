@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using Enemy;
-using GameProgress;
 using game;
 using game.manager;
-using manager;
-using save;
 using timeline;
 using tool;
 using UnityEngine;

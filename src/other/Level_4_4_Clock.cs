@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Enemy;
-using manager;
 using UnityEngine;
 
 namespace other

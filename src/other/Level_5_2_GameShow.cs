@@ -1,8 +1,5 @@
 using game;
-using game.Monster;
-using game.vfx;
 using plug;
-using resource;
 using UnityEngine;
 
 namespace other

@@ -7,7 +7,6 @@ using item;
 using other;
 using Player;
 using game.manager;
-using singleton;
 using so;
 using soldier;
 using System.Collections.Generic;

@@ -1,7 +1,5 @@
 using Enemy;
-using singleton;
 using DG.Tweening;
-using pickable;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -3,8 +3,6 @@ using Enemy;
 using item;
 using UnityEngine;
 using UnityEngine.Rendering.Universal;
-using vitalsigns;
-using singleton;
 using game;
 using game.Other;
 using game.manager;

@@ -5,7 +5,6 @@ using hero;
 using item;
 using other;
 using Player;
-using singleton;
 using so;
 using tower;
 using timeline;

@@ -1,9 +1,6 @@
 using cfg;
-using cfg.map;
-using MapService;
 using UnityEngine;
 
-using I2.Loc;
 using DG.Tweening;
 using data;
 using so;

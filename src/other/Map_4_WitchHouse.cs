@@ -3,7 +3,6 @@ using game.Detail;
 using game.manager;
 using game.Other;
 using plug;
-using resource;
 using UnityEngine;
 
 namespace other

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using game.manager;
 using item;
-using Notice;
 using so;
 using tool;
 using tower;

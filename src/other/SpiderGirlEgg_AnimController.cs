@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using game;
-using UnityEngine.UIElements;
 using game.Other;
 
 namespace other

@@ -4,7 +4,6 @@ using UnityEngine;
 using static ObjectPool;
 using DG.Tweening;
 using TMPro;
-using Unity.Mathematics;
 using UnityEngine.UI;
 using System.ComponentModel.Design;
 using game;
@@ -308,25 +307,6 @@ namespace ui
         Charging,
         Max,
         Max_Idle
-    }
-
-    public enum CountDownType
-    {
-        Idle,
-        Idle_0,
-        Idle_1,
-        Idle_2,
-        ZeroToOne,
-        OneToTow,
-        TwoToTree,
-        Trigger
-    }
-
-    public enum WaveFlagType
-    {
-        Normal,
-        Boss,
-        First
     }
 
     public enum MapCannonState

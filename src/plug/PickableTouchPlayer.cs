@@ -1,5 +1,4 @@
 using pick;
-using Unity.Mathematics;
 using UnityEngine;
 using Player;
 using game;

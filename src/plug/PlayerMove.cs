@@ -1,4 +1,3 @@
-using SaveData;
 using Player;
 using UnityEngine;
 

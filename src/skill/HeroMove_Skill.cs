@@ -1,6 +1,5 @@
 using game;
 using game.Other;
-using game.Skill;
 using hero;
 using other;
 using timeline;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using data.RecordData;
 using hero;
 using ui;
 using UnityEngine;

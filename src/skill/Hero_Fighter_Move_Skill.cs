@@ -1,5 +1,4 @@
 using UnityEngine;
-using Template;
 using item;
 using other;
 using game;

@@ -1,6 +1,5 @@
 using data;
 using game.manager;
-using Hero.Actions;
 using hero;
 using other;
 using plug;

@@ -2,7 +2,6 @@ using buff;
 using game;
 using hero;
 using plug;
-using Template;
 using UnityEngine;
 using item;   
 

@@ -5,7 +5,6 @@ using item;
 using other;
 using plug;
 using soldier;
-using Template;
 using UnityEngine;
 
 namespace skill

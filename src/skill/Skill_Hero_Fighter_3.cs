@@ -1,7 +1,6 @@
 using game;
 using item;
 using other;
-using Template;
 using UnityEngine;
 
 namespace skill

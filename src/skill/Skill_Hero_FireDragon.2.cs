@@ -1,4 +1,3 @@
-using abconponent;
 using buff;
 using data;
 using Enemy;
@@ -15,7 +14,7 @@ namespace skill
     /// <summary>
     /// Base class tying fire-dragon skills to their hero type.
     /// </summary>
-    public class Skill_Hero_FireDragon<THeroSkillData> : BaseHeroSkill<Hero_FireDragon, THeroSkillData>
+    public partial class Skill_Hero_FireDragon<THeroSkillData> : BaseHeroSkill<Hero_FireDragon, THeroSkillData>
         where THeroSkillData : HeroSkillData
     {
     }

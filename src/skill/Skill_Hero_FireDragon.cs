@@ -2,7 +2,6 @@ using hero;
 using item;
 using other;
 using so;
-using Template;
 using UnityEngine;
 
 namespace skill
@@ -10,7 +9,7 @@ namespace skill
     /// <summary>
     /// Shared FireDragon base: every skill also requires that the hero can move.
     /// </summary>
-    public class Skill_Hero_FireDragon<THeroSkillData> : BaseHeroSkill<Hero_FireDragon, THeroSkillData> where THeroSkillData : HeroSkillData
+    public partial class Skill_Hero_FireDragon<THeroSkillData> : BaseHeroSkill<Hero_FireDragon, THeroSkillData> where THeroSkillData : HeroSkillData
     {
         protected override bool SkillCanUse => base.SkillCanUse && hero.heroCanMove;
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Template;
 using so;
 using other;
 using game;

@@ -1,4 +1,3 @@
-using abconponent;
 using buff;
 using data;
 using Enemy;
@@ -9,7 +8,6 @@ using plug;
 using so;
 using UnityEngine;
 using UnityEngine.Events;
-using Utility;
 
 namespace skill
 {

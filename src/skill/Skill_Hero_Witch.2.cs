@@ -6,7 +6,7 @@ namespace skill
     /// <summary>
     /// Base class tying Witch skills to their hero type.
     /// </summary>
-    public class Skill_Hero_Witch<THeroSkillData> : BaseHeroSkill<Hero_Witch,THeroSkillData>
+    public partial class Skill_Hero_Witch<THeroSkillData> : BaseHeroSkill<Hero_Witch,THeroSkillData>
         where THeroSkillData:HeroSkillData
     {
         

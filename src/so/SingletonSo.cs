@@ -1,6 +1,5 @@
 using UnityEngine;
 using data;
-using UnityEngine.Video;
 
 namespace so
 {

@@ -4,7 +4,6 @@ using tool;
 using so;
 using data;
 using Enemy;
-using others;
 using tower;
 using UnityEngine;
 using UnityEngine.Events;

@@ -4,7 +4,6 @@ using game.Detail;
 using item;
 using other;
 using plug;
-using pool;
 using so;
 using soldier;
 using timeline;

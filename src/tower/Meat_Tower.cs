@@ -1,6 +1,5 @@
 using game;
 using game.Bullet;
-using game.Effect;
 using other;
 using plug;
 using so;

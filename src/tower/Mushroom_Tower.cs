@@ -3,7 +3,6 @@ using game;
 using game.Bullet;
 using other;
 using plug;
-using pool;
 using so;
 using soldier;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using item.tower;
 using plug;
 using UnityEngine;
 

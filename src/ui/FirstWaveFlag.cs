@@ -1,5 +1,4 @@
 using DG.Tweening;
-using FirstGearGames.SmoothCameraShaker;
 using game.Detail;
 using game.manager;
 using game.Other;

@@ -10,7 +10,7 @@ using timeline;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using game.manager.Game_UiManager;
+using static game.manager.Game_UiManager;
 
 namespace ui
 {

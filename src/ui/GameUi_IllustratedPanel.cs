@@ -7,8 +7,6 @@ using so;
 using System.Collections.Generic;
 using TMPro;
 using Translator;
-using UI;
-using UI.ToolTips;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

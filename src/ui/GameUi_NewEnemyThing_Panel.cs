@@ -6,7 +6,6 @@ using UnityEngine.Serialization;
 using Translator;
 using data;
 using other;
-using unity.audio;
 using DG.Tweening;
 using game;
 

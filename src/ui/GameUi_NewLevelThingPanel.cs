@@ -6,7 +6,6 @@ using other;
 using so;
 using UnityEngine.Serialization;
 using Translator;
-using unity.audio;
 
 
 namespace ui

@@ -2,7 +2,6 @@ using System;
 using data;
 using Enemy;
 using item;
-using terrian_map;
 using UnityEngine;
 using so;
 

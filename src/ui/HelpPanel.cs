@@ -5,7 +5,6 @@ using so;
 using data;
 using UnityEngine.UI;
 using other;
-using unity.audio;
 
 namespace ui
 {

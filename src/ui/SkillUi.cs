@@ -1,13 +1,10 @@
 using data;
 using Translator;
 using DG.Tweening;
-using game.melee;
-using game.uiInteraction;
 using hero;
 using plug;
 using skill;
 using so;
-using UI.ToolTips;
 using UnityEngine;
 using UnityEngine.UI;
 using tool;

@@ -1,6 +1,5 @@
 using cfg;
 using plug;
-using UI_Img;
 using UnityEngine;
 
 namespace ui

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using FirstGearGames.SmoothCameraShaker;
 using game;
 using game.Detail;
 using game.manager;

@@ -1,5 +1,4 @@
 using game.Other;
-using log;
 using other;
 using UnityEngine;
 

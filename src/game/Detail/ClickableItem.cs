@@ -1,7 +1,5 @@
-using Architecture;
 using data;
 using other;
-using Plug;
 using so;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,5 +1,4 @@
 using System;
-using Architecture;
 using ui;
 using other;
 using hero;

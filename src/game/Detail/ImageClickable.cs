@@ -1,4 +1,3 @@
-using Architecture;
 using ui;
 using other;
 using plug;

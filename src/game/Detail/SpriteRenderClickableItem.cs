@@ -1,7 +1,5 @@
-using Architecture;
 using data;
 using game.Other;
-using Plug;
 using other;
 using plug;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using game.Other;
-using Plug;
 using plug;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using game.Detail;
 using game.Other;
-using Plug;
 using plug;
 using UnityEngine;
 

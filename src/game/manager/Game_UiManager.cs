@@ -8,8 +8,6 @@ using TMPro;
 using ui;
 using UnityEngine.UI;
 using UnityEngine.Rendering;
-using UnityEngine.Engine_class.Pool;
-using Architecture;
 using game.Other;
 using DG.Tweening.Core.Easing;
 using other;
@@ -18,14 +16,9 @@ using so;
 using tower;
 using UnityEngine.EventSystems;
 using GridSystem;
-using customInterface;
 using data;
 using DG.Tweening.Core;
-using actor;
-using game.Architecture;
 using UnityEngine.Events;
-using valvotra;
-using Plug;
 
 namespace game.manager
 {

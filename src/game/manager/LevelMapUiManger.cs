@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using ui;
 using DG.Tweening;
 using other;
-using Plug;
 using tower;
 using Translator;
 using GridSystem;
@@ -14,7 +13,6 @@ using TowerData = so.TowerData;
 using audio;
 using Random = System.Random;
 using so;
-using Game.practice;
 using game.Other;
 using UnityEngine.Events;
 

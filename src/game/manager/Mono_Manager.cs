@@ -1,14 +1,11 @@
 using UnityEngine;
-using map;
 using game;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using data;
-using core;
 using ui;
 using so;
 using tower;
-using day;
 using soldier;
 using audio;
 using Player;

@@ -1,4 +1,3 @@
-using map;
 using other;
 using System;
 using System.Collections;

@@ -5,7 +5,6 @@ using ui;
 using so;
 using other;
 using UnityEngine;
-using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 
 namespace game.manager

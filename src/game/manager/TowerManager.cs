@@ -4,13 +4,11 @@ using ui;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.AI;
 
 using so;
 
 using Object = UnityEngine.Object;
 using tower;
-using core;
 using game.manager;
 
 namespace game.manager
