@@ -5,6 +5,7 @@ using game.manager;
 using timeline;
 using UnityEngine;
 using UnityEngine.Events;
+using other;
 
 /// <summary>
 /// Applies a challenge's tower form locks to the saved tower data on load and restores the previous

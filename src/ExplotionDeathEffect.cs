@@ -6,6 +6,7 @@ using item;
 using so;
 using UnityEngine;
 using UnityEngine.Events;
+using other;
 
 /// <summary>
 /// Pooled boss death sequence that copies the dying character's sprites, shakes the copy for 3

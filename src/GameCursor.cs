@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.InputSystem;
 using game;
 using game.Other;
+using other;
 
 /// <summary>
 /// Scene singleton for the custom cursor, which hides the system cursor and drives the click

@@ -14,6 +14,7 @@ using Player;
 using so;
 using soldier;
 using timeline;
+using other;
 
 /// <summary>
 /// Base level controller that starts play after the mask hides, checks for the end once the last

@@ -6,6 +6,7 @@ using soldier;
 using timeline;
 using UnityEngine;
 using UnityEngine.Events;
+using other;
 
 public class Level_1_4_Challenge_GameShow : Level_1_4_GameShow
 {

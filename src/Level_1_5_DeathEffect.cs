@@ -8,6 +8,7 @@ using data;
 using item;
 using ui;
 using timeline;
+using other;
 
 /// <summary>
 /// Pooled boss death sequence: explosions, camera focus, white fade, lines, a growing circle, then

@@ -8,6 +8,7 @@ using data;
 using ui;
 using item;
 using timeline;
+using other;
 
 /// <summary>
 /// Pooled player death sequence, like the level 1-5 one but centered on the given character.

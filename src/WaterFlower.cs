@@ -5,6 +5,7 @@ using Player;
 using UnityEngine;
 using Enemy;
 using tool;
+using other;
 
 /// <summary>
 /// A flower the player pulls; while active it plays a sound, then after RecoverTime goes through

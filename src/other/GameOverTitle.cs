@@ -1,6 +1,7 @@
 using DG.Tweening;
 using game.Other;
 using UnityEngine;
+using game;
 
 namespace other
 {

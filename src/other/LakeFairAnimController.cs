@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using game;
-using game.SM;
 using UnityEngine;
 
 namespace other

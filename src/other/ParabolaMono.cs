@@ -20,7 +20,7 @@ namespace other {
             this.mono = mono;
             this.transform = mono.transform;
             transform.position = shootPoint;
-            Mono_Extend.WaitExecute(mono, () => isDownReached, () => { transform.position = Update(); });
+            Mono_Extend.WaitExecute(mono, () => isDownReached, null, () => { transform.position = Update(); });
         }
     }
 }

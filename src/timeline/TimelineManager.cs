@@ -142,7 +142,7 @@ namespace timeline
         {
             CurWave = waveIndex;
 
-            other.Mono_Singleton<other.GameShowController>.Instance.LastWaveSpawn = false;
+            other.Mono_Singleton<GameShowController>.Instance.LastWaveSpawn = false;
             completed                       = false;
 
             // Wave 0 shows no path flag here; later waves do.
@@ -167,7 +167,7 @@ namespace timeline
         public void LastMarkPassed()
         {
             completed = true;
-            other.Mono_Singleton<other.GameShowController>.Instance.LastWaveSpawn = true;
+            other.Mono_Singleton<GameShowController>.Instance.LastWaveSpawn = true;
         }
 
         /// <summary>
