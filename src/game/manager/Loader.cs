@@ -25,6 +25,34 @@ namespace game.manager
             return JsonUtility.FromJson<T>(textAsset.text);
         }
 
+        private static cfg.Tables tables;
+
+        /// <summary>
+        /// The Luban config tables, built on first use from Json/LubanGenerate and then kept. A
+        /// row with a missing or mistyped field throws SerializationException and nothing is kept.
+        /// </summary>
+        public static cfg.Tables Tables
+        {
+            get
+            {
+                if (tables == null)
+                {
+                    tables = new cfg.Tables(ResourceLoadLubanJson);
+                }
+                return tables;
+            }
+        }
+
+        /// <summary>
+        /// The parsed text asset Json/LubanGenerate/ plus the table's lower-case file name
+        /// (Json/LubanGenerate/enemy_parameter_json for enemy_parameter_json).
+        /// </summary>
+        public static SimpleJSON.JSONNode ResourceLoadLubanJson(string fileName)
+        {
+            TextAsset textAsset = Resources.Load<TextAsset>("Json/LubanGenerate/" + fileName);
+            return SimpleJSON.JSON.Parse(textAsset.text);
+        }
+
         /// <summary>
         /// A new instance of the prefab at the path, as the GameObject or as its T component;
         /// null when the path holds no prefab.

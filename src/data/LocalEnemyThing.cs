@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using game;
+
+namespace data
+{
+    /// <summary>
+    /// The enemies the slot has met, by name, which the illustrated book opens. A new slot has met
+    /// none.
+    /// </summary>
+    [Serializable]
+    public class LocalEnemyThing
+    {
+        public List<string> meetEnemyList = new List<string>();
+
+        public static bool EnemyBookMeet(string enemyName)
+        {
+            return DataManager.Instance.LocalEnemyThingHandler.Data.meetEnemyList.Contains(enemyName);
+        }
+    }
+}
