@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using game;
 using UnityEngine;
+using other;
 
 /// <summary>
 /// Maps each cursor state to its animator hash; a state missing from the map throws in

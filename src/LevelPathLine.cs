@@ -1,6 +1,7 @@
 using item;
 using UnityEngine;
 using data;
+using other;
 
 /// <summary>
 /// A trigger segment between one path point and the next, on the Path layer and tag.

@@ -5,6 +5,7 @@ using game.manager;
 using soldier;
 using timeline;
 using UnityEngine;
+using other;
 
 /// <summary>
 /// Scene references for level 1-4, which the challenge subclass uses at start.

@@ -1,6 +1,7 @@
 using game;
 using System.Collections.Generic;
 using UnityEngine;
+using other;
 
 /// <summary>
 /// Maps WaterFlowerState values to animator hashes and replays the chosen state from its start.

@@ -1,6 +1,7 @@
 using game.manager;
 using Player;
 using UnityEngine;
+using other;
 
 /// <summary>
 /// One-time throw interaction that moves the player, shows the hidden character, and pays coins.

@@ -41,7 +41,7 @@ namespace Enemy
         [SerializeField]
         FxAudioSourceClip enterFx;
         [SerializeField]
-        other.LoopAudioClipFx transformFx;
+        LoopAudioClipFx transformFx;
         [SerializeField]
         FxAudioSourceClip shadowFx;
 

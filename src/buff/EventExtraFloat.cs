@@ -46,6 +46,16 @@ namespace buff
         {
         }
 
+        /// <summary>
+        /// Clears both extras without raising valueChange, so a listener may call it from its own
+        /// change handler.
+        /// </summary>
+        public void ResetValue()
+        {
+            _extraValue = 0;
+            _extraRate = 0;
+        }
+
         public override void Reset()
         {
             // Fields are cleared directly, so no change event fires before the listeners are

@@ -23,6 +23,16 @@ namespace data
         /// The developer hotkeys of Mono_Manager; off by default.
         /// </summary>
         public bool EnableEditor;
+        /// <summary>
+        /// Music and sound-effect volume from 0 to 1, set in the option panel; full by default.
+        /// </summary>
+        public float musicVolume = 1;
+        public float fxVolume = 1;
+        /// <summary>
+        /// The name of the Language chosen in the option panel; empty until one is chosen, and
+        /// then the translation asset's own current language stays.
+        /// </summary>
+        public string language;
 
         public static KeepDataHandler<LocalSettingThing> GetDataHandler()
         {

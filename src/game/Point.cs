@@ -51,7 +51,7 @@ namespace game
 	  public bool IsCanPick()
 	  {
 		 // No pickable, or an unpickable one, returns false without asking the pickable.
-		 if (peekPickable == null || peekPickable.pickableType == PickableType.UnPickable) return false;
+		 if (peekPickable == null || peekPickable.pickableType == pick.PickableType.UnPickable) return false;
 		 return peekPickable.IsCanPickUp();
 	  }
 

@@ -68,7 +68,7 @@ namespace home
                 }
                 else
                 {
-                    if (pickableType == PickableType.None || pickableType == PickableType.WateringCan || pickableType == PickableType.Harvester)
+                    if (pickableType == PickableType.Null || pickableType == PickableType.WateringCan || pickableType == PickableType.Harvester)
                     {
                         return;
                     }

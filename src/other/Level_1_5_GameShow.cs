@@ -14,7 +14,6 @@ using game.manager;
 using so;
 using game.Other;
 using UnityEngine;
-using Camera = tool.Camera;
 using Random = UnityEngine.Random;
 
 namespace other

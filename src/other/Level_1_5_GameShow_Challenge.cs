@@ -9,6 +9,7 @@ using tool;
 using game.manager;
 using so;
 using buff;
+using item;
 
 namespace other
 {

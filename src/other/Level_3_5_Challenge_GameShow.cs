@@ -9,6 +9,7 @@ using so;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using ui;
+using timeline;
 using Loop = so.Loop;
 
 namespace other

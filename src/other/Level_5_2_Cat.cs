@@ -65,7 +65,7 @@ namespace other
             this.FrameEndExecute(() =>
             {
                 singleDamagerGo.SetDamager(skillDamagerParameter);
-                singleDamagerGo.SetActive(false);
+                singleDamagerGo.gameObject.SetActive(false);
             });
         }
 

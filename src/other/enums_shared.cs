@@ -233,7 +233,8 @@ namespace timeline
     {
         Prepare,
         Spawn,
-        Wait
+        Wait,
+        Tutorial
     }
 }
 

@@ -5,6 +5,7 @@ using item;
 using other;
 using so;
 using UnityEngine;
+using plug;
 
 namespace skill
 {

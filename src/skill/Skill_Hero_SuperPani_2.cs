@@ -8,6 +8,8 @@ using plug;
 using so;
 using UnityEngine;
 using UnityEngine.Events;
+using item;
+using soldier;
 
 namespace skill
 {

@@ -6,6 +6,8 @@ using other;
 using so;
 using UnityEngine;
 using UnityEngine.Events;
+using hero;
+using game;
 
 namespace skill
 {

@@ -6,6 +6,7 @@ using plug;
 using so;
 using UnityEngine;
 using UnityEngine.Events;
+using item;
 
 namespace skill
 {

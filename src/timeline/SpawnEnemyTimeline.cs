@@ -14,6 +14,7 @@ namespace timeline
 
         public override void OnBehaviourPlay(Playable playable, FrameData info)
         {
+            SpawnEnemy(childWaveData.repeatTimes + 1);
         }
 
         /// <summary>
@@ -22,8 +23,7 @@ namespace timeline
         /// <param name="times"></param>
         private void SpawnEnemy(int times)
         {
-            // Spawns through the shared EnemyGenerator using this clip's childWaveData. No code
-            // shown here calls it.
+            // Spawns through the shared EnemyGenerator using this clip's childWaveData.
             other.Class_Singleton<EnemyGenerator>.Instance.SpawnEnemyByPath(times, childWaveData);
         }
     }

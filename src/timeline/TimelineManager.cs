@@ -263,7 +263,7 @@ namespace timeline
         /// </summary>
         private void WaveSpawn(double waveEnterTime, double waveStartTime)
         {
-            if(game.manager.GameManager.GameState == game.manager.GameState.Fail)
+            if(game.manager.GameManager.GameState == game.manager.GameState.Over)
             {
                 return;
             }

@@ -56,7 +56,7 @@ namespace tower
             // FinalSpawnCd, which subclasses may override.
             get
             {
-                return Mono_Singleton<TimelineManager>.Instance.levelState == LevelManager.LevelState.Tutorial
+                return Mono_Singleton<TimelineManager>.Instance.levelState == LevelState.Tutorial
                     ? minSpawnCd
                     : FinalSpawnCd;
             }

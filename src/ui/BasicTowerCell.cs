@@ -2,6 +2,7 @@ using data;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using so;
 
 namespace ui
 {

@@ -25,7 +25,7 @@ namespace ui
         {
             loopBg = trans.Find("LoopBg").GetComponent<RectTransform>();
             trans.Find("Back").GetComponent<ClickUpDownButton>().clickAction = Hide;
-            if (SceManager.CurSceneType != SceneType.StartScene)
+            if (SceManager.CurSceneType != SceneType.GameStart)
             {
                 loopBg.gameObject.SetActive(true);
             }
@@ -34,7 +34,7 @@ namespace ui
         }
         protected override void OnShowAction()
         {
-            if (SceManager.CurSceneType != SceneType.StartScene)
+            if (SceManager.CurSceneType != SceneType.GameStart)
             {
                 BgLoop();
                 return;
@@ -53,7 +53,7 @@ namespace ui
                 return;
             }
 
-            if(group==null||SceManager.CurSceneType != SceneType.StartScene)
+            if(group==null||SceManager.CurSceneType != SceneType.GameStart)
             {
                 CurLayerType = LayerType.Hide;
                 LayerPanel.Instance.HidePanel(this);
@@ -65,7 +65,7 @@ namespace ui
         }
         protected override void OnHideAction()
         {
-            if(SceManager.CurSceneType == SceneType.StartScene)
+            if(SceManager.CurSceneType == SceneType.GameStart)
                 MainPanel.Instance.FadePanel(false);
         }
         /// <summary>

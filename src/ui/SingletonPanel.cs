@@ -32,7 +32,7 @@ namespace ui
             GameObject panelObj = GameObject.Instantiate(obj);
             panelObj.name = typeof(T).Name;
             // T needs a constructor that takes a Transform. Each call replaces Instance.
-            Instance = (T)System.Activator.CreateInstance(typeof(T), panelObj.transform);
+            Instance = (T)System.Activator.CreateInstance(typeof(T), new object[] { panelObj.transform });
             return Instance;
         }
 

@@ -53,7 +53,8 @@ namespace UnityEngine
             return found;
         }
 
-        public static Object Read(string file, string path, Type requested)
+        /// <summary>register is told of the asset before its fields are filled, so assets that point at each other load once.</summary>
+        public static Object Read(string file, string path, Type requested, Action<Object> register)
         {
             string text = File.ReadAllText(file);
             string fileName = Path.GetFileNameWithoutExtension(file);
@@ -70,7 +71,7 @@ namespace UnityEngine
                 return null;
             }
             if (!(token is JObject json)) return new TextAsset(text) { name = fileName };
-            if (json["components"] != null || json["children"] != null) return BuildPrefab(json, fileName, path);
+            if (json["components"] != null || json["children"] != null) return BuildPrefab(json, fileName, path, register);
             Type type = requested;
             if (json["type"] != null)
             {
@@ -84,6 +85,7 @@ namespace UnityEngine
             if (!typeof(Object).IsAssignableFrom(type) || type.IsAbstract) return new TextAsset(text) { name = fileName };
             var asset = (Object)SerializedFields.NewInstance(type);
             asset.name = fileName;
+            register(asset);
             Fill(asset, json, new Context(null, path));
             if (asset is ScriptableObject so) ScriptableObject.Wake(so);
             return asset;
@@ -91,10 +93,11 @@ namespace UnityEngine
 
         // Prefabs -----------------------------------------------------------------------------
 
-        static GameObject BuildPrefab(JObject json, string fileName, string path)
+        static GameObject BuildPrefab(JObject json, string fileName, string path, Action<Object> register)
         {
             var pending = new List<KeyValuePair<Component, JObject>>();
             GameObject root = BuildNode(json, fileName, pending, path);
+            register(root);
             var ctx = new Context(root, path);
             foreach (var pair in pending) Fill(pair.Key, pair.Value, ctx);
             return root;

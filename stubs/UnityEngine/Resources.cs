@@ -52,7 +52,7 @@ namespace UnityEngine
             if (!loaded.TryGetValue(key, out Object asset) || !asset)
             {
                 asset = null;
-                if (Index.TryGetValue(key, out string file)) asset = AssetReader.Read(file, path, systemTypeInstance);
+                if (Index.TryGetValue(key, out string file)) asset = AssetReader.Read(file, path, systemTypeInstance, a => loaded[key] = a);
                 else if (AssetReader.IsArt(systemTypeInstance)) asset = AssetReader.Placeholder(systemTypeInstance, path);
                 if (asset == null) return null;
                 loaded[key] = asset;

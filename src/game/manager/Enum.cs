@@ -10,7 +10,8 @@ namespace game.manager
         Develop,
         Tutorial,
         LevelMap,
-        Test
+        Test,
+        None
     }
 
     /// <summary>

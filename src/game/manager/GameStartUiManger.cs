@@ -64,7 +64,7 @@ namespace game.manager
             {
                 // 最後要Save 不然下次進來還是會說版本不同
                 data.LocalSettingThing.GetDataHandler().Data.version = Application.version;
-                data.LocalUserSaveThing.Save();
+                data.LocalSettingThing.GetDataHandler().SaveData();
             }
         }
     }

@@ -113,6 +113,10 @@ namespace UnityEngine
 
     public class TrailRenderer : Renderer
     {
+        /// <summary>No trail is drawn, so there are no points to remove.</summary>
+        public void Clear()
+        {
+        }
     }
 
     public class MeshFilter : Component

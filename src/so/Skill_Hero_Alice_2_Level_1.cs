@@ -1,0 +1,13 @@
+using System;
+
+namespace so
+{
+    /// <summary>
+    /// Takes Time seconds off the cooldown.
+    /// </summary>
+    [Serializable]
+    public class Skill_Hero_Alice_2_Level_1 : TimeSkill
+    {
+        public override string Description => $"{strings[0]}{Time}{strings[1]}";
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace so
+{
+    /// <summary>
+    /// The mark also lowers magic defence by MagicDefDownRate.
+    /// </summary>
+    [Serializable]
+    public class Skill_Hero_Alice_2_Level_6 : SkillDetail
+    {
+        public int MagicDefDownRate;
+
+        public override string Description => $"{strings[0]}{MagicDefDownRate}{strings[1]}";
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace so
+{
+    /// <summary>
+    /// No value of its own.
+    /// </summary>
+    [Serializable]
+    public class Skill_Hero_Alice_3_Level_2 : SkillDetail
+    {
+    }
+}
