@@ -361,6 +361,22 @@ namespace Enemy
         }
 
         /// <summary>
+        /// The path point the enemy will stand on after walking distance further.
+        /// </summary>
+        public Vector3 FindPathHitPos(float distance)
+        {
+            return GetExpectPos(distance, FindPathHitPos());
+        }
+
+        /// <summary>
+        /// Where the enemy's feet will be after walking distance further along its path.
+        /// </summary>
+        public Vector3 GetFeetExpectPos(float distance)
+        {
+            return FeetPos + (FindPathHitPos(distance) - FindPathHitPos());
+        }
+
+        /// <summary>
         /// The point distance along this enemy's path from start (backward for a negative
         /// distance), starting on the segment it walks.
         /// </summary>

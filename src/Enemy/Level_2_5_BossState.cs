@@ -26,6 +26,8 @@ namespace Enemy
         Final_4,
         Final_5,
         Final_6,
-        Final_7
+        Final_7,
+        Boss_Hit_1,
+        Hero_Attack_1
     }
 }

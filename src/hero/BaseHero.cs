@@ -114,6 +114,7 @@ namespace hero
         protected override void ComponentInit()
         {
             Hero = this;
+            GetComponent<BaseHero_Audio>().Init();
             tempParameter = data.Parameter.CreateParameter();
             base.ComponentInit();
             HeroMoveable = new HeroMoveable(this);
@@ -221,6 +222,14 @@ namespace hero
         /// Moves the hero to place: a placed hero teleports out and in, one not yet placed is born
         /// there.
         /// </summary>
+        /// <summary>
+        /// A teleport to a free point rather than a tower place; only heroes that fight as a
+        /// soldier take it.
+        /// </summary>
+        public virtual void HeroTeleport(Vector3 pos)
+        {
+        }
+
         public virtual void HeroTeleport(TowerPickableKeeper place)
         {
             towerPickableKeeper = place;

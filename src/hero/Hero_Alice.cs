@@ -104,7 +104,7 @@ namespace hero
 
         public void BackToNormal()
         {
-            CurState = aliceAnimController.beforeIsRed ? AliceState.RedNormal : AliceState.BlueNormal;
+            CurState = aliceAnimController.beforeIsRed ? AliceState.AnnihilateToGuard : AliceState.AnnihilateToAlert;
         }
 
 

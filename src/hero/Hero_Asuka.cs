@@ -70,6 +70,8 @@ namespace hero
         }
         #region 等級更新
 
+        public void SetHeroState(HeroState state) => heroState = state;
+
         public void Skill_1_LevelUp() => skill_1_Gun.LevelUp();
 
         public void Skill_2_LevelUp() => skill_2_Missile.LevelUp();

@@ -60,6 +60,33 @@ namespace item
             SoldierSummon(datas);
         }
 
+        /// <summary>
+        /// A flag with one soldier of each summoned character at once.
+        /// </summary>
+        public Flag(Vector3 pos, data.SummonData data, float distance) : this(pos, distance)
+        {
+            AddCharacters(data.charaters);
+        }
+
+        /// <summary>
+        /// A flag with one soldier of each character data at once.
+        /// </summary>
+        public Flag(Vector3 pos, List<BaseCharacterData> datas) : this(pos)
+        {
+            AddCharacters(datas);
+        }
+
+        private void AddCharacters(List<BaseCharacterData> datas)
+        {
+            foreach (var data in datas)
+            {
+                if (data is SoldierData soldierData)
+                {
+                    AddSoldier(soldierData);
+                }
+            }
+        }
+
         public void SetDistance(float distance)
         {
             this.distance = distance;

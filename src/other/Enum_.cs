@@ -137,7 +137,8 @@ namespace other
     /// </summary>
     public enum CursorState
     {
-        Normal_Idle, Normal_Click, Gather_Idle, Gather_X_Idle, Gather_X_Click, Teleport_Idle
+        Normal_Idle, Normal_Click, Gather_Idle, Gather_X_Idle, Gather_X_Click, Teleport_Idle,
+        Teleport_Green, Teleport_Red, Block
     }
 
     public enum DanceAreaState
@@ -150,7 +151,7 @@ namespace other
 
     public enum DefensePointState
     { 
-        Idle, Alarm, SkillReady, Attack
+        Idle, Active, Ready, Attack
     }
 
 
@@ -369,6 +370,8 @@ namespace other
         WizardTransform,
         BladeTransform,
         Idle_3,
+        Level4_5_Boss_Land,
+        Level4_5_Boss_Death,
     }
 
     public enum Level_5_3_Boss_Portal_State
@@ -479,6 +482,7 @@ namespace other
         Skill_3_Loop,
         Skill_3_Trigger,
         Dead,
+        Dying,
 
     }
 
@@ -493,6 +497,7 @@ namespace other
         Skill_3_Loop,
         Skill_3_Trigger,
         Dead,
+        Dying,
     }
 
     public enum MapleMushroomState

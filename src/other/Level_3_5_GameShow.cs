@@ -129,7 +129,7 @@ namespace other
 
             HeroSkill_InputAction.Instance.Enable();
             GameUi_HeroSkill_Panel.Instance.PanelShow();
-            GameUi_HeroSkill_Panel.Instance.MoveSkillIconShow();
+            GameUi_HeroSkill_Panel.Instance.MoveSkillIconShow(true);
 
             TimelineManager.Instance.PathFlagShow();
 

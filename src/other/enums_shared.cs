@@ -61,7 +61,8 @@ namespace other
         BackToShell,
         InShell,
         Recover,
-        Walk
+        Walk,
+        Rest
     }
 
     public enum WaterTankState
@@ -69,6 +70,7 @@ namespace other
         Idle,
         Click,
         Trigger,
+        Dead,
     }
 }
 
@@ -400,6 +402,7 @@ namespace skill
         Checking,
         Ready,
         Cooling,
+        NoData,
     }
 
     public interface ISkillable

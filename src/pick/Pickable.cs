@@ -89,6 +89,17 @@ namespace pick
             }
 
             iPickable?.PickUp();
+            OnPickUp();
+        }
+
+        /// <summary>After the pickable left its keeper for the player's hands.</summary>
+        protected virtual void OnPickUp()
+        {
+        }
+
+        /// <summary>After the pickable was put on keeper.</summary>
+        protected virtual void OnPutDown(PickableKeeper keeper)
+        {
         }
 
         /// <summary>
@@ -108,6 +119,7 @@ namespace pick
             go.transform.position = keeper.PutPosition;
             keeper.KeepPickable(this);
             iPickable?.PutDown();
+            OnPutDown(keeper);
         }
     }
 }

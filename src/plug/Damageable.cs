@@ -101,7 +101,7 @@ namespace plug
 
         #region 状态
 
-        public void Enable(bool enable)
+        public void Enable(bool enable = true)
         {
             EnableDamageable = enable;
         }

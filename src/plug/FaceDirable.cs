@@ -38,6 +38,21 @@ namespace plug
             }
         }
 
+        /// <summary>
+        /// For an object with no FaceDirable: flips the transform's own x scale toward target.
+        /// </summary>
+        public static void FaceToTarget(Transform transform, Vector3 target)
+        {
+            float dx = target.x - transform.position.x;
+            if (dx == 0)
+            {
+                return;
+            }
+            Vector3 scale = transform.localScale;
+            float x = Mathf.Abs(scale.x);
+            transform.localScale = new Vector3(dx > 0 ? x : -x, scale.y, scale.z);
+        }
+
         public void FaceToTarget(bool faceToRight)
         {
             isFaceToRight = faceToRight;

@@ -29,7 +29,12 @@ namespace plug
 
         public virtual bool CanMove => !LockMove;
 
-        public virtual float Speed => isSpeedZero ? 0 : moveSpeed.FinalValue;
+        /// <summary>
+        /// The slowest a slowed unit may walk while it is not held; 0 lets slows stop it.
+        /// </summary>
+        public float minSpeed = 0.1f;
+
+        public virtual float Speed => isSpeedZero ? 0 : Mathf.Max(minSpeed, moveSpeed.FinalValue);
 
         public Moveable(MoveableParameter move, ASGo go) : base(go)
         {

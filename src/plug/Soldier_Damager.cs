@@ -11,7 +11,7 @@ namespace plug
     /// taunts it, so that enemy stops to fight it. Floating and unstoppable enemies are not taken
     /// that way; EnemyTaunt holds any enemy it is given. Shooting soldiers hold none.
     /// </summary>
-    public class Soldier_Damager : Damager
+    public class Soldier_Damager : ColliderAttackEnemyDamager
     {
         public BaseSoldier baseSoldier { get; }
 

@@ -103,7 +103,7 @@ namespace skill
         }
         private bool CanUse()
         {
-            return Point.IsRoad(Point(targetPos));
+            return Point.IsRoad(VectorThing.Point(targetPos));
         }
     }
 }

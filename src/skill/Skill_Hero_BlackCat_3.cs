@@ -82,7 +82,7 @@ namespace skill
         }
         private bool CanUse()
         {
-            return Point.IsRoad(Point(targetPos));
+            return Point.IsRoad(VectorThing.Point(targetPos));
         }
     }
 }

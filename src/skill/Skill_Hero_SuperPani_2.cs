@@ -34,7 +34,7 @@ namespace skill
         /// Needs a living soldier in the normal state and at least one enemy in find range.
         /// </summary>
         protected override bool SkillCanUse => base.SkillCanUse && tHero.HadSoldier && 
-                                               tHero.soldier.soldierState is SoldierState.Normal &&
+                                               tHero.soldier.soldierState is SoldierState.Idle &&
                                                HadEnemy();
 
         protected override void LoadThing()

@@ -12,8 +12,12 @@ namespace ui
     {
         private readonly List<GameObject> objects = new List<GameObject>();
 
+        /// <summary>The stat panel that holds the pip row, shown or hidden as a whole.</summary>
+        public GameObject parent;
+
         public Ability(Transform trans)
         {
+            parent = trans.parent.gameObject;
             for (int i = 0; i < trans.childCount; i++)
             {
                 if (trans.GetChild(i).GetComponent<Image>())

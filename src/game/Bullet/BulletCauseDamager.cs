@@ -50,7 +50,10 @@ namespace game.Bullet
         /// </summary>
         public void AoeBulletHit(Vector3 pos)
         {
-            List<Damageable> targets = causeDamager.FindAttackTargets(pos);
+            // A splash reaches hitRange around the landing point; a cause with none uses its
+            // attack range.
+            float range = causeDamager.Parameter.hitRange > 0 ? causeDamager.Parameter.hitRange : causeDamager.FinalAtkRange;
+            List<Damageable> targets = causeDamager.FindAttackTargets(pos, range);
             int max = causeDamager.Parameter.MaxTargetNum;
             for (int i = 0; i < targets.Count && (max <= 0 || i < max); i++)
             {

@@ -30,6 +30,6 @@ namespace game.manager
         /// <summary>
         /// Right is 2, Down 4 and Left 6, so the four plain directions sit at even values.
         /// </summary>
-        Up, RUp, Right, RDown, Down, LDown, Left, LUp
+        Up, RUp, Right, RDown, Down, LDown, Left, LUp, Center
     }
 }
