@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using game.manager;
 using UnityEngine;
 
 namespace Host
@@ -21,6 +22,9 @@ namespace Host
         public static void Start()
         {
             Engine.Reset();
+            Scenes.Register();
+            Scenes.BuildKept();
+            SceManager.LoadScene(SceneType.GameStart);
         }
 
         /// <summary>Runs the typed commands of DESIGN.md: wait, press, release, mouse, click, show, quit.</summary>

@@ -55,7 +55,7 @@ namespace UnityEngine
             get
             {
                 Assembly game = null;
-                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (Assembly a in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Application).Assembly).Assemblies)
                     if (a.GetName().Name == "Game") game = a;
                 game ??= Assembly.GetEntryAssembly();
                 Version v = game?.GetName().Version;

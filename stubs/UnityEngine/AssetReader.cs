@@ -44,11 +44,20 @@ namespace UnityEngine
         public static Type FindType(string name)
         {
             if (types.TryGetValue(name, out Type found)) return found;
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            // The game's assemblies loaded beside this one come first (a host may load the game
+            // more than once, each in its own load context).
+            var own = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Object).Assembly);
+            foreach (Assembly a in own.Assemblies)
             {
                 found = a.GetType(name, false);
                 if (found != null) break;
             }
+            if (found == null)
+                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    found = a.GetType(name, false);
+                    if (found != null) break;
+                }
             types[name] = found;
             return found;
         }

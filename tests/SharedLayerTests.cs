@@ -1,0 +1,121 @@
+using game.manager;
+using item;
+using other;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The shared layer every job stands on: events, the scene change, pools, the animator state
+    /// machine and delayed calls, each through the objects the started game holds.
+    /// </summary>
+    public class SharedLayerTests
+    {
+        [Fact]
+        public void An_event_added_once_runs_once_and_a_removed_listener_no_longer_runs()
+        {
+            Fresh.Run(Events, Fresh.NewDataFolder());
+        }
+
+        static void Events()
+        {
+            Play.Start();
+            int once = 0, kept = 0, removed = 0;
+            UnityEngine.Events.UnityAction<int> onRemoved = x => removed++;
+            BaseEvent<EventCenter>.Instance.AddListener<int>("Test", x => once++, true);
+            BaseEvent<EventCenter>.Instance.AddListener<int>("Test", x => kept++);
+            BaseEvent<EventCenter>.Instance.AddListener("Test", onRemoved);
+            BaseEvent<EventCenter>.Instance.EventTrigger("Test", 1);
+            BaseEvent<EventCenter>.Instance.RemoveListener("Test", onRemoved);
+            BaseEvent<EventCenter>.Instance.EventTrigger("Test", 2);
+            Assert.Equal((1, 2, 1), (once, kept, removed));
+        }
+
+        [Fact]
+        public void A_scene_change_drops_the_scene_listeners_and_keeps_the_global_ones()
+        {
+            Fresh.Run(SceneChange, Fresh.NewDataFolder());
+        }
+
+        static void SceneChange()
+        {
+            Play.Start();
+            Play.Type("wait 3\n");
+            int scene = 0, global = 0;
+            BaseEvent<SceneEventCenter>.Instance.AddListener("Test", () => scene++);
+            BaseEvent<EventCenter>.Instance.AddListener("Test", () => global++);
+            Play.Type("click LayerPanel/Middle/MainPanel/StartBtn\nclick LayerPanel/Middle/SavePanel/Slot_0/Choose\n");
+            BaseEvent<SceneEventCenter>.Instance.EventTrigger("Test");
+            BaseEvent<EventCenter>.Instance.EventTrigger("Test");
+            Assert.Equal((0, 1), (scene, global));
+        }
+
+        [Fact]
+        public void A_pushed_pool_object_is_popped_again_instead_of_a_new_one()
+        {
+            Fresh.Run(Pool, Fresh.NewDataFolder());
+        }
+
+        static void Pool()
+        {
+            Play.Start();
+            Play.Type("wait 1\n");
+            FxPlayer first = FxPlayer.PlayFx("Fx_WaveFlagDisappear", Vector3.zero);
+            FxPlayer second = FxPlayer.PlayFx("Fx_WaveFlagDisappear", Vector3.one);
+            Assert.NotSame(first, second);
+            // The effect's clip is 0.5 s: before it ends the effect is still out of the pool.
+            Play.Type("wait 0.4\n");
+            Assert.False(first.isInPool);
+            Play.Type("wait 0.2\n");
+            Assert.True(first.isInPool);
+            FxPlayer third = FxPlayer.PlayFx("Fx_WaveFlagDisappear", Vector3.zero);
+            Assert.Same(first, third);
+            Assert.False(third.isInPool);
+        }
+
+        [Fact]
+        public void The_animator_state_completes_after_its_clip_time()
+        {
+            Fresh.Run(AnimatorComplete, Fresh.NewDataFolder());
+        }
+
+        static void AnimatorComplete()
+        {
+            Play.Start();
+            Play.Type("wait 1\n");
+            GameCursor.Instance.ChangeCursorState(CursorState.Gather_X_Idle);
+            // A click turns the gather cursor's X into its click state; GameCursor goes back to
+            // the X idle when the state completes, after the clip's 1 s.
+            Play.Type("press <Mouse>/leftButton\nwait 0.1\nrelease <Mouse>/leftButton\n");
+            Assert.Equal(CursorState.Gather_X_Click, GameCursor.CurState);
+            Play.Type("wait 0.8\n");
+            Assert.Equal(CursorState.Gather_X_Click, GameCursor.CurState);
+            Play.Type("wait 0.2\n");
+            Assert.Equal(CursorState.Gather_X_Idle, GameCursor.CurState);
+        }
+
+        [Fact]
+        public void A_delayed_call_runs_after_its_game_time_and_not_once_its_coroutines_are_stopped()
+        {
+            Fresh.Run(Delay, Fresh.NewDataFolder());
+        }
+
+        static void Delay()
+        {
+            Play.Start();
+            Play.Type("wait 1\n");
+            GameStartUiManger ui = GameStartUiManger.Instance;
+            int ran = 0, stopped = 0;
+            ui.DelayExecute(1f, () => ran++);
+            Play.Type("wait 0.9\n");
+            Assert.Equal(0, ran);
+            Play.Type("wait 0.2\n");
+            Assert.Equal(1, ran);
+            ui.DelayExecute(1f, () => stopped++);
+            ui.StopAllCoroutines();
+            Play.Type("wait 2\n");
+            Assert.Equal(0, stopped);
+        }
+    }
+}
