@@ -75,24 +75,36 @@ namespace Tests
         }
 
         [Fact]
-        public void The_animator_state_completes_after_its_clip_time()
+        public void A_locked_animator_state_refuses_a_change_and_completes_after_its_clip_time_only()
         {
-            Fresh.Run(AnimatorComplete, Fresh.NewDataFolder());
+            Fresh.Run(AnimatorStates, Fresh.NewDataFolder());
         }
 
-        static void AnimatorComplete()
+        /// <summary>
+        /// The 1-4 digging chick (test data: Dig and Trigger clips of 1 s; Dig is its lock state).
+        /// </summary>
+        static void AnimatorStates()
         {
             Play.Start();
             Play.Type("wait 1\n");
-            GameCursor.Instance.ChangeCursorState(CursorState.Gather_X_Idle);
-            // A click turns the gather cursor's X into its click state; GameCursor goes back to
-            // the X idle when the state completes, after the clip's 1 s.
-            Play.Type("press <Mouse>/leftButton\nwait 0.1\nrelease <Mouse>/leftButton\n");
-            Assert.Equal(CursorState.Gather_X_Click, GameCursor.CurState);
-            Play.Type("wait 0.8\n");
-            Assert.Equal(CursorState.Gather_X_Click, GameCursor.CurState);
+            var chick = Object.Instantiate(Resources.Load<GameObject>("Test/ChickDig")).GetComponent<ChickDig>();
+            Play.Type("wait 0.1\n");
+            chick.WaveChange(1);
+            chick.SetState(ChickDigState.Idle);
+            Assert.Equal(ChickDigState.Dig, chick.curState);
+            Play.Type("wait 0.9\n");
+            Assert.Equal(ChickDigState.Dig, chick.curState);
+            // The dig's clip has played: its completion turns the triggered chick to Trigger.
             Play.Type("wait 0.2\n");
-            Assert.Equal(CursorState.Gather_X_Idle, GameCursor.CurState);
+            Assert.Equal(ChickDigState.Trigger, chick.curState);
+            // Half way through Trigger the state changes to Dig: Trigger's completion, due 0.5 s
+            // later, must not complete the new Dig early.
+            Play.Type("wait 0.5\n");
+            chick.SetState(ChickDigState.Dig);
+            Play.Type("wait 0.7\n");
+            Assert.Equal(ChickDigState.Dig, chick.curState);
+            Play.Type("wait 0.4\n");
+            Assert.Equal(ChickDigState.Trigger, chick.curState);
         }
 
         [Fact]
