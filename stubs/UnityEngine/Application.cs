@@ -6,25 +6,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        WindowsPlayer = 2,
-        LinuxPlayer = 13,
-        WindowsEditor = 7,
-        Android = 11,
-        IPhonePlayer = 8
-    }
-
-    public enum SystemLanguage
-    {
-        ChineseSimplified = 40,
-        ChineseTraditional = 41,
-        English = 10,
-        Japanese = 22,
-        Korean = 23,
-        Unknown = 43
-    }
-
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -46,8 +27,6 @@ namespace UnityEngine
         }
 
         public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\').Replace('\\', '/');
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets").Replace('\\', '/');
-        public static string temporaryCachePath => Path.GetTempPath().TrimEnd('/', '\\');
 
         /// <summary>The version of the game's build (its assembly, Game.dll).</summary>
         public static string version
@@ -63,18 +42,7 @@ namespace UnityEngine
             }
         }
 
-        public static string productName => "Game";
-        public static string companyName => "";
-        public static string identifier => "";
         public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static bool isFocused => true;
-        public static bool isMobilePlatform => false;
-        public static bool isBatchMode => true;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static SystemLanguage systemLanguage => SystemLanguage.English;
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; } = true;
 
         public static void Quit() => Quit(0);
 
@@ -85,9 +53,6 @@ namespace UnityEngine
             quitting?.Invoke();
             Engine.QuitRequested = true;
         }
-
-        /// <summary>No browser here: the address is written to the log.</summary>
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {

@@ -74,36 +74,10 @@ namespace UnityEngine
         public override void Reset() => waitUntil = -1;
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting => predicate();
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; private set; }
         public float progress { get; private set; }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
 
         public event Action<AsyncOperation> completed
         {
@@ -135,8 +109,6 @@ namespace UnityEngine
         }
 
         public readonly MonoBehaviour owner;
-        public readonly IEnumerator root;
-        public readonly string methodName;
         public Coroutine handle;
         public bool done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -144,11 +116,9 @@ namespace UnityEngine
         int notBeforeFrame;
         float resumeAt;
 
-        public CoroutineRunner(MonoBehaviour owner, IEnumerator root, string methodName)
+        public CoroutineRunner(MonoBehaviour owner, IEnumerator root)
         {
             this.owner = owner;
-            this.root = root;
-            this.methodName = methodName;
             stack.Push(root);
         }
 

@@ -1,6 +1,6 @@
 // The stand-in's player loop (what the Unity engine does around the game's scripts): the world's
 // scenes and root objects, the lifecycle messages by reflection, the frame loop with game time,
-// coroutines, Invoke and the end-of-frame destruction. One static call, RunFrames, advances it.
+// coroutines and the end-of-frame destruction. One static call, RunFrames, advances it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,8 +14,6 @@ namespace UnityEngine
         static int nextHandle = 1;
         public readonly int handle = nextHandle++;
         public string name;
-        public int buildIndex;
-        public bool isLoaded;
         public readonly List<GameObject> roots = new List<GameObject>();
     }
 
@@ -25,12 +23,10 @@ namespace UnityEngine
         public const float FrameTime = 1f / 60f;
 
         static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
-        static readonly List<string> sceneOrder = new List<string>();
         internal static readonly List<SceneData> loadedScenes = new List<SceneData>();
         internal static SceneData dontDestroyScene;
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<CoroutineRunner> coroutines = new List<CoroutineRunner>();
-        static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, float>> timedDestroys = new List<KeyValuePair<Object, float>>();
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly List<PendingLoad> pendingLoads = new List<PendingLoad>();
@@ -63,7 +59,7 @@ namespace UnityEngine
 
         static void NewEmptyScene()
         {
-            var scene = new SceneData { name = "Untitled", buildIndex = -1, isLoaded = true };
+            var scene = new SceneData { name = "Untitled" };
             loadedScenes.Add(scene);
             SceneManager.activeSceneData = scene;
         }
@@ -73,15 +69,8 @@ namespace UnityEngine
         /// <summary>Registers the code that builds a scene's root objects (the scene file, here).</summary>
         public static void RegisterScene(string name, Action build)
         {
-            if (!sceneBuilders.ContainsKey(name)) sceneOrder.Add(name);
             sceneBuilders[name] = build;
         }
-
-        internal static int BuildIndexOf(string name) => sceneOrder.IndexOf(name);
-
-        internal static int SceneCount => sceneOrder.Count;
-
-        internal static string SceneNameAt(int index) => index >= 0 && index < sceneOrder.Count ? sceneOrder[index] : null;
 
         internal static AsyncOperation QueueLoad(string name, LoadSceneMode mode)
         {
@@ -108,12 +97,11 @@ namespace UnityEngine
                     foreach (SceneData s in loadedScenes.ToArray())
                     {
                         foreach (GameObject root in s.roots.ToArray()) DestroyNow(root);
-                        s.isLoaded = false;
                         loadedScenes.Remove(s);
                         unloaded.Add(s);
                     }
                 }
-                var scene = new SceneData { name = load.name, buildIndex = BuildIndexOf(load.name) };
+                var scene = new SceneData { name = load.name };
                 loadedScenes.Add(scene);
                 if (load.mode == LoadSceneMode.Single) SceneManager.activeSceneData = scene;
                 SceneData previousActive = SceneManager.activeSceneData;
@@ -127,7 +115,6 @@ namespace UnityEngine
                     Debug.LogException(e);
                 }
                 if (load.mode != LoadSceneMode.Single) SceneManager.activeSceneData = previousActive;
-                scene.isLoaded = true;
                 foreach (SceneData s in unloaded) SceneManager.RaiseUnloaded(new Scene(s));
                 SceneManager.RaiseLoaded(new Scene(scene), load.mode);
                 load.operation.Complete();
@@ -143,7 +130,7 @@ namespace UnityEngine
         internal static void MoveToDontDestroy(GameObject root)
         {
             if (root.sceneData == null || root.transform.parent != null) return;
-            if (dontDestroyScene == null) dontDestroyScene = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1, isLoaded = true };
+            if (dontDestroyScene == null) dontDestroyScene = new SceneData { name = "DontDestroyOnLoad" };
             if (root.sceneData == dontDestroyScene) return;
             root.sceneData.roots.Remove(root);
             SetSceneRecursive(root, dontDestroyScene);
@@ -216,8 +203,10 @@ namespace UnityEngine
                 return null;
             }
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (needed != null && !needed.IsAbstract && go.GetComponent(needed) == null) AddComponent(go, needed, inWorld);
+            {
+                Type needed = req.m_Type0;
+                if (needed != null && !needed.IsAbstract && go.GetComponent(needed) == null) AddComponent(go, needed, inWorld);
+            }
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObjectRef = go;
             go.components.Add(c);
@@ -337,7 +326,7 @@ namespace UnityEngine
             if (m == null) return;
             object result = Call(target, m, null);
             if (result is IEnumerator routine && target is MonoBehaviour mb && mb.gameObjectRef != null && mb.gameObjectRef.activeInHierarchy)
-                StartCoroutine(mb, routine, message);
+                StartCoroutine(mb, routine);
         }
 
         internal static bool CallMessage(object target, string message, object value)
@@ -346,14 +335,8 @@ namespace UnityEngine
             if (m == null) return false;
             object result = Call(target, m, value);
             if (result is IEnumerator routine && target is MonoBehaviour mb && mb.gameObjectRef != null && mb.gameObjectRef.activeInHierarchy)
-                StartCoroutine(mb, routine, message);
+                StartCoroutine(mb, routine);
             return true;
-        }
-
-        internal static object CallMessageResult(object target, string message, object value)
-        {
-            MethodInfo m = FindMessage(target.GetType(), message);
-            return m == null ? null : Call(target, m, value);
         }
 
         static object Call(object target, MethodInfo m, object value)
@@ -439,7 +422,7 @@ namespace UnityEngine
                 foreach (Component c in g.components)
                 {
                     c.destroyed = true;
-                    if (c is MonoBehaviour mb) ForgetBehaviour(mb);
+                    if (c is MonoBehaviour mb) StopAllCoroutines(mb);
                 }
                 g.destroyed = true;
             }
@@ -474,14 +457,9 @@ namespace UnityEngine
             if (c is MonoBehaviour mb && mb.awakeCalled) Send(mb, "OnDestroy");
             c.gameObjectRef?.components.Remove(c);
             c.destroyed = true;
-            if (c is MonoBehaviour m) ForgetBehaviour(m);
+            if (c is MonoBehaviour m) StopAllCoroutines(m);
         }
 
-        static void ForgetBehaviour(MonoBehaviour mb)
-        {
-            StopAllCoroutines(mb);
-            CancelInvoke(mb, null);
-        }
 
         static void ProcessDestroyQueue()
         {
@@ -506,9 +484,9 @@ namespace UnityEngine
 
         // Coroutines --------------------------------------------------------------------------
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var runner = new CoroutineRunner(owner, routine, methodName);
+            var runner = new CoroutineRunner(owner, routine);
             var handle = new Coroutine(runner);
             runner.handle = handle;
             coroutines.Add(runner);
@@ -519,18 +497,6 @@ namespace UnityEngine
         internal static void StopCoroutine(MonoBehaviour owner, Coroutine routine)
         {
             if (routine?.runner != null && routine.runner.owner == owner) routine.runner.Kill();
-        }
-
-        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (CoroutineRunner r in coroutines.ToArray())
-                if (r.owner == owner && r.root == routine) r.Kill();
-        }
-
-        internal static void StopCoroutine(MonoBehaviour owner, string methodName)
-        {
-            foreach (CoroutineRunner r in coroutines.ToArray())
-                if (r.owner == owner && r.methodName == methodName) r.Kill();
         }
 
         internal static void StopAllCoroutines(MonoBehaviour owner)
@@ -552,47 +518,6 @@ namespace UnityEngine
                 if (r.ReadyIn(phase)) r.Step();
             }
             coroutines.RemoveAll(r => r.done);
-        }
-
-        // Invoke ------------------------------------------------------------------------------
-
-        class InvokeEntry
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public float at;
-            public float repeat;
-        }
-
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
-        {
-            invokes.Add(new InvokeEntry { owner = owner, method = method, at = Time.time + time, repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            invokes.RemoveAll(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Exists(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
-        }
-
-        static void RunInvokes()
-        {
-            foreach (InvokeEntry e in invokes.ToArray())
-            {
-                if (!invokes.Contains(e) || e.at > Time.time) continue;
-                if (e.owner.destroyed)
-                {
-                    invokes.Remove(e);
-                    continue;
-                }
-                if (e.repeat > 0) e.at += e.repeat;
-                else invokes.Remove(e);
-                CallMessage(e.owner, e.method, null);
-            }
         }
 
         // The frame loop ----------------------------------------------------------------------
@@ -625,7 +550,6 @@ namespace UnityEngine
             }
             SendToAll("Update", true);
             ResumeCoroutines(CoroutineRunner.Phase.Update);
-            RunInvokes();
             RunTimedDestroys();
             Updated?.Invoke();
             SendToAll("LateUpdate", true);
@@ -643,12 +567,10 @@ namespace UnityEngine
             dontDestroyScene = null;
             behaviours.Clear();
             coroutines.Clear();
-            invokes.Clear();
             timedDestroys.Clear();
             destroyQueue.Clear();
             pendingLoads.Clear();
             sceneBuilders.Clear();
-            sceneOrder.Clear();
             QuitRequested = false;
             Time.ResetClock();
             NewEmptyScene();

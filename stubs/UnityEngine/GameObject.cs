@@ -28,11 +28,6 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         /// <summary>Builds an object; inScene false makes an asset (a prefab) that gets no lifecycle.</summary>
         internal GameObject(string name, bool inScene)
         {
@@ -45,9 +40,7 @@ namespace UnityEngine
 
         public Transform transform => transformComponent;
         public GameObject gameObject => this;
-        public Scene scene => new Scene(sceneData);
         public int layer { get; set; }
-        public bool isStatic { get; set; }
 
         public string tag
         {
@@ -98,19 +91,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (c.GetType().Name == type) return c;
-            return null;
-        }
-
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null && (!(component is Object o) || o);
-        }
-
         public T[] GetComponents<T>()
         {
             var list = new List<T>();
@@ -125,14 +105,6 @@ namespace UnityEngine
                 if (c is T t) results.Add(t);
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            var list = new List<Component>();
-            foreach (Component c in components)
-                if (type.IsInstanceOfType(c)) list.Add(c);
-            return list.ToArray();
-        }
-
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 
         public T GetComponentInChildren<T>(bool includeInactive)
@@ -141,34 +113,9 @@ namespace UnityEngine
             return default;
         }
 
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            foreach (Component c in Collect<Component>(this, includeInactive, true))
-                if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) => new List<T>(Collect<T>(this, includeInactive, true)).ToArray();
-
-        public void GetComponentsInChildren<T>(List<T> results) => GetComponentsInChildren(false, results);
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            results.AddRange(Collect<T>(this, includeInactive, true));
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            var list = new List<Component>();
-            foreach (Component c in Collect<Component>(this, includeInactive, true))
-                if (type.IsInstanceOfType(c)) list.Add(c);
-            return list.ToArray();
-        }
 
         public T GetComponentInParent<T>() => GetComponentInParent<T>(false);
 
@@ -183,28 +130,6 @@ namespace UnityEngine
             return default;
         }
 
-        public Component GetComponentInParent(Type type)
-        {
-            for (Transform t = transformComponent; t != null; t = t.parentTransform)
-            {
-                Component c = t.gameObject.GetComponent(type);
-                if (c != null) return c;
-            }
-            return null;
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (Transform t = transformComponent; t != null; t = t.parentTransform)
-            {
-                if (!includeInactive && !t.gameObject.activeInHierarchy && sceneData != null) continue;
-                foreach (Component c in t.gameObject.components)
-                    if (c is T x) list.Add(x);
-            }
-            return list.ToArray();
-        }
-
         internal static IEnumerable<T> Collect<T>(GameObject go, bool includeInactive, bool self)
         {
             if (!includeInactive && go.sceneData != null && !go.activeInHierarchy) yield break;
@@ -217,10 +142,6 @@ namespace UnityEngine
 
         // Messages ----------------------------------------------------------------------------
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
@@ -228,12 +149,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb) received |= Engine.CallMessage(mb, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError($"SendMessage {methodName} has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (MonoBehaviour mb in Collect<MonoBehaviour>(this, false, true))
-                Engine.CallMessage(mb, methodName, value);
         }
 
         // Find --------------------------------------------------------------------------------
@@ -269,23 +184,6 @@ namespace UnityEngine
                 if (found != null) return found;
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in FindGameObjectsWithTag(tag)) return go;
-            return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var list = new List<GameObject>();
-            foreach (GameObject root in Engine.AllRoots())
-                foreach (Transform t in Collect<Transform>(root, false, true))
-                    if (t.gameObject.CompareTag(tag)) list.Add(t.gameObject);
-            return list.ToArray();
         }
     }
 }

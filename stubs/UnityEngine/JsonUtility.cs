@@ -99,12 +99,5 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
             return JsonConvert.DeserializeObject(json, type, Settings(false, true));
         }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json)) return;
-            JsonConvert.PopulateObject(json, objectToOverwrite, Settings(false, true));
-            SerializedFields.AfterDeserialize(objectToOverwrite);
-        }
     }
 }

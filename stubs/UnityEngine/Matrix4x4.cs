@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Matrix4x4 (UnityEngine.CoreModule): what the transform
-// hierarchy needs (TRS, product, inverse, point and vector transforms).
+// hierarchy needs (TRS, product, inverse, point transform).
 using System;
 
 namespace UnityEngine
@@ -11,8 +11,6 @@ namespace UnityEngine
         public float m01, m11, m21, m31;
         public float m02, m12, m22, m32;
         public float m03, m13, m23, m33;
-
-        public static Matrix4x4 identity => new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
 
         public float this[int row, int column]
         {
@@ -73,21 +71,6 @@ namespace UnityEngine
                 m00 * p.x + m01 * p.y + m02 * p.z + m03,
                 m10 * p.x + m11 * p.y + m12 * p.z + m13,
                 m20 * p.x + m21 * p.y + m22 * p.z + m23);
-        }
-
-        public Vector3 MultiplyPoint(Vector3 p)
-        {
-            Vector3 r = MultiplyPoint3x4(p);
-            float w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-            return w != 0 && w != 1 ? r / w : r;
-        }
-
-        public Vector3 MultiplyVector(Vector3 v)
-        {
-            return new Vector3(
-                m00 * v.x + m01 * v.y + m02 * v.z,
-                m10 * v.x + m11 * v.y + m12 * v.z,
-                m20 * v.x + m21 * v.y + m22 * v.z);
         }
 
         public Matrix4x4 inverse => Inverse(this);

@@ -5,31 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum HideFlags
-    {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61
-    }
-
-    public enum FindObjectsInactive
-    {
-        Exclude,
-        Include
-    }
-
-    public enum FindObjectsSortMode
-    {
-        None,
-        InstanceID
-    }
-
     [Serializable]
     public class Object
     {
@@ -37,8 +12,6 @@ namespace UnityEngine
         [NonSerialized] internal int instanceId = nextId++;
         [NonSerialized] internal bool destroyed;
         [NonSerialized] string objectName = "";
-
-        public HideFlags hideFlags { get; set; }
 
         public virtual string name
         {
@@ -76,28 +49,13 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false, null, null);
 
-        public static Object Instantiate(Object original, Transform parent) => Instantiate(original, parent, false);
-
         public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
         {
             return Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Instantiate(original, null, true, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Instantiate(original, parent, true, position, rotation);
-        }
-
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
 
         // Destroy -----------------------------------------------------------------------------
 
@@ -112,8 +70,6 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.DestroyNow(obj);
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -124,11 +80,6 @@ namespace UnityEngine
         // Find --------------------------------------------------------------------------------
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T), false);
-        public static T FindObjectOfType<T>(bool includeInactive) where T : Object => (T)FindObjectOfType(typeof(T), includeInactive);
-        public static T FindAnyObjectByType<T>() where T : Object => (T)FindObjectOfType(typeof(T), false);
-        public static T FindFirstObjectByType<T>() where T : Object => (T)FindObjectOfType(typeof(T), false);
-
-        public static Object FindObjectOfType(Type type) => FindObjectOfType(type, false);
 
         public static Object FindObjectOfType(Type type, bool includeInactive)
         {
@@ -143,18 +94,6 @@ namespace UnityEngine
             var list = new List<T>();
             foreach (Object o in Engine.FindObjects(typeof(T), includeInactive)) list.Add((T)o);
             return list.ToArray();
-        }
-
-        public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode) where T : Object => FindObjectsOfType<T>(false);
-
-        public static T[] FindObjectsByType<T>(FindObjectsInactive findObjectsInactive, FindObjectsSortMode sortMode) where T : Object
-        {
-            return FindObjectsOfType<T>(findObjectsInactive == FindObjectsInactive.Include);
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return new List<Object>(Engine.FindObjects(type, false)).ToArray();
         }
     }
 }

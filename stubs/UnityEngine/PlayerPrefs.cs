@@ -35,12 +35,6 @@ namespace UnityEngine
             Write();
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Values[key] = (double)value;
-            Write();
-        }
-
         public static void SetString(string key, string value)
         {
             Values[key] = value;
@@ -52,23 +46,12 @@ namespace UnityEngine
             return Values.TryGetValue(key, out object v) && v is long l ? (int)l : defaultValue;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            if (!Values.TryGetValue(key, out object v)) return defaultValue;
-            return v is double d ? (float)d : v is long l ? l : defaultValue;
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         }
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
-
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key)) Write();
-        }
 
         public static void DeleteAll()
         {

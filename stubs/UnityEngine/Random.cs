@@ -18,12 +18,6 @@ namespace UnityEngine
             InitState(Environment.TickCount);
         }
 
-        public static State state
-        {
-            get => st;
-            set => st = value;
-        }
-
         /// <summary>Seeds the generator (xorshift128, as Unity's).</summary>
         public static void InitState(int seed)
         {
@@ -68,30 +62,6 @@ namespace UnityEngine
                 float r = Mathf.Sqrt(value);
                 return new Vector2(Mathf.Cos(angle) * r, Mathf.Sin(angle) * r);
             }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                float z = Range(-1f, 1f);
-                float angle = Range(0f, Mathf.PI * 2f);
-                float r = Mathf.Sqrt(1 - z * z);
-                return new Vector3(r * Mathf.Cos(angle), r * Mathf.Sin(angle), z);
-            }
-        }
-
-        public static Vector3 insideUnitSphere => onUnitSphere * Mathf.Pow(value, 1f / 3f);
-
-        public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
-
-        public static Color ColorHSV() => ColorHSV(0, 1, 0, 1, 0, 1, 1, 1);
-
-        public static Color ColorHSV(float hueMin, float hueMax, float saturationMin, float saturationMax, float valueMin, float valueMax, float alphaMin = 1, float alphaMax = 1)
-        {
-            Color c = Color.HSVToRGB(Range(hueMin, hueMax), Range(saturationMin, saturationMax), Range(valueMin, valueMax));
-            c.a = Range(alphaMin, alphaMax);
-            return c;
         }
     }
 }

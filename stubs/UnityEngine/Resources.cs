@@ -41,8 +41,6 @@ namespace UnityEngine
 
         internal static IEnumerable<Object> LoadedAssets() => new List<Object>(loaded.Values);
 
-        public static Object Load(string path) => Load(path, typeof(Object));
-
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
         public static Object Load(string path, Type systemTypeInstance)
@@ -67,8 +65,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
-
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             string prefix = Key(path);
@@ -84,43 +80,5 @@ namespace UnityEngine
             }
             return list.ToArray();
         }
-
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var request = new ResourceRequest(Load(path, type));
-            request.Finish();
-            return request;
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
-            foreach (var pair in new List<KeyValuePair<string, Object>>(loaded))
-                if (pair.Value == assetToUnload) loaded.Remove(pair.Key);
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var op = new AsyncOperation();
-            op.Complete();
-            return op;
-        }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        readonly Object result;
-
-        internal ResourceRequest(Object result)
-        {
-            this.result = result;
-        }
-
-        public Object asset => result;
-
-        internal void Finish() => Complete();
     }
 }

@@ -17,10 +17,6 @@ namespace UnityEngine
 
         public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
 
-        public void SetDirty()
-        {
-        }
-
         internal static void Wake(ScriptableObject so)
         {
             Engine.Send(so, "Awake");

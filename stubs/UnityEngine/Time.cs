@@ -13,22 +13,11 @@ namespace UnityEngine
         static float fixedDelta = 0.02f;
 
         public static float time => inFixedStep ? fixedTimeValue : frameTimeValue;
-        public static float timeAsDouble => time;
         public static float deltaTime => inFixedStep ? fixedDelta : frameDelta;
-        public static float smoothDeltaTime => deltaTime;
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime => unscaledDelta;
-        public static float fixedTime => fixedTimeValue;
-        public static float fixedUnscaledTime => fixedTimeValue;
-        public static float fixedUnscaledDeltaTime => fixedDelta;
         public static float realtimeSinceStartup { get; private set; }
-        public static double realtimeSinceStartupAsDouble => realtimeSinceStartup;
-        public static float timeSinceLevelLoad => frameTimeValue - levelLoadTime;
         public static int frameCount { get; private set; }
-        public static bool inFixedTimeStep => inFixedStep;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
-        public static int captureFramerate { get; set; }
-        internal static float levelLoadTime;
 
         public static float timeScale
         {
@@ -62,7 +51,7 @@ namespace UnityEngine
 
         internal static void ResetClock()
         {
-            frameTimeValue = fixedTimeValue = frameDelta = unscaledDelta = levelLoadTime = 0;
+            frameTimeValue = fixedTimeValue = frameDelta = unscaledDelta = 0;
             unscaledTime = realtimeSinceStartup = 0;
             frameCount = 0;
             inFixedStep = false;

@@ -1,7 +1,6 @@
 // Stand-in for Unity's Animator (UnityEngine.AnimationModule): plays the states of its
 // RuntimeAnimatorController (see that file for the data) on one layer, "Base Layer". StringToHash
-// is the CRC-32 of the UTF-8 name. Play / CrossFade (by name or hash; CrossFade switches at once)
-// take effect at the animator's next update, which runs each frame after the scripts' Update
+// is the CRC-32 of the UTF-8 name. Play (by name or hash) takes effect at the animator's next update, which runs each frame after the scripts' Update
 // calls (Engine.Updated; at the fixed step for AnimatePhysics): the state is entered at the given
 // normalized time (or 0; Play of the current state without a time changes nothing), its time
 // grows by the frame's delta time (unscaled for UnscaledTime) times speed, the clip events passed
@@ -27,35 +26,22 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         readonly int shortHash;
-        readonly int fullHash;
         readonly float normalized;
         readonly float stateLength;
         readonly bool looping;
-        readonly float stateSpeed;
 
-        internal AnimatorStateInfo(int shortHash, int fullHash, float normalized, float length, bool loop, float speed)
+        internal AnimatorStateInfo(int shortHash, float normalized, float length, bool loop)
         {
             this.shortHash = shortHash;
-            this.fullHash = fullHash;
             stateLength = length;
             looping = loop;
-            stateSpeed = speed;
             this.normalized = normalized;
         }
 
         public int shortNameHash => shortHash;
-        public int fullPathHash => fullHash;
-        public int nameHash => fullHash;
         public float normalizedTime => normalized;
         public float length => stateLength;
         public bool loop => looping;
-        public float speed => stateSpeed;
-
-        public bool IsName(string name)
-        {
-            int h = Animator.StringToHash(name);
-            return h == shortHash || h == fullHash;
-        }
     }
 
     public class Animator : Behaviour
@@ -104,12 +90,6 @@ namespace UnityEngine
             set => m_Speed = value;
         }
 
-        public AnimatorUpdateMode updateMode
-        {
-            get => m_UpdateMode;
-            set => m_UpdateMode = value;
-        }
-
         // Hashes ------------------------------------------------------------------------------
 
         /// <summary>The CRC-32 of the name's UTF-8 bytes, so a hash is the same on every run.</summary>
@@ -156,46 +136,28 @@ namespace UnityEngine
             pendingNormalizedTime = normalizedTime;
         }
 
-        /// <summary>Goes to the state as Play does; the blend itself is not modelled.</summary>
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity)
-        {
-            Play(StringToHash(stateName), layer, normalizedTimeOffset);
-        }
-
-        public void CrossFade(int stateHashName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity)
-        {
-            Play(stateHashName, layer, normalizedTimeOffset);
-        }
-
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             if (current == null) return default;
             float length = Mathf.Max(current.length, 0.0001f);
             float stateSpeed = current.speed == 0 ? 1f : Mathf.Abs(current.speed);
-            return new AnimatorStateInfo(current.hash, current.fullPathHash, stateTime / length, length / stateSpeed, current.loop, current.speed);
+            return new AnimatorStateInfo(current.hash, stateTime / length, length / stateSpeed, current.loop);
         }
 
         // Parameters --------------------------------------------------------------------------
 
-        public void SetBool(string name, bool value) => parameters[StringToHash(name)] = value;
-        public void SetBool(int id, bool value) => parameters[id] = value;
         public bool GetBool(string name) => GetBool(StringToHash(name));
         public bool GetBool(int id) => parameters.TryGetValue(id, out object v) && v is bool b && b;
 
-        public void SetFloat(string name, float value) => parameters[StringToHash(name)] = value;
-        public void SetFloat(int id, float value) => parameters[id] = value;
         public float GetFloat(string name) => GetFloat(StringToHash(name));
         public float GetFloat(int id) => parameters.TryGetValue(id, out object v) && v is float f ? f : 0f;
 
-        public void SetInteger(string name, int value) => parameters[StringToHash(name)] = value;
         public void SetInteger(int id, int value) => parameters[id] = value;
         public int GetInteger(string name) => GetInteger(StringToHash(name));
         public int GetInteger(int id) => parameters.TryGetValue(id, out object v) && v is int i ? i : 0;
 
         public void SetTrigger(string name) => triggers.Add(StringToHash(name));
         public void SetTrigger(int id) => triggers.Add(id);
-        public void ResetTrigger(string name) => triggers.Remove(StringToHash(name));
-        public void ResetTrigger(int id) => triggers.Remove(id);
 
         internal bool IsTriggerSet(int id) => triggers.Contains(id);
 
@@ -301,7 +263,7 @@ namespace UnityEngine
             if (state.behaviours.Count == 0) return;
             float length = Mathf.Max(state.length, 0.0001f);
             float stateSpeed = state.speed == 0 ? 1f : Mathf.Abs(state.speed);
-            var info = new AnimatorStateInfo(state.hash, state.fullPathHash, (state == current ? stateTime : 0f) / length, length / stateSpeed, state.loop, state.speed);
+            var info = new AnimatorStateInfo(state.hash, (state == current ? stateTime : 0f) / length, length / stateSpeed, state.loop);
             foreach (string typeName in state.behaviours)
             {
                 StateMachineBehaviour b = Behaviour(state.name + "/" + typeName, typeName);

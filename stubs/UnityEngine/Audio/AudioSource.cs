@@ -27,7 +27,6 @@ namespace UnityEngine
 
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
 
@@ -60,21 +59,6 @@ namespace UnityEngine
             delay = 0f;
             playing = m_Clip != null;
             paused = false;
-            Track();
-        }
-
-        public void PlayDelayed(float delay)
-        {
-            Play();
-            this.delay = Math.Max(0f, delay);
-        }
-
-        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            if (clip == null || !CanPlay()) return;
-            oneShots.Add(clip.length);
             Track();
         }
 

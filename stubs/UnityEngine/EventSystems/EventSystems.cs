@@ -16,14 +16,12 @@ namespace UnityEngine.EventSystems
     {
         static readonly List<EventSystem> systems = new List<EventSystem>();
 
-        [System.NonSerialized] GameObject m_CurrentSelected;
-
         /// <summary>The first enabled event system, or null when there is none.</summary>
         public static EventSystem current => systems.Count > 0 ? systems[0] : null;
 
-        public GameObject currentSelectedGameObject => m_CurrentSelected;
-
-        public void SetSelectedGameObject(GameObject selected) => m_CurrentSelected = selected;
+        public void SetSelectedGameObject(GameObject selected)
+        {
+        }
 
         void OnEnable()
         {
@@ -61,7 +59,6 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        public int pointerId { get; set; } = -1;
         public InputButton button { get; set; }
         public Vector2 position { get; set; }
         public Vector2 pressPosition { get; set; }

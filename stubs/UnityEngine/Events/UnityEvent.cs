@@ -31,8 +31,6 @@ namespace UnityEngine.Events
         internal Delegate[] Snapshot() => listeners == null ? new Delegate[0] : listeners.ToArray();
 
         public void RemoveAllListeners() => listeners?.Clear();
-
-        public int GetPersistentEventCount() => 0;
     }
 
     [Serializable]
@@ -68,18 +66,6 @@ namespace UnityEngine.Events
         public void Invoke(T0 arg0, T1 arg1)
         {
             foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1>)d)(arg0, arg1);
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1, T2> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1, T2> call) => Add(call);
-        public void RemoveListener(UnityAction<T0, T1, T2> call) => Remove(call);
-
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2)
-        {
-            foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's legacy input (UnityEngine.InputLegacyModule): UnityEngine.Input and KeyCode,
-// fed by the start's commands (HostInput). GetKeyDown and GetKeyUp hold for the one frame after
+// fed by the start's commands (HostInput). GetKeyDown holds for the one frame after
 // the command.
 using System.Collections.Generic;
 
@@ -24,11 +24,8 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => edges.TryGetValue(key, out FrameEdges e) && e.down;
-        public static bool GetKeyUp(KeyCode key) => edges.TryGetValue(key, out FrameEdges e) && e.up;
 
-        public static bool GetMouseButton(int button) => GetKey(MouseKey(button));
         public static bool GetMouseButtonDown(int button) => GetKeyDown(MouseKey(button));
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(MouseKey(button));
 
         static KeyCode MouseKey(int button) => button >= 0 && button <= 6 ? KeyCode.Mouse0 + button : KeyCode.None;
 

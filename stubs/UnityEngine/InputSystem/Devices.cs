@@ -110,14 +110,9 @@ namespace UnityEngine.InputSystem
             }
         }
 
-        public static Keyboard current => InputDevices.keyboard;
-
         public KeyControl this[Key key] => m_Keys.TryGetValue(key, out KeyControl c) ? c : throw new ArgumentOutOfRangeException(nameof(key));
 
         public ButtonControl anyKey { get; }
-        public KeyControl spaceKey => m_Keys[Key.Space];
-        public KeyControl enterKey => m_Keys[Key.Enter];
-        public KeyControl escapeKey => m_Keys[Key.Escape];
 
         /// <summary>A key's control name: "space", "leftShift", "a", "1", "numpad1", "f1".</summary>
         static string ControlName(Key key)

@@ -91,7 +91,6 @@ namespace UnityEngine.InputSystem
         [NonSerialized] bool m_Actuated;
         [NonSerialized] InputActionPhase m_Phase = InputActionPhase.Disabled;
         [NonSerialized] InputControl m_ActiveControl;
-        [NonSerialized] object m_Value;
         [NonSerialized] FrameEdges m_PressEdges;
         [NonSerialized] FrameEdges m_PerformedEdges;
 
@@ -120,25 +119,11 @@ namespace UnityEngine.InputSystem
         }
 
         public string name => m_Name;
-        public InputActionType type => m_Type;
-        public bool enabled => m_Enabled;
-        public InputActionPhase phase => m_Phase;
-        public InputControl activeControl => m_ActiveControl;
         public ReadOnlyArray<InputBinding> bindings => new ReadOnlyArray<InputBinding>(Bindings.ToArray());
 
         internal List<InputBinding> Bindings => m_Bindings ??= new List<InputBinding>();
         FrameEdges PressEdges => m_PressEdges ??= new FrameEdges();
         FrameEdges PerformedEdges => m_PerformedEdges ??= new FrameEdges();
-
-        /// <summary>Performed during this frame.</summary>
-        public bool triggered => m_Enabled && PerformedEdges.down;
-
-        public bool IsPressed() => m_Enabled && m_Actuated;
-        public bool WasPressedThisFrame() => m_Enabled && PressEdges.down;
-        public bool WasReleasedThisFrame() => m_Enabled && PressEdges.up;
-        public bool WasPerformedThisFrame() => m_Enabled && PerformedEdges.down;
-
-        public TValue ReadValue<TValue>() where TValue : struct => CallbackContext.Convert<TValue>(m_Value, this, m_ActiveControl);
 
         public void Enable()
         {
@@ -165,7 +150,6 @@ namespace UnityEngine.InputSystem
             InputControl control = m_ActiveControl;
             m_Enabled = false;
             m_Actuated = false;
-            m_Value = null;
             if (inProgress && notify) Fire(canceled, InputActionPhase.Canceled, control, null);
             m_Phase = InputActionPhase.Disabled;
             m_ActiveControl = null;
@@ -200,7 +184,6 @@ namespace UnityEngine.InputSystem
             if (m_Type == InputActionType.PassThrough)
             {
                 m_ActiveControl = changedSource;
-                m_Value = changedValue;
                 if (m_Actuated && !was) PressEdges.MarkDown();
                 if (!m_Actuated && was) PressEdges.MarkUp();
                 m_Phase = InputActionPhase.Performed;
@@ -211,7 +194,6 @@ namespace UnityEngine.InputSystem
             if (m_Actuated)
             {
                 m_ActiveControl = source;
-                m_Value = value;
                 if (!was)
                 {
                     PressEdges.MarkDown();
@@ -232,7 +214,6 @@ namespace UnityEngine.InputSystem
             else if (was)
             {
                 PressEdges.MarkUp();
-                m_Value = null;
                 m_ActiveControl = changedSource;
                 m_Phase = InputActionPhase.Canceled;
                 Fire(canceled, InputActionPhase.Canceled, changedSource, null);
@@ -415,26 +396,11 @@ namespace UnityEngine.InputSystem
                 m_Value = value;
             }
 
-            public InputAction action => m_Action;
             public InputControl control => m_Control;
             public InputActionPhase phase => m_Phase;
             public bool started => m_Phase == InputActionPhase.Started;
-            public bool performed => m_Phase == InputActionPhase.Performed;
-            public bool canceled => m_Phase == InputActionPhase.Canceled;
 
             public TValue ReadValue<TValue>() where TValue : struct => Convert<TValue>(m_Value, m_Action, m_Control);
-
-            public bool ReadValueAsButton()
-            {
-                switch (m_Value)
-                {
-                    case float f:
-                        return f >= 0.5f;
-                    case Vector2 v:
-                        return v.sqrMagnitude > 0f;
-                }
-                return false;
-            }
 
             public override string ToString() => $"{{ action={m_Action} phase={m_Phase} control={m_Control} }}";
 
@@ -454,7 +420,7 @@ namespace UnityEngine.InputSystem
         public static BindingSyntax AddBinding(this InputAction action, string path, string interactions = null, string processors = null, string groups = null)
         {
             action.AddBindingInternal(new InputBinding(path));
-            return new BindingSyntax(action, action.Bindings.Count - 1);
+            return new BindingSyntax();
         }
 
         public static CompositeSyntax AddCompositeBinding(this InputAction action, string composite, string interactions = null, string processors = null)
@@ -465,16 +431,6 @@ namespace UnityEngine.InputSystem
 
         public struct BindingSyntax
         {
-            readonly InputAction m_Action;
-            readonly int m_Index;
-
-            internal BindingSyntax(InputAction action, int index)
-            {
-                m_Action = action;
-                m_Index = index;
-            }
-
-            public InputBinding binding => m_Action.Bindings[m_Index];
         }
 
         public struct CompositeSyntax

@@ -15,11 +15,6 @@ namespace UnityEngine.InputSystem
             action.SetOverride(bindingIndex, path);
         }
 
-        public static void RemoveAllBindingOverrides(this InputAction action)
-        {
-            for (int i = 0; i < action.Bindings.Count; i++) action.SetOverride(i, null);
-        }
-
         /// <summary>Rebinds the binding at the index (-1: the action's first plain binding) to the next button pressed.</summary>
         public static RebindingOperation PerformInteractiveRebinding(this InputAction action, int bindingIndex = -1)
         {
@@ -51,7 +46,6 @@ namespace UnityEngine.InputSystem
                 m_BindingIndex = bindingIndex;
             }
 
-            public InputAction action => m_Action;
             public InputControl selectedControl { get; private set; }
             public bool started { get; private set; }
             public bool completed { get; private set; }
@@ -60,12 +54,6 @@ namespace UnityEngine.InputSystem
             public RebindingOperation WithCancelingThrough(string binding)
             {
                 m_CancelPath = binding;
-                return this;
-            }
-
-            public RebindingOperation WithControlsExcluding(string path)
-            {
-                m_Excluded.Add(path);
                 return this;
             }
 

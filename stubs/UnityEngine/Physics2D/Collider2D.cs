@@ -30,12 +30,6 @@ namespace UnityEngine
             set => m_IsTrigger = value;
         }
 
-        public Vector2 offset
-        {
-            get => m_Offset;
-            set => m_Offset = value;
-        }
-
         /// <summary>The Rigidbody2D on this object or the nearest parent that has one (Unity's attachedRigidbody).</summary>
         internal Rigidbody2D AttachedBody
         {
@@ -199,18 +193,6 @@ namespace UnityEngine
         [SerializeField] Vector2 m_Size = new Vector2(0.5f, 1f);
         [SerializeField] CapsuleDirection2D m_Direction;
 
-        public Vector2 size
-        {
-            get => m_Size;
-            set => m_Size = value;
-        }
-
-        public CapsuleDirection2D direction
-        {
-            get => m_Direction;
-            set => m_Direction = value;
-        }
-
         internal override Settings CurrentSettings() => new Settings { values = new Vector3(m_Size.x, m_Size.y, (float)m_Direction) };
 
         internal override void AddShape(Shape2D shape)
@@ -234,18 +216,6 @@ namespace UnityEngine
         {
             new[] { new Vector2(-0.5f, -0.5f), new Vector2(0.5f, -0.5f), new Vector2(0.5f, 0.5f), new Vector2(-0.5f, 0.5f) }
         };
-
-        /// <summary>The first path's points.</summary>
-        public Vector2[] points
-        {
-            get => m_Paths.Length > 0 ? (Vector2[])m_Paths[0].Clone() : new Vector2[0];
-            set
-            {
-                var paths = m_Paths.Length == 0 ? new Vector2[1][] : (Vector2[][])m_Paths.Clone();
-                paths[0] = value == null ? new Vector2[0] : (Vector2[])value.Clone();
-                m_Paths = paths;
-            }
-        }
 
         internal override Settings CurrentSettings() => new Settings { points = m_Paths };
 

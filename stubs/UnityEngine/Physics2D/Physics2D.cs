@@ -25,13 +25,6 @@ namespace UnityEngine
             set => PhysicsWorld.gravity = value;
         }
 
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
-        {
-            if (layer1 < 0 || layer1 > 31 || layer2 < 0 || layer2 > 31) throw new ArgumentException("Layer numbers must be between 0 and 31.");
-            PhysicsWorld.SetIgnore(layer1, layer2, ignore);
-            PhysicsWorld.SetIgnore(layer2, layer1, ignore);
-        }
-
         public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers)
         {
             return PhysicsWorld.Query(layerMask, s => s.ContainsPoint(point)).ToArray();
@@ -112,12 +105,6 @@ namespace UnityEngine
             contactOrder = new List<Contact>();
             gravity = DefaultGravity;
             for (int i = 0; i < 32; i++) collisionMasks[i] = -1;
-        }
-
-        internal static void SetIgnore(int a, int b, bool ignore)
-        {
-            if (ignore) collisionMasks[a] &= ~(1 << b);
-            else collisionMasks[a] |= 1 << b;
         }
 
         internal static bool Ignores(int a, int b)

@@ -25,7 +25,6 @@ namespace UnityEngine
             Engine.ResetDone += running.Clear;
         }
 
-        public bool isPlaying => playing;
         public void Play(bool withChildren = true)
         {
             foreach (ParticleSystem ps in Family(withChildren))
@@ -40,22 +39,6 @@ namespace UnityEngine
         public void Stop(bool withChildren = true)
         {
             foreach (ParticleSystem ps in Family(withChildren)) ps.Halt();
-        }
-
-        public void Pause(bool withChildren = true)
-        {
-            foreach (ParticleSystem ps in Family(withChildren))
-            {
-                if (!ps.playing) continue;
-                ps.playing = false;
-                ps.paused = true;
-                running.Remove(ps);
-            }
-        }
-
-        /// <summary>Removes the particles; there are none to remove here.</summary>
-        public void Clear(bool withChildren = true)
-        {
         }
 
         internal override string Describe() => playing ? "particles playing" : null;

@@ -94,16 +94,6 @@ namespace UnityEngine
             positions[index] = position;
         }
 
-        public Vector3 GetPosition(int index)
-        {
-            if (index < 0 || index >= positions.Length)
-            {
-                Debug.LogError($"LineRenderer.GetPosition index out of bounds! ({index} of {positions.Length})");
-                return Vector3.zero;
-            }
-            return positions[index];
-        }
-
         /// <summary>Sets as many points as positionCount holds (the rest of the array is ignored).</summary>
         public void SetPositions(Vector3[] positions)
         {

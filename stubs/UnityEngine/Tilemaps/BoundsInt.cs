@@ -23,12 +23,6 @@ namespace UnityEngine
             set => m_Position = value;
         }
 
-        public Vector3Int size
-        {
-            get => m_Size;
-            set => m_Size = value;
-        }
-
         public Vector3Int min => m_Position;
         public Vector3Int max => m_Position + m_Size;
 

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Tilemap, TileBase and Tile (UnityEngine.TilemapModule, namespace
-// UnityEngine.Tilemaps): a tilemap stores one tile per cell for real; its cells are those of the
-// parent Grid (see GridLayout). cellBounds covers the cells loaded with a tile and grows as tiles are set.
+// UnityEngine.Tilemaps): a tilemap stores one tile per cell for real (1 x 1 cells, see
+// GridLayout). cellBounds covers the cells loaded with a tile and grows as tiles are set.
 // Prefab data: a "UnityEngine.Tilemaps.Tilemap" component lists its tiles, each by Resources path:
 //   {"type": "UnityEngine.Tilemaps.Tilemap", "m_Tiles": [{"position": [x, y, 0], "tile": "Tiles/Path"}, ...]}
 // and a tile asset is {"type": "UnityEngine.Tilemaps.Tile", "sprite": "Sprites/Path"}.
@@ -60,8 +60,6 @@ namespace UnityEngine.Tilemaps
         }
 
         public TileBase GetTile(Vector3Int position) => Tiles.TryGetValue(position, out TileBase t) && t ? t : null;
-
-        public T GetTile<T>(Vector3Int position) where T : TileBase => GetTile(position) as T;
 
         public bool HasTile(Vector3Int position) => GetTile(position) != null;
 

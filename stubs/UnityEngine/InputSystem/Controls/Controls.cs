@@ -16,9 +16,7 @@ namespace UnityEngine.InputSystem
         }
 
         public string name => m_Name;
-        public string displayName => m_Name;
         public InputDevice device => m_Device;
-        public InputControl parent => m_Parent;
 
         /// <summary>The control's path inside its device, such as "leftButton" or "dpad/up".</summary>
         internal string localPath => m_Parent == null || m_Parent is InputDevice ? m_Name : m_Parent.localPath + "/" + m_Name;
@@ -71,8 +69,6 @@ namespace UnityEngine.InputSystem.Controls
         }
 
         public bool isPressed => m_Value >= 0.5f;
-        public bool wasPressedThisFrame => edges.down;
-        public bool wasReleasedThisFrame => edges.up;
 
         internal override bool actuated => isPressed;
 
