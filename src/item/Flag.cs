@@ -53,14 +53,6 @@ namespace item
         }
 
         /// <summary>
-        /// A flag with one soldier of each data at once.
-        /// </summary>
-        public Flag(Vector3 pos, List<SoldierData> datas) : this(pos)
-        {
-            SoldierSummon(datas);
-        }
-
-        /// <summary>
         /// A flag with one soldier of each summoned character at once.
         /// </summary>
         public Flag(Vector3 pos, data.SummonData data, float distance) : this(pos, distance)

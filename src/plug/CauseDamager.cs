@@ -91,11 +91,6 @@ namespace plug
             onDamage += action;
         }
 
-        public void RemoveOnDamageEvent(UnityAction<Damageable> action)
-        {
-            onDamage -= action;
-        }
-
         public void OnDamage(Damageable damageable)
         {
             onDamage?.Invoke(damageable);
