@@ -62,33 +62,6 @@ namespace hero
         }
 
         /// <summary>
-        /// Walk variants share one clip, and Freeze and GameOver show idle.
-        /// </summary>
-        protected override void ChangeAnimState(int state)
-        {
-            CurState = (SoldierState)state;
-
-            switch (CurState)
-            {
-                case SoldierState.Walk:
-                case SoldierState.WalkToTarget:
-                case SoldierState.WalkToEnemy:
-                case SoldierState.ForceWalkToTarget:
-                    animState = SoldierState.Walk;
-                    break;
-                case SoldierState.Freeze:
-                case SoldierState.GameOver:
-                    animState = SoldierState.Idle;
-                    break;
-                default:
-                    animState = CurState;
-                    break;
-            }
-
-            animator.Play(animStateHashDic[animState], 0, 0);
-        }
-
-        /// <summary>
         /// Dead and GameOver are final and Dead overrides anything else. The teleport and the
         /// laser's attack and trigger play to their end; a teleport, a block or a laser step may
         /// cut into any other locked state, so a block follows a block and a move order stops a

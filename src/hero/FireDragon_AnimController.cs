@@ -46,33 +46,6 @@ namespace hero
         }
 
         /// <summary>
-        /// Walk variants share one clip, and Freeze and GameOver show idle.
-        /// </summary>
-        protected override void ChangeAnimState(int state)
-        {
-            CurState = (SoldierState)state;
-
-            switch (CurState)
-            {
-                case SoldierState.Walk:
-                case SoldierState.WalkToTarget:
-                case SoldierState.WalkToEnemy:
-                case SoldierState.ForceWalkToTarget:
-                    animState = SoldierState.Walk;
-                    break;
-                case SoldierState.Freeze:
-                case SoldierState.GameOver:
-                    animState = SoldierState.Idle;
-                    break;
-                default:
-                    animState = CurState;
-                    break;
-            }
-
-            animator.Play(animStateHashDic[animState], 0, 0);
-        }
-
-        /// <summary>
         /// Dead and GameOver are final and Dead overrides anything else. Skills 1 and 3 and the
         /// teleport play to their end, and may themselves cut into an attack or skill 2; skill 2
         /// only starts from an unlocked state, when the attack is due.

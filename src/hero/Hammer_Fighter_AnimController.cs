@@ -52,33 +52,6 @@ namespace hero
         }
 
         /// <summary>
-        /// Walk variants share one clip, and Freeze and GameOver show idle.
-        /// </summary>
-        protected override void ChangeAnimState(int state)
-        {
-            CurState = (SoldierState)state;
-
-            switch (CurState)
-            {
-                case SoldierState.Walk:
-                case SoldierState.WalkToTarget:
-                case SoldierState.WalkToEnemy:
-                case SoldierState.ForceWalkToTarget:
-                    animState = SoldierState.Walk;
-                    break;
-                case SoldierState.Freeze:
-                case SoldierState.GameOver:
-                    animState = SoldierState.Idle;
-                    break;
-                default:
-                    animState = CurState;
-                    break;
-            }
-
-            animator.Play(animStateHashDic[animState], 0, 0);
-        }
-
-        /// <summary>
         /// Dead and GameOver are final and Dead overrides anything else. The teleport, the leap
         /// and the swing play to their end; each of them, and the swing's idle, may cut into an
         /// attack or a forced walk.
