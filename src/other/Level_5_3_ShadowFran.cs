@@ -12,7 +12,7 @@ namespace other
     /// the light reaching it, or the boss being stunned or killed), and it fades (Death). Either way
     /// it tells the boss it is gone and goes back to the pool.
     /// </summary>
-    public class Level_5_3_ShadowFran : MonoBehaviour, IPlayerLight, INormalPoolObj
+    public class Level_5_3_ShadowFran : MonoPoolObj, IPlayerLight, INormalPoolObj
     {
         [SerializeField] private float flySpeed = 8f;
 
@@ -117,30 +117,9 @@ namespace other
 
         #region PoolObj
 
-        public string poolId => GetType().Name;
-        public bool isInPool { get; set; }
-
-        public GameObject GetObj()
-        {
-            return gameObject;
-        }
-
-        public void ReleaseObj()
-        {
-            Mono_Singleton<PoolManager>.Instance.PushObj(poolId, this);
-        }
-
-        public void OnPopObj()
-        {
-        }
-
-        public void OnPushObj()
+        public override void OnPushObj()
         {
             boss = null;
-        }
-
-        public void DestroyObj()
-        {
         }
 
         #endregion

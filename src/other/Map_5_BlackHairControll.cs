@@ -13,7 +13,7 @@ namespace other
     /// (UnLockTower: the light stunned the boss, or the boss died); either way the boss's skill
     /// cooldown starts again and the hold goes back to the pool after its clip.
     /// </summary>
-    public class Map_5_BlackHairControll : MonoBehaviour, INormalPoolObj
+    public class Map_5_BlackHairControll : MonoPoolObj, INormalPoolObj
     {
         private Animator animator;
 
@@ -80,32 +80,11 @@ namespace other
 
         #region PoolObj
 
-        public string poolId => GetType().Name;
-        public bool isInPool { get; set; }
-
-        public GameObject GetObj()
-        {
-            return gameObject;
-        }
-
-        public void ReleaseObj()
-        {
-            Mono_Singleton<PoolManager>.Instance.PushObj(poolId, this);
-        }
-
-        public void OnPopObj()
-        {
-        }
-
-        public void OnPushObj()
+        public override void OnPushObj()
         {
             blackhair = null;
             keeper = null;
             tower = null;
-        }
-
-        public void DestroyObj()
-        {
         }
 
         #endregion

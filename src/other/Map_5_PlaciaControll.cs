@@ -14,7 +14,7 @@ namespace other
     /// way the places and towers are free again and the hold goes back to the pool after its clip.
     /// States: Enter, then Loop while it holds, then Success or Failed.
     /// </summary>
-    public class Map_5_PlaciaControll : MonoBehaviour, INormalPoolObj
+    public class Map_5_PlaciaControll : MonoPoolObj, INormalPoolObj
     {
         private Animator animator;
 
@@ -136,33 +136,12 @@ namespace other
 
         #region PoolObj
 
-        public string poolId => GetType().Name;
-        public bool isInPool { get; set; }
-
-        public GameObject GetObj()
-        {
-            return gameObject;
-        }
-
-        public void ReleaseObj()
-        {
-            Mono_Singleton<PoolManager>.Instance.PushObj(poolId, this);
-        }
-
-        public void OnPopObj()
-        {
-        }
-
-        public void OnPushObj()
+        public override void OnPushObj()
         {
             isHolding = false;
             keeper = null;
             tower = null;
             otherControll = null;
-        }
-
-        public void DestroyObj()
-        {
         }
 
         #endregion

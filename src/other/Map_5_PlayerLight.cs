@@ -12,7 +12,7 @@ namespace other
     /// (StateType.PlayerLightBlock). The light itself hears of each shadow it breaks through its
     /// own ShadowBreak, which a light may use to show it. Lights can be pooled (the portals).
     /// </summary>
-    public class Map_5_PlayerLight : MonoBehaviour, INormalPoolObj
+    public class Map_5_PlayerLight : MonoPoolObj, INormalPoolObj
     {
         private void OnTriggerEnter2D(Collider2D col)
         {
@@ -37,34 +37,5 @@ namespace other
         public virtual void ShadowBreak()
         {
         }
-
-        #region PoolObj
-
-        public string poolId => GetType().Name;
-        public bool isInPool { get; set; }
-
-        public GameObject GetObj()
-        {
-            return gameObject;
-        }
-
-        public void ReleaseObj()
-        {
-            Mono_Singleton<PoolManager>.Instance.PushObj(poolId, this);
-        }
-
-        public void OnPopObj()
-        {
-        }
-
-        public void OnPushObj()
-        {
-        }
-
-        public void DestroyObj()
-        {
-        }
-
-        #endregion
     }
 }

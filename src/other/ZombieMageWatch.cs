@@ -13,7 +13,7 @@ namespace other
     /// is let go and the mage's skill cooldown starts again; the watch of a dead mage that has held
     /// a tower goes back to the pool.
     /// </summary>
-    public class ZombieMageWatch : MonoBehaviour, INormalPoolObj
+    public class ZombieMageWatch : MonoPoolObj, INormalPoolObj
     {
         private Animator animator;
 
@@ -72,33 +72,16 @@ namespace other
 
         #region PoolObj
 
-        public string poolId => GetType().Name;
-        public bool isInPool { get; set; }
-
-        public GameObject GetObj()
-        {
-            return gameObject;
-        }
-
-        public void ReleaseObj()
-        {
-            Mono_Singleton<PoolManager>.Instance.PushObj(poolId, this);
-        }
-
-        public void OnPopObj()
+        public override void OnPopObj()
         {
             transform.position = ObjPool.poolPos;
         }
 
-        public void OnPushObj()
+        public override void OnPushObj()
         {
             mage = null;
             keeper = null;
             tower = null;
-        }
-
-        public void DestroyObj()
-        {
         }
 
         #endregion
