@@ -97,18 +97,6 @@ namespace hero
         #region 士兵
 
         /// <summary>
-        /// The hero does not attack itself; its soldier does.
-        /// </summary>
-        protected override void OnUpdate()
-        {
-        }
-
-        public override void ChangeHeroFace()
-        {
-            duringSkill = true;
-        }
-
-        /// <summary>
         /// The first move: the soldier is born at the road point the move skill chose (the tower
         /// place is not used).
         /// </summary>
@@ -146,20 +134,6 @@ namespace hero
             soldier.Resume();
             Enable = true;
             SingletonPanel<GameUi_HeroSkill_Panel>.Instance.HeroResume(true);
-        }
-
-        #endregion
-
-        #region 动画回调
-
-        public override void AnimatorStateEnter()
-        {
-            if (heroState == HeroState.Born)
-            {
-                BaseHero_Audio.BaseHeroAudio.HeroBornFx.PlayClip();
-                SingletonPanel<GameUi_HeroSkill_Panel>.Instance.SkillPanelMove(true);
-                duringSkill = true;
-            }
         }
 
         #endregion

@@ -79,18 +79,6 @@ namespace hero
         }
 
         /// <summary>
-        /// The hero does not attack itself; its soldier does.
-        /// </summary>
-        protected override void OnUpdate()
-        {
-        }
-
-        public override void ChangeHeroFace()
-        {
-            duringSkill = true;
-        }
-
-        /// <summary>
         /// The first move: the soldier is born at the road point the move skill chose (the tower
         /// place is not used).
         /// </summary>
@@ -128,16 +116,6 @@ namespace hero
             soldier.Resume();
             Enable = true;
             SingletonPanel<GameUi_HeroSkill_Panel>.Instance.HeroResume(true);
-        }
-
-        public override void AnimatorStateEnter()
-        {
-            if (heroState == HeroState.Born)
-            {
-                BaseHero_Audio.BaseHeroAudio.HeroBornFx.PlayClip();
-                SingletonPanel<GameUi_HeroSkill_Panel>.Instance.SkillPanelMove(true);
-                duringSkill = true;
-            }
         }
     }
 }

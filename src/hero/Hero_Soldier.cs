@@ -1,3 +1,5 @@
+using ui;
+
 namespace hero
 {
     /// <summary>
@@ -6,5 +8,26 @@ namespace hero
     /// </summary>
     public class Hero_Soldier : BaseHero
     {
+        /// <summary>
+        /// The hero does not attack itself; its soldier does.
+        /// </summary>
+        protected override void OnUpdate()
+        {
+        }
+
+        public override void ChangeHeroFace()
+        {
+            duringSkill = true;
+        }
+
+        public override void AnimatorStateEnter()
+        {
+            if (heroState == HeroState.Born)
+            {
+                BaseHero_Audio.BaseHeroAudio.HeroBornFx.PlayClip();
+                SingletonPanel<GameUi_HeroSkill_Panel>.Instance.SkillPanelMove(true);
+                duringSkill = true;
+            }
+        }
     }
 }

@@ -71,18 +71,6 @@ namespace hero
         }
 
         /// <summary>
-        /// The hero does not attack itself; its soldier does.
-        /// </summary>
-        protected override void OnUpdate()
-        {
-        }
-
-        public override void ChangeHeroFace()
-        {
-            duringSkill = true;
-        }
-
-        /// <summary>
         /// The soldier is born at pos; it takes no damage until the hero's birth has played.
         /// </summary>
         public override void HeroTeleport(Vector3 pos)
@@ -121,16 +109,6 @@ namespace hero
             soldier.Resume();
             Enable = true;
             SingletonPanel<GameUi_HeroSkill_Panel>.Instance.HeroResume(true);
-        }
-
-        public override void AnimatorStateEnter()
-        {
-            if (heroState == HeroState.Born)
-            {
-                BaseHero_Audio.BaseHeroAudio.HeroBornFx.PlayClip();
-                SingletonPanel<GameUi_HeroSkill_Panel>.Instance.SkillPanelMove(true);
-                duringSkill = true;
-            }
         }
 
         /// <summary>
