@@ -14,6 +14,16 @@ namespace data
         }
 
         /// <summary>
+        /// The form the player chose in the tower panel for the tower named towerName. It is kept
+        /// on the chain's last tower ("Tower_X_Level2", where the barracks soldiers read it too),
+        /// so both upgrade levels of the chain take the same form.
+        /// </summary>
+        public static int TowerFormType(string towerName)
+        {
+            return LocalTowerData(towerName.Replace("_Level1", "_Level2")).towerFormType;
+        }
+
+        /// <summary>
         /// Clears form 1's new tag and saves.
         /// </summary>
         public static void NewForm_1_TagChecked(string towerName)

@@ -32,7 +32,7 @@ namespace tower
         public ArcherTowerTalentAttacker(Archer_Tower tower)
         {
             this.tower = tower;
-            form = ReadForm(tower);
+            form = LocalTowerDataDic.TowerFormType(tower.data.Name);
             talent_1_0 = SingletonSo<GameSetting>.Instance.physicalTowerTalentTreeData.GetTalent_1_0();
         }
 
@@ -64,16 +64,6 @@ namespace tower
         {
             BulletManager.Instance.ShotBullet<TargetBullet>(tower.data.BulletData, tower.shotPoint.position,
                 targetPos, target, tower.damager);
-        }
-
-        /// <summary>
-        /// The form the player chose in the tower panel. It is kept on the chain's last tower
-        /// ("Tower_X_Level2", where the barracks soldiers read it too), so both upgrade levels of
-        /// the chain take the same form.
-        /// </summary>
-        private static int ReadForm(BaseTower tower)
-        {
-            return LocalTowerDataDic.LocalTowerData(tower.data.Name.Replace("_Level1", "_Level2")).towerFormType;
         }
     }
 }

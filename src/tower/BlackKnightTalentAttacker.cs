@@ -26,7 +26,7 @@ namespace tower
         public BlackKnightTalentAttacker(BlackKnight_Tower tower)
         {
             this.tower = tower;
-            form = ReadForm(tower);
+            form = LocalTowerDataDic.TowerFormType(tower.data.Name);
         }
 
         public void Upgrade()
@@ -40,16 +40,7 @@ namespace tower
         public void ResumeForm()
         {
             isUpgrade = false;
-            form = ReadForm(tower);
-        }
-
-        /// <summary>
-        /// The form the player chose in the tower panel, kept on the chain's last tower
-        /// ("Tower_X_Level2"), so both upgrade levels take the same form.
-        /// </summary>
-        private static int ReadForm(BaseTower tower)
-        {
-            return LocalTowerDataDic.LocalTowerData(tower.data.Name.Replace("_Level1", "_Level2")).towerFormType;
+            form = LocalTowerDataDic.TowerFormType(tower.data.Name);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace tower
         public FoxTowerTalentAttacker(Fox_Tower tower)
         {
             this.tower = tower;
-            form = ReadForm(tower);
+            form = LocalTowerDataDic.TowerFormType(tower.data.Name);
         }
 
         /// <summary>
@@ -62,15 +62,6 @@ namespace tower
             bullet.ResetBullet<FoxTargetBullet>(tower.shotPoint.position, target.go.CenterPos, tower.realEnemyPos,
                 tower.damager);
             bullet.AddBulletComplete(b => tower.BulletPlayHitCd());
-        }
-
-        /// <summary>
-        /// The form the player chose in the tower panel, kept on the chain's last tower
-        /// ("Tower_X_Level2"), so both upgrade levels take the same form.
-        /// </summary>
-        private static int ReadForm(BaseTower tower)
-        {
-            return LocalTowerDataDic.LocalTowerData(tower.data.Name.Replace("_Level1", "_Level2")).towerFormType;
         }
     }
 }

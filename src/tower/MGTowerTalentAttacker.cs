@@ -48,7 +48,7 @@ namespace tower
             this.bullet_2 = bullet_2;
             this.form_3_bullet_1 = form_3_bullet_1;
             this.form_3_bullet_2 = form_3_bullet_2;
-            form = ReadForm(tower);
+            form = LocalTowerDataDic.TowerFormType(tower.data.Name);
         }
 
         /// <summary>
@@ -78,15 +78,6 @@ namespace tower
             {
                 (damageable.go as BaseCharacter)?.buffable.AddUnstackableBuff<Buff_MG_Heat>(tower).StartBuff();
             }
-        }
-
-        /// <summary>
-        /// The form the player chose in the tower panel, kept on the chain's last tower
-        /// ("Tower_X_Level2"), so both upgrade levels take the same form.
-        /// </summary>
-        private static int ReadForm(BaseTower tower)
-        {
-            return LocalTowerDataDic.LocalTowerData(tower.data.Name.Replace("_Level1", "_Level2")).towerFormType;
         }
     }
 }

@@ -37,7 +37,7 @@ namespace tower
         public MedusaTowerTalentAttacker(Medusa_Tower tower)
         {
             this.tower = tower;
-            form = ReadForm(tower);
+            form = LocalTowerDataDic.TowerFormType(tower.data.Name);
             talent_2_1 = SingletonSo<GameSetting>.Instance.magicTowerTalentTreeData.GetTalent_2_1();
         }
 
@@ -86,15 +86,6 @@ namespace tower
             {
                 (damageable.go as BaseCharacter)?.buffable.AddUnstackableBuff<Buff_Medusa_Stone>(tower).StartBuff();
             }
-        }
-
-        /// <summary>
-        /// The form the player chose in the tower panel, kept on the chain's last tower
-        /// ("Tower_X_Level2"), so both upgrade levels take the same form.
-        /// </summary>
-        private static int ReadForm(BaseTower tower)
-        {
-            return LocalTowerDataDic.LocalTowerData(tower.data.Name.Replace("_Level1", "_Level2")).towerFormType;
         }
     }
 }

@@ -25,7 +25,7 @@ namespace tower
         public PaoTowerTalentAttacker(PaoDan_Tower tower)
         {
             this.tower = tower;
-            form = ReadForm(tower);
+            form = LocalTowerDataDic.TowerFormType(tower.data.Name);
             isOilBurning = form == 2 ||
                            SingletonSo<GameSetting>.Instance.physicalTowerTalentTreeData.GetTalent_1_1() != null;
             // The animator is made before the damager, so it is there to take the form's attack
@@ -74,15 +74,6 @@ namespace tower
             {
                 (damageable.go as BaseCharacter)?.buffable.AddUnstackableBuff<Buff_PaoTaOil_Burning>(tower).StartBuff();
             }
-        }
-
-        /// <summary>
-        /// The form the player chose in the tower panel, kept on the chain's last tower
-        /// ("Tower_X_Level2"), so both upgrade levels take the same form.
-        /// </summary>
-        private static int ReadForm(BaseTower tower)
-        {
-            return LocalTowerDataDic.LocalTowerData(tower.data.Name.Replace("_Level1", "_Level2")).towerFormType;
         }
     }
 }

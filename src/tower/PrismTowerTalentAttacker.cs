@@ -31,7 +31,7 @@ namespace tower
         public PrismTowerTalentAttacker(Prism_Tower tower)
         {
             this.tower = tower;
-            form = ReadForm(tower);
+            form = LocalTowerDataDic.TowerFormType(tower.data.Name);
         }
 
         /// <summary>
@@ -57,15 +57,6 @@ namespace tower
             {
                 (damageable.go as BaseCharacter)?.buffable.AddUnstackableBuff<Buff_PrismBlind>(tower).StartBuff();
             }
-        }
-
-        /// <summary>
-        /// The form the player chose in the tower panel, kept on the chain's last tower
-        /// ("Tower_X_Level2"), so both upgrade levels take the same form.
-        /// </summary>
-        private static int ReadForm(BaseTower tower)
-        {
-            return LocalTowerDataDic.LocalTowerData(tower.data.Name.Replace("_Level1", "_Level2")).towerFormType;
         }
     }
 }

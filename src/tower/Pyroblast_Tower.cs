@@ -59,7 +59,7 @@ namespace tower
 
         protected override void DamagerInit()
         {
-            form = LocalTowerDataDic.LocalTowerData(data.Name.Replace("_Level1", "_Level2")).towerFormType;
+            form = LocalTowerDataDic.TowerFormType(data.Name);
             DamagerRealize realize = new DamagerRealize(this, this.tempParameter.damagerParameter);
             damager = new Tower_Parabola_Damager(realize, this);
             skillCauseDamager = new SkillCauseDamager(skillParameter);
