@@ -16,6 +16,14 @@ namespace Host
                 Root("GameStartUiManger");
                 Root("GameCursor");
             });
+            Engine.RegisterScene(nameof(SceneType.LevelMap), () =>
+            {
+                Root("LevelMapUiManger");
+                Root("GameCursor");
+                Root("OpenHeroUiArea");
+                Root("OpenTowerUiArea");
+                Root("OpenTalentUiArea");
+            });
         }
 
         /// <summary>

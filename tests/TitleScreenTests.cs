@@ -70,12 +70,13 @@ namespace Tests
 
         static void PlayInSlotOne() => PlayInSlot(1, 5);
 
-        /// <summary>Plays seconds in the slot (play time counts from the scene change), then quits.</summary>
+        /// <summary>Plays seconds in the slot (play time counts from the scene change), then quits from the level map's menu.</summary>
         static void PlayInSlot(int slot, int seconds)
         {
             Play.Start();
             Play.Type("wait 3\nclick " + Main + "StartBtn\nclick LayerPanel/Middle/SavePanel/Slot_" + slot + "/Choose\n"
-                + "wait " + seconds + "\nclick " + Main + "QuitBtn\n");
+                + "wait " + seconds + "\nclick LayerPanel/Buttom/LevelMapUi_WorldMap_Panel/SettingBtn\n"
+                + "click LayerPanel/Middle/HomeUi_SettingPanel/Panel/Exit_Btn\n");
         }
 
         static double PlayTime(int slot) => DataManager.Instance.LocalUserSaveThingHandlerList[slot].Data.runTime;

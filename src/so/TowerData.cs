@@ -45,13 +45,25 @@ namespace so
         public bool isSoldier;
 
         /// <summary>
-        /// The 1-to-N levels the tower panel shows for attack, attack speed and range.
+        /// The 1-to-5 levels the tower panel shows for a barracks tower's attack, defence and spawn
+        /// speed.
         /// </summary>
         public TowerAtkLevel towerAtkLevel;
 
+        /// <summary>
+        /// The levels the tower panel shows: a barracks tower's are set on the data, any other
+        /// tower's are read off its damager's attack, interval and range (AtkThing).
+        /// </summary>
         public TowerAtkLevel GetTowerAtkLevel()
         {
-            return towerAtkLevel;
+            if (isSoldier) return towerAtkLevel;
+            plug.DamagerParameter damager = Parameter.damagerParameter;
+            return new TowerAtkLevel
+            {
+                AtkLevel = other.AtkThing.GetAtkLevel(damager.MaxAtk),
+                AtkSpeedLevel = other.AtkThing.GetIntervalLevel(damager.AtkInterval),
+                RangeLevel = other.AtkThing.GetRangeLevel(damager.AtkRange)
+            };
         }
     }
 }

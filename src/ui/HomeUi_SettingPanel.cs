@@ -6,8 +6,8 @@ using UnityEngine;
 namespace ui
 {
     /// <summary>
-    /// The home menu: resume, the option panel, the difficulty editor (HomeUi_EditorPanel), back to
-    /// the title screen and quit; the buttons sit under "Panel".
+    /// The home menu: resume, the option and help panels, the difficulty editor
+    /// (HomeUi_EditorPanel), back to the title screen and quit; the buttons sit under "Panel".
     /// </summary>
     public class HomeUi_SettingPanel : SingletonPanel<HomeUi_SettingPanel>
     {
@@ -21,6 +21,7 @@ namespace ui
             Transform panel = trans.Find("Panel");
             panel.Find("Resume_Btn").GetComponent<UiEvent>().clickAction = Hide;
             panel.Find("Options_Btn").GetComponent<UiEvent>().clickAction = () => { OptionPanel.Instance.Show(); };
+            panel.Find("Help_Btn").GetComponent<UiEvent>().clickAction = () => { HelpPanel.Instance.Show(); };
             // The editor is made on first use where the scene has not loaded it.
             panel.Find("Editor_Btn").GetComponent<UiEvent>().clickAction = HomeUi_EditorPanel.StaticShowOrHide;
             panel.Find("BackToMenu_Btn").GetComponent<UiEvent>().clickAction = () => { SceManager.LoadScene(SceneType.GameStart); };

@@ -11,7 +11,8 @@ namespace ui
     /// in the order the levels are played: a city opens when it is the first one or the city
     /// before it is passed, and clicking an open city shows that level's HomeUi_Level_Panel. A
     /// city's "Lock" shows while it is closed and its "Passed" once it is passed. The buttons
-    /// open the hero, tower and talent panels, the illustrated book and the home menu.
+    /// open the illustrated book and the home menu (the scene's props open the hero, tower and
+    /// talent panels).
     /// </summary>
     public class LevelMapUi_WorldMap_Panel : SingletonPanel<LevelMapUi_WorldMap_Panel>
     {
@@ -37,9 +38,6 @@ namespace ui
                 cities.Add(new City(citiesTrans.GetChild(i), preCity));
             }
 
-            trans.Find("HeroBtn").GetComponent<ClickUpDownButton>().clickAction = () => { HomeUi_HeroPanel.Instance.Show(); };
-            trans.Find("TowerBtn").GetComponent<ClickUpDownButton>().clickAction = () => { HomeUi_TowerPanel.Instance.Show(); };
-            trans.Find("TalentBtn").GetComponent<ClickUpDownButton>().clickAction = () => { HomeUi_TalentPanel.Instance.Show(); };
             trans.Find("BookBtn").GetComponent<ClickUpDownButton>().clickAction = () => { GameUi_IllustratedPanel.Instance.Show(); };
             trans.Find("SettingBtn").GetComponent<ClickUpDownButton>().clickAction = () => { HomeUi_SettingPanel.Instance.Show(); };
         }

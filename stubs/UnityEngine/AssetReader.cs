@@ -207,8 +207,34 @@ namespace UnityEngine
                 }
                 Debug.LogWarning($"Resources {ctx?.path}: {type.Name} has no field {p.Name}");
             }
+            FillDefaults(target, 0);
             SerializedFields.AfterDeserialize(target);
             return target;
+        }
+
+        /// <summary>
+        /// As Unity's serializer does, a serialized field of a plain [Serializable] class, a list or
+        /// an array that the asset leaves null gets a new instance (its field initializers), to the
+        /// serializer's depth limit.
+        /// </summary>
+        static void FillDefaults(object target, int depth)
+        {
+            if (depth > 7) return;
+            foreach (FieldInfo f in SerializedFields.Of(target.GetType()))
+            {
+                Type t = f.FieldType;
+                object value = f.GetValue(target);
+                if (value != null || t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+                    || f.IsDefined(typeof(SerializeReference), false)) continue;
+                if (t.IsArray) value = Array.CreateInstance(t.GetElementType(), 0);
+                else if (t.IsAbstract || t.IsInterface || t.IsGenericTypeDefinition) continue;
+                else
+                {
+                    value = SerializedFields.NewInstance(t);
+                    if (!SerializedFields.IsList(t, out _) && !SerializedFields.IsDictionary(t, out _, out _)) FillDefaults(value, depth + 1);
+                }
+                f.SetValue(target, value);
+            }
         }
 
         public static object Convert(JToken tok, Type t, Context ctx, object existing = null)

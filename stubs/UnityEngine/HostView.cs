@@ -1,5 +1,6 @@
 // Part of the stand-in's engine: what the start's "show" command prints in place of a screen:
-// the active hierarchy, each object with its position and what its components show.
+// the active hierarchy, each object with its position and what its components show; a canvas
+// that is switched off draws nothing, so what it holds is left out.
 using System.Text;
 
 namespace UnityEngine
@@ -10,7 +11,7 @@ namespace UnityEngine
         {
             var sb = new StringBuilder();
             foreach (GameObject root in Engine.AllRoots())
-                if (root.activeInHierarchy) Write(root, 0, sb);
+                if (root.activeInHierarchy && Drawn(root)) Write(root, 0, sb);
             return sb.ToString();
         }
 
@@ -25,7 +26,14 @@ namespace UnityEngine
             }
             sb.Append('\n');
             foreach (Transform child in go.transform.children)
-                if (child.gameObject.activeSelf) Write(child.gameObject, depth + 1, sb);
+                if (child.gameObject.activeSelf && Drawn(child.gameObject)) Write(child.gameObject, depth + 1, sb);
+        }
+
+        /// <summary>False for an object whose Canvas is switched off: neither it nor what it holds is drawn or clicked.</summary>
+        internal static bool Drawn(GameObject go)
+        {
+            Canvas canvas = go.GetComponent<Canvas>();
+            return canvas == null || canvas.enabled;
         }
     }
 }

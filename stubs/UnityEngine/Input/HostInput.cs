@@ -142,7 +142,7 @@ namespace UnityEngine
 
         static GameObject FindBelow(GameObject go, string[] parts, int index)
         {
-            if (!go.activeInHierarchy) return null;
+            if (!go.activeInHierarchy || !HostView.Drawn(go)) return null;
             if (index == parts.Length) return go;
             foreach (Transform child in go.transform.children)
             {
