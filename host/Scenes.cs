@@ -24,6 +24,24 @@ namespace Host
                 Root("OpenTowerUiArea");
                 Root("OpenTalentUiArea");
             });
+            // The game scenes: the level itself comes from GameManager.LoadLevel once loaded.
+            foreach (SceneType game in new[] { SceneType.Level, SceneType.Develop, SceneType.Test })
+            {
+                Engine.RegisterScene(game.ToString(), () =>
+                {
+                    Root("Game_UiManager");
+                    Root("GameCursor");
+                    Root("CursorPoint");
+                    Root("MarkPoint");
+                    Root("ItemManager");
+                    Root("HandPoint");
+                    Root("Player");
+                    Root("KeyPrompt");
+                    Root("WaveFlag_Panel");
+                    Root("GameWorldUiManager");
+                    Root("SceneFxManager");
+                });
+            }
         }
 
         /// <summary>

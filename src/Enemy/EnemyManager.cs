@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using data;
 using other;
 using so;
 using timeline;
+using ui;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -79,6 +81,11 @@ namespace Enemy
                 return;
             }
             enemyList.Add(enemy);
+            // The slot's first meeting opens the enemy in the book and pops its card.
+            if (LocalEnemyThing.Meet(enemy.data.Name))
+            {
+                SingletonPanel<GameUi_NewThingPanel>.Instance.PopEnemyNewThingItem(enemy);
+            }
             onEnemySpawn.Invoke(enemy);
         }
 

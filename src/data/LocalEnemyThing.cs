@@ -17,5 +17,16 @@ namespace data
         {
             return DataManager.Instance.LocalEnemyThingHandler.Data.meetEnemyList.Contains(enemyName);
         }
+
+        /// <summary>
+        /// Records and saves a meeting; true the first time the slot meets this enemy.
+        /// </summary>
+        public static bool Meet(string enemyName)
+        {
+            if (EnemyBookMeet(enemyName)) return false;
+            DataManager.Instance.LocalEnemyThingHandler.Data.meetEnemyList.Add(enemyName);
+            DataManager.Instance.LocalEnemyThingHandler.SaveData();
+            return true;
+        }
     }
 }

@@ -38,7 +38,8 @@ namespace data
         /// <summary>
         /// A new slot: every tower locked except the starting towers (ResourcesDataManager's
         /// StartTowerList), which are also marked as seen so they carry no new tag; each basic tower
-        /// holds the two next towers its data names.
+        /// holds the two next towers its data names, by the last tower of their chains (the one the
+        /// tower panel shows and keeps the form on).
         /// </summary>
         public LocalTowerThing()
         {
@@ -60,8 +61,8 @@ namespace data
                 localBasicTowerDataDic.Add(basicTowerName, new LocalBasicTowerData
                 {
                     Name = basicTowerName,
-                    NextTower_1 = basicTowerData.Next_Tower_1.Name,
-                    NextTower_2 = basicTowerData.Next_Tower_2.Name
+                    NextTower_1 = basicTowerData.Next_Tower_1.Next_Tower.Name,
+                    NextTower_2 = basicTowerData.Next_Tower_2.Next_Tower.Name
                 });
             }
         }

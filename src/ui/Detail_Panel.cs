@@ -24,6 +24,9 @@ namespace ui
         {
             enemyDetailPanel = new EnemyDetailPanel(trans.Find("EnemyDetailPanel"));
             soldierDetailPanel = new SoldierDetailPanel(trans.Find("SoldierDetailPanel"));
+            // On the HUD's layer from the start, with no unit to show yet.
+            enemyDetailPanel.obj.SetActive(false);
+            soldierDetailPanel.obj.SetActive(false);
         }
 
         /// <summary>

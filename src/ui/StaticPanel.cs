@@ -5,8 +5,9 @@ namespace ui
 {
     /// <summary>
     /// A panel that LayerPanel places: it starts under the hidden layer, Show moves it to the
-    /// layer TargetLayerType names and Hide moves it back. CurLayerType is where it is now, so it
-    /// is hidden exactly while CurLayerType is Hide.
+    /// layer TargetLayerType names and Hide moves it back; a panel of the StaticUi layer (the
+    /// level's HUD, which slides in and out rather than hiding) starts on its layer. CurLayerType
+    /// is where it is now, so it is hidden exactly while CurLayerType is Hide.
     /// </summary>
     public class StaticPanel : BasePanel
     {
@@ -40,10 +41,17 @@ namespace ui
         protected bool CanHide => !IsHide && CheckCanHide();
 
         /// <summary>
-        /// The panel is parked under the hidden layer as soon as it is made.
+        /// The panel is parked under the hidden layer as soon as it is made, unless it belongs on
+        /// the StaticUi layer.
         /// </summary>
         protected StaticPanel(Transform trans) : base(trans)
         {
+            if (TargetLayerType == LayerType.StaticUi)
+            {
+                CurLayerType = LayerType.StaticUi;
+                LayerPanel.Instance.ShowPanel(this);
+                return;
+            }
             CurLayerType = LayerType.Hide;
             LayerPanel.Instance.MoveToHide(this);
         }

@@ -86,9 +86,14 @@ namespace game.manager
 
         #region 遊戲狀態
 
+        /// <summary>
+        /// The Pause state stops the clock (time scale 0); any other state runs it at the game
+        /// speed.
+        /// </summary>
         public static void ChangeGameState(GameState state)
         {
             GameState = state;
+            Time.timeScale = state == GameState.Pause ? 0 : GameSpeed;
         }
 
         /// <summary>

@@ -61,6 +61,9 @@ namespace UnityEngine
         [NonSerialized] HashSet<int> triggers = new HashSet<int>();
         [NonSerialized] Dictionary<string, StateMachineBehaviour> behaviourInstances = new Dictionary<string, StateMachineBehaviour>();
 
+        /// <summary>What the start's "show" command prints: the state the animator plays, when it has a name.</summary>
+        internal override string Describe() => current?.name != null ? "anim " + current.name : null;
+
         static readonly List<Animator> running = new List<Animator>();
         static readonly Dictionary<int, string> hashedNames = new Dictionary<int, string>();
         static readonly uint[] crcTable = MakeCrcTable();

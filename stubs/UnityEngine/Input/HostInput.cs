@@ -68,8 +68,8 @@ namespace UnityEngine
 
         /// <summary>
         /// A left click on the active object at a hierarchy path ("Canvas/MainPanel/StartButton"): pointer
-        /// enter, down, up and click, each to the first object from it up through its parents that
-        /// handles the event. False when no active object has that path.
+        /// enter, a frame later down, up and click, each to the first object from it up through its
+        /// parents that handles the event. False when no active object has that path.
         /// </summary>
         public static bool Click(string hierarchyPath)
         {
@@ -99,6 +99,8 @@ namespace UnityEngine
                 hovered = enterHandler;
                 Execute<IPointerEnterHandler>(enterHandler, h => h.OnPointerEnter(data), false);
             }
+            // The pointer rests on the object for a frame before it presses, as a player's does.
+            Engine.RunFrames(1);
             if (!target.activeInHierarchy) return true;
 
             data.pointerPress = Handler<IPointerDownHandler>(target) ?? Handler<IPointerClickHandler>(target);

@@ -4,7 +4,7 @@
 //    "duration": 120,                    (optional; else the end of the last clip or marker)
 //    "tracks": [
 //      {"type": "UnityEngine.Timeline.MarkerTrack", "name": "Markers",
-//       "markers": [{"type": "game.WaveMarker", "time": 3.0, ...the marker's fields}]},
+//       "markers": [{"type": "timeline.WaveMarker", "time": 3.0, ...the marker's fields}]},
 //      {"type": "timeline.SpawnEnemyTrack", "name": "Wave 1", "muted": false,
 //       "clips": [{"start": 5.0, "duration": 20.0, "displayName": "Wave 1",
 //                  "asset": {"type": "timeline.SpawnEnemyClipAsset", "SpawnEnemy": {...}}}],
