@@ -570,7 +570,11 @@ namespace Enemy
                     break;
                 case EnemyState.Skill:
                     OnSkillAnimComplete();
-                    enemyState = EnemyState.Idle;
+                    // A skill that ends the enemy (the druid's change) has sent it to its pool.
+                    if (!isInPool)
+                    {
+                        enemyState = EnemyState.Idle;
+                    }
                     break;
                 case EnemyState.Dead:
                     OnDeadAnimComplete();
