@@ -53,6 +53,8 @@ namespace Tests
 
         static BaseEnemy Enemy(string name) => EnemyManager.Instance.enemyList.FirstOrDefault(e => e.data.Name == name);
 
+        static BaseTower Tower() => UnityEngine.Object.FindObjectOfType<BaseTower>();
+
         [Fact]
         public void Enemies_walk_their_path_are_blocked_and_fought_by_a_soldier_and_pay_their_coins_when_they_die()
         {
@@ -130,8 +132,6 @@ namespace Tests
             Assert.Equal(9, CoreHp(shown));
         }
 
-        static BaseTower Tower() => UnityEngine.Object.FindObjectOfType<BaseTower>();
-
         [Fact]
         public void The_spider_girl_wraps_the_soldier_holding_her_in_an_egg_at_most_once_every_twelve_seconds()
         {
@@ -166,7 +166,7 @@ namespace Tests
             Assert.Equal(2, casts.Count);
             Assert.InRange(casts[1] - casts[0], 12.5f, 14f);
         }
-    
+
         [Fact]
         public void Hits_lose_the_share_of_their_kind_of_defence_and_criticals_deal_their_percent_before_it()
         {
