@@ -72,11 +72,21 @@ namespace hero
             protected set => animator.SetAnim(value);
         }
 
+        private bool enable;
+
         /// <summary>
         /// True once the hero has been born on its first place; until then it neither attacks nor
-        /// casts its skills.
+        /// casts its skills. The skills' input follows it (a skill aimed before it kept them off).
         /// </summary>
-        public bool Enable { get; protected set; }
+        public bool Enable
+        {
+            get => enable;
+            protected set
+            {
+                enable = value;
+                skillManager?.LockNormalSkill(value);
+            }
+        }
 
         /// <summary>
         /// True while a skill or a teleport of the hero is under way.
