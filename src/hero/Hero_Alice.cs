@@ -249,6 +249,7 @@ namespace hero
 
         public override void AnimatorStateComplete()
         {
+            var completed = heroState;
             switch (heroState)
             {
                 case HeroState.Born:
@@ -271,7 +272,7 @@ namespace hero
 
             //刪除所有技能狀態
             if (new HeroState[] { HeroState.Ranged_Atk, HeroState.Skill_1, HeroState.Skill_2,
-                                 HeroState.Skill_3, HeroState.TeleOut, HeroState.Born}.Contains(heroState))
+                                 HeroState.Skill_3, HeroState.TeleOut, HeroState.Born}.Contains(completed))
             {
                 duringSkill = false;
             }

@@ -32,7 +32,7 @@ namespace skill
 			base.DataInit();
 			skillData.icon = hero.data.icon_Detail;
 			// Takes the cooldown from the hero's MoveCD instead of the skill data.
-			skillData.SkillParameter.Cd = this.hero.tempParameter.MoveCD;
+			Cd.Value = this.hero.tempParameter.MoveCD;
 		}
 
 		protected override void SkillTakeEffect()

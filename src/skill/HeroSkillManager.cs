@@ -155,9 +155,17 @@ namespace skill
             skill.UseSkill();
         }
 
+        /// <summary>
+        /// Moves the hero. The first move (its birth) starts no cooldown, which is what would end
+        /// the aim, so the aim is left here.
+        /// </summary>
         public void UseMoveSkill(HeroSkill skill)
         {
             skill.UseSkill();
+            if (skill.skillState == SkillState.Checking)
+            {
+                skill.CancelSkill();
+            }
         }
 
         private HeroState SkillAnimState(HeroSkill skill)
