@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using hero;
+using other;
 using so;
 using ui;
 
@@ -136,11 +137,12 @@ namespace skill
         }
 
         /// <summary>
-        /// Casts an aimed skill: the hero turns, plays the skill's animation and the skill takes
-        /// effect.
+        /// Casts an aimed skill: the aim's icon goes, the hero turns, plays the skill's animation
+        /// and the skill takes effect.
         /// </summary>
         public void PlaySkillAnim(HeroSkill skill)
         {
+            Mono_Singleton<SkillChecker>.Instance.QuitCheck();
             hero.ChangeHeroFace();
             hero.HeroSkillState(SkillAnimState(skill));
             skill.UseSkill();
