@@ -54,11 +54,11 @@ namespace skill
         }
         protected override void SkillTakeEffect()
         {
-            // Each soldier in the new flag is moved to the pool position as soon as it is created.
+            // Each soldier of the new flag stands where the skill was aimed.
             flag = new Flag(targetPos, data.anubis.data, 0);
             foreach (var hero in flag.soldierList)
             {
-                hero.SetPosition(ObjPool.poolPos);
+                hero.SetPosition(targetPos);
             }
         }
 
