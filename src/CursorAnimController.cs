@@ -27,6 +27,8 @@ public class CursorAnimController : SM_Animator
             { CursorState.Gather_X_Click, AnimaHash.state_Gather_X_Click},
             { CursorState.Gather_Idle, AnimaHash.state_Gather_Idle},
             { CursorState.Teleport_Idle, AnimaHash.state_Teleport_Idle},
+            { CursorState.Teleport_Green, AnimaHash.state_Teleport_Green},
+            { CursorState.Teleport_Red, AnimaHash.state_Teleport_Red},
         };
         
         // The cursor always starts in Normal_Idle, and the base class's curState is kept in step

@@ -137,15 +137,15 @@ namespace skill
         }
 
         /// <summary>
-        /// Casts an aimed skill: the aim's icon goes, the hero turns, plays the skill's animation
-        /// and the skill takes effect.
+        /// Casts an aimed skill: the aim's icon goes, the skill takes effect (first, since some
+        /// skills ask whether the hero is free to act), the hero turns and plays its animation.
         /// </summary>
         public void PlaySkillAnim(HeroSkill skill)
         {
             Mono_Singleton<SkillChecker>.Instance.QuitCheck();
+            skill.UseSkill();
             hero.ChangeHeroFace();
             hero.HeroSkillState(SkillAnimState(skill));
-            skill.UseSkill();
         }
 
         /// <summary>
@@ -153,8 +153,8 @@ namespace skill
         /// </summary>
         public void PlayImmediateSkillAnim(HeroSkill skill)
         {
-            hero.HeroSkillState(SkillAnimState(skill));
             skill.UseSkill();
+            hero.HeroSkillState(SkillAnimState(skill));
         }
 
         /// <summary>
