@@ -29,6 +29,7 @@ public class CursorAnimController : SM_Animator
             { CursorState.Teleport_Idle, AnimaHash.state_Teleport_Idle},
             { CursorState.Teleport_Green, AnimaHash.state_Teleport_Green},
             { CursorState.Teleport_Red, AnimaHash.state_Teleport_Red},
+            { CursorState.Block, AnimaHash.state_Block},
         };
         
         // The cursor always starts in Normal_Idle, and the base class's curState is kept in step

@@ -115,6 +115,7 @@ namespace game
         public static readonly int state_Teleport_Idle = Animator.StringToHash("Teleport_Idle");
         public static readonly int state_Teleport_Green = Animator.StringToHash("Teleport_Green");
         public static readonly int state_Teleport_Red = Animator.StringToHash("Teleport_Red");
+        public static readonly int state_Block = Animator.StringToHash("Block");
         public static readonly int state_ToAnnihilate = Animator.StringToHash("ToAnnihilate");
         public static readonly int state_Trigger = Animator.StringToHash("Trigger");
         public static readonly int state_TwoToTree = Animator.StringToHash("TwoToTree");
