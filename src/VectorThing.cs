@@ -101,7 +101,7 @@ public static class VectorThing
             {
                 continue;
             }
-            T component = collider.GetComponent<T>();
+            T component = collider.GetComponentInParent<T>();
             if (component != null && !list.Contains(component))
             {
                 list.Add(component);
