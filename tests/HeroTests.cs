@@ -130,5 +130,90 @@ namespace Tests
             Assert.True(hit);
             Assert.DoesNotContain("EnemyDetailPanel", Play.Type("show\n"));
         }
+
+        /// <summary>Witch's first skill: the key, then a click on (9, 4).</summary>
+        static readonly string Blast = Key("1") + Click(9, 4) + "wait 0.1\n";
+
+        [Fact]
+        public void A_skill_is_cast_while_it_has_a_charge_its_charges_come_from_the_slots_skill_level_and_come_back_after_its_cooldown()
+        {
+            Fresh.Run(OneCharge, Slot("Hero_Witch", "0, 0, 0"));
+            Fresh.Run(TwoCharges, Slot("Hero_Witch", "6, 0, 0"));
+        }
+
+        /// <summary>Level 0: one charge, back 15 s (the skill's Cd) after the cast.</summary>
+        static void OneCharge()
+        {
+            Play.Start();
+            Play.Type(ToLevel() + MoveHero(10, 0) + "wait 2\n" + Blast);
+            string refused = Play.Type("wait 1.2\n" + Blast + "show\n");
+            Assert.Contains("audio HeroSkillInCdFx playing", refused);
+            Assert.Contains("Hero_Witch(Clone) (10, 0) anim Idle", refused);
+
+            string back = Play.Type("wait 14\n" + Blast + "show\n");
+            Assert.Contains("Hero_Witch(Clone) (10, 0) anim Skill_1", back);
+        }
+
+        /// <summary>Level 6 (its data's Level_6.ChargeTimes 2): two casts in a row, the third refused.</summary>
+        static void TwoCharges()
+        {
+            Play.Start();
+            Play.Type(ToLevel() + MoveHero(10, 0) + "wait 2\n" + Blast);
+            string second = Play.Type("wait 1.2\n" + Blast + "show\n");
+            Assert.Contains("Hero_Witch(Clone) (10, 0) anim Skill_1", second);
+            Assert.DoesNotContain("HeroSkillInCdFx", second);
+
+            string third = Play.Type("wait 1.2\n" + Blast + "show\n");
+            Assert.Contains("audio HeroSkillInCdFx playing", third);
+            Assert.Contains("CdMask", Part(Part(third, "SkillCdPanel"), "Skill_1"));
+        }
+
+        [Fact]
+        public void A_carried_tower_lands_on_the_spot_nearest_the_pointer_within_the_players_throw_range()
+        {
+            Fresh.Run(ThrowRange, Slot());
+        }
+
+        static void ThrowRange()
+        {
+            Play.Start();
+            Play.Type(ToLevel() + FirstFlag + "wait 0.5\n" + PlaceHotpot + Key("d", 1) + Key("s", 0.55f) + Key("space") + "wait 1\n");
+
+            // Spot 2 at (10, 0) is 8 away: out of reach, the tower goes back onto spot 1 under the player.
+            string back = Play.Type(Click(10, 0) + "wait 2\nshow\n");
+            Assert.Contains("Tower_Hotpot(Clone) (2, 0)", back);
+            Assert.Contains("BuildSpot_2 (10, 0) anim Idle", back);
+
+            // Picked up again and carried 4 to the right, spot 2 is within the 5 of the throw.
+            string there = Play.Type(Key("space") + "wait 1\n" + Key("d", 1) + Click(10, 0) + "wait 2\nshow\n");
+            Assert.Contains("Tower_Hotpot(Clone) (10, 0)", there);
+            Assert.Contains("BuildSpot_1 (2, 0) anim Idle", there);
+        }
+
+        [Fact]
+        public void A_soldiers_details_follow_its_hp_and_hide_when_the_click_goes_elsewhere()
+        {
+            Fresh.Run(InspectSoldier, Slot());
+        }
+
+        static void InspectSoldier()
+        {
+            Play.Start();
+            string shown = Play.Type(ToLevel("Hero_Hammer") + MoveHero(6, 1) + "wait 3\n" + FirstFlag + Click(6, 1.5f) + "wait 0.1\nshow\n");
+            string panel = Part(shown, "SoldierDetailPanel");
+            Assert.Contains("text \"Hammer\"", panel);
+            Assert.Contains("text \"250/250\"", panel);
+            Assert.Contains("Value (0, 0) text \"10-14\"", panel);
+
+            // The goblins coming down the road fight him.
+            bool hit = false;
+            for (int i = 0; i < 10 && !hit; i++)
+            {
+                hit = Regex.IsMatch(Part(Play.Type("wait 2\nshow\n"), "SoldierDetailPanel"), "text \"(1?[0-9]?[0-9]|2[0-4][0-9])/250\"");
+            }
+            Assert.True(hit);
+
+            Assert.DoesNotContain("DetailPanel", Play.Type(Click(0, -2) + "wait 0.1\nshow\n"));
+        }
     }
 }
