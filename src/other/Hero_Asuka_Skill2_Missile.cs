@@ -117,6 +117,7 @@ namespace other
         {
             // Reads the hero from the static BaseHero.Hero rather than the asuka passed in.
             int level = data.LocalHeroDataDic.GetHeroData(hero.BaseHero.Hero.data.Name).skill_Level[1];
+            level4Interval = level7Interval = damagerParameter.AtkInterval;
             Skill_Hero_Asuka_2_Data skillData = Class_Singleton<game.ResourcesDataManager>.Instance.GetSkillData("Skill_Hero_Asuka_2") as Skill_Hero_Asuka_2_Data;
             if (level > 0)
             {
@@ -130,7 +131,6 @@ namespace other
 
             if (level > 2)
             {
-                // Left at 0 without talent 3, so reaching level 3 or 6 then sets AtkInterval to 0.
                 level4Interval = skillData.Level_3.level4SkillTime;
                 level7Interval = skillData.Level_3.level7SkillTime;
             }
