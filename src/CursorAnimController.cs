@@ -27,6 +27,9 @@ public class CursorAnimController : SM_Animator
             { CursorState.Gather_X_Click, AnimaHash.state_Gather_X_Click},
             { CursorState.Gather_Idle, AnimaHash.state_Gather_Idle},
             { CursorState.Teleport_Idle, AnimaHash.state_Teleport_Idle},
+            { CursorState.Teleport_Green, AnimaHash.state_Teleport_Green},
+            { CursorState.Teleport_Red, AnimaHash.state_Teleport_Red},
+            { CursorState.Block, AnimaHash.state_Block},
         };
         
         // The cursor always starts in Normal_Idle, and the base class's curState is kept in step

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using hero;
+using other;
 using so;
 using ui;
 
@@ -136,14 +137,15 @@ namespace skill
         }
 
         /// <summary>
-        /// Casts an aimed skill: the hero turns, plays the skill's animation and the skill takes
-        /// effect.
+        /// Casts an aimed skill: the aim's icon goes, the skill takes effect (first, since some
+        /// skills ask whether the hero is free to act), the hero turns and plays its animation.
         /// </summary>
         public void PlaySkillAnim(HeroSkill skill)
         {
+            Mono_Singleton<SkillChecker>.Instance.QuitCheck();
+            skill.UseSkill();
             hero.ChangeHeroFace();
             hero.HeroSkillState(SkillAnimState(skill));
-            skill.UseSkill();
         }
 
         /// <summary>
@@ -151,13 +153,21 @@ namespace skill
         /// </summary>
         public void PlayImmediateSkillAnim(HeroSkill skill)
         {
-            hero.HeroSkillState(SkillAnimState(skill));
             skill.UseSkill();
+            hero.HeroSkillState(SkillAnimState(skill));
         }
 
+        /// <summary>
+        /// Moves the hero. The first move (its birth) starts no cooldown, which is what would end
+        /// the aim, so the aim is left here.
+        /// </summary>
         public void UseMoveSkill(HeroSkill skill)
         {
             skill.UseSkill();
+            if (skill.skillState == SkillState.Checking)
+            {
+                skill.CancelSkill();
+            }
         }
 
         private HeroState SkillAnimState(HeroSkill skill)
