@@ -16,10 +16,13 @@ namespace plug
 
         /// <summary>
         /// Takes the target again just before the bullet leaves, so it flies at one still in
-        /// range.
+        /// range and alive: the list is refreshed and the old target dropped first, since a tower's
+        /// own SortEnemy may only sort the list and keep its target when the list is empty.
         /// </summary>
         public void BeforeBulletShot()
         {
+            UpdateDamageables();
+            target = null;
             SortEnemy();
         }
     }

@@ -162,9 +162,17 @@ namespace ui
             }
         }
 
+        /// <summary>
+        /// The tower hears no more of the held key once the charge is full, so the player leaves
+        /// its charging pose here.
+        /// </summary>
         private void ChargeComplete()
         {
             isCharging = false;
+            if (Player.PlayerController.Instance.PlayerState == Player.PlayerState.Charging)
+            {
+                Player.PlayerController.Instance.ChangeState(Player.PlayerState.ChargingRecover);
+            }
             towerUpgradeBar.State = UpgradeBarState.Max;
             towerNextLevelUi.UpgradeToNext(tower.UpgradeCoin);
         }
