@@ -67,8 +67,8 @@ public static class VectorThing
     #region 碰撞
 
     /// <summary>
-    /// The T components of the colliders on layerMask that overlap the circle, each once; with a
-    /// tag, only colliders of objects with that tag.
+    /// The T components (on the collider's object or a parent) of the colliders on layerMask that
+    /// overlap the circle, each once; with a tag, only colliders of objects with that tag.
     /// </summary>
     public static List<T> FindCircleAllCollider<T>(this Vector3 center, float radius, int layerMask, string tag = null)
     {
@@ -85,7 +85,8 @@ public static class VectorThing
 
     /// <summary>
     /// The T components of the colliders on layerMask that overlap the box of size hv at center,
-    /// turned by zRotate degrees, each once; with a tag, only objects with that tag.
+    /// turned by zRotate degrees, each once (a T on a parent counts); with a tag, only objects with
+    /// that tag.
     /// </summary>
     public static List<T> FindBoxAllCollider<T>(Vector3 center, Vector2 hv, float zRotate, int layerMask, string tag = null)
     {
@@ -101,7 +102,7 @@ public static class VectorThing
             {
                 continue;
             }
-            T component = collider.GetComponent<T>();
+            T component = collider.GetComponentInParent<T>();
             if (component != null && !list.Contains(component))
             {
                 list.Add(component);

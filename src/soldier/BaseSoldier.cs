@@ -254,11 +254,11 @@ namespace soldier
         /// <summary>
         /// The enemy held is let go once it is farther from the soldier's place than the flag lets
         /// the soldier go (its attack range when the flag sets no distance); a swing in progress
-        /// is finished first.
+        /// is finished first. A shooting soldier holds none.
         /// </summary>
         protected virtual void CheckEnemyToFar()
         {
-            if (soldierState == SoldierState.Melee_Atk || !meleeDamager.isAttackEnemy)
+            if (soldierState == SoldierState.Melee_Atk || !meleeDamager.isAttackEnemy || meleeDamager.attackEnemy == null)
                 return;
             float range = flag != null && flag.distance > 0 ? flag.distance : TempParameter.damagerParameter.AtkRange;
             if (VectorThing.DisLongerThan(meleeDamager.attackEnemy.RealPos, standTrans, range))
