@@ -33,10 +33,15 @@ namespace tower
         }
 
         /// <summary>
-        /// Called from the skill clip.
+        /// Called from the skill clip, through the tower and, as a clip event goes to every
+        /// component, on this one too: the skill at rest by then does nothing.
         /// </summary>
         public void SkillTrigger()
         {
+            if (!isUseSkill)
+            {
+                return;
+            }
             readyTime = Time.time + skillCd;
             tower.damager.SkillCauseRangeDamage(skillCauseDamager, tower.CenterPos);
         }
