@@ -193,5 +193,91 @@ namespace Tests
             Play.Type("wait 2\n");
             Assert.Equal(hp, orc.enemyDamageable.CurHp);
         }
+
+        [Fact]
+        public void A_tower_aims_at_the_enemy_in_its_range_nearest_the_end_of_the_path_and_at_none_beyond_its_range()
+        {
+            Fresh.Run(Targets, Slot());
+        }
+
+        static void Targets()
+        {
+            Play.Start();
+            // The hotpot at (10, 0) reaches 6: the first goblins come down the road past it.
+            Play.Type(ToMap + ToLevel + FirstFlag + PlaceAtSpot2(2) + "wait 1\n");
+            var hotpot = Tower<Hotpot_Tower>();
+            float range = hotpot.damager.normalCauseDamager.FinalAtkRange;
+            bool both = false;
+            for (int i = 0; i < 40 && !both; i++)
+            {
+                Play.Type("wait 0.25\n");
+                var inRange = EnemyManager.Instance.enemyList.Where(enemy => Vector2.Distance(enemy.RealPos, hotpot.RealPos) <= range - 0.2f).ToList();
+                var beyond = EnemyManager.Instance.enemyList.Where(enemy => Vector2.Distance(enemy.RealPos, hotpot.RealPos) > range + 0.2f).ToList();
+                hotpot.damager.SortEnemy();
+                Assert.DoesNotContain(hotpot.damager.Damageables, damageable => beyond.Any(enemy => enemy.enemyDamageable == damageable));
+                both = inRange.Count >= 2;
+                if (both)
+                {
+                    // The goblins walk one road: the one walked farthest has the least left.
+                    BaseEnemy ahead = inRange.OrderByDescending(enemy => enemy.nextIndex)
+                        .ThenBy(enemy => Vector2.Distance(enemy.RealPos, enemy.WayPoints[enemy.nextIndex])).First();
+                    Assert.Equal(ahead.enemyDamageable, hotpot.damager.target);
+                }
+            }
+            Assert.True(both);
+        }
+
+        [Fact]
+        public void A_level_2_tower_charges_nothing_and_offers_no_level_3_before_1_1_is_passed()
+        {
+            Fresh.Run(Level3Locked, Slot());
+        }
+
+        static void Level3Locked()
+        {
+            Play.Start();
+            string slime = Play.Type(ToMap + ToLevel + FirstFlag + PlaceAtSpot2(0) + Coins + ToSpot2 + Charge + "click " + NextLevelUi + "NextTower_1_Btn\nwait 1\n"
+                + Charge + "show\n");
+            var tower = Tower<BlackKnight_Tower>();
+            Assert.Equal("Tower_Slime_Level1", tower.data.Name);
+            Assert.Equal(0, tower.CurrentCoin);
+            Assert.False(tower.CanUpgrade);
+            Assert.DoesNotContain("NextTower_3_Btn", slime);
+        }
+
+        [Fact]
+        public void Buffs_stack_one_per_add_or_keep_one_per_kind_leave_by_their_giver_and_expire_after_their_time()
+        {
+            Fresh.Run(Stacks, Slot());
+        }
+
+        static void Stacks()
+        {
+            Play.Start();
+            Play.Type(ToMap + ToLevel + FirstFlag + PlaceAtSpot2(2) + "wait 1\n");
+            var hotpot = Tower<Hotpot_Tower>();
+            BaseEnemy goblin = EnemyManager.Instance.enemyList[0];
+            goblin.enemyDamageable.SetInvulnerability(true);
+
+            // The pyroblast's burning stacks, one for each add; a giver takes back only its own.
+            goblin.buffable.AddStackableBuff<Buff_Pyroblast_Burning>(hotpot).StartBuff();
+            goblin.buffable.AddStackableBuff<Buff_Pyroblast_Burning>(hotpot).StartBuff();
+            goblin.buffable.AddStackableBuff<Buff_Pyroblast_Burning>(goblin).StartBuff();
+            Assert.Equal(3, goblin.buffable.GetStackableBuffCount<Buff_Pyroblast_Burning>());
+            goblin.buffable.RemoveStackableBuff<Buff_Pyroblast_Burning>(hotpot);
+            Assert.Equal(1, goblin.buffable.GetStackableBuffCount<Buff_Pyroblast_Burning>());
+
+            // The oil does not: added again, it is the one already there, whose 3 s start over.
+            var oil = goblin.buffable.AddUnstackableBuff<Buff_PaoTaOil_Burning>(hotpot);
+            oil.StartBuff();
+            Play.Type("wait 2\n");
+            Assert.Same(oil, goblin.buffable.AddUnstackableBuff<Buff_PaoTaOil_Burning>(goblin));
+            oil.StartBuff();
+            Play.Type("wait 2\n");
+            Assert.Equal(0, goblin.buffable.GetStackableBuffCount<Buff_Pyroblast_Burning>());
+            Assert.True(goblin.buffable.HadUnstackableBuff<Buff_PaoTaOil_Burning>());
+            Play.Type("wait 1.5\n");
+            Assert.False(goblin.buffable.HadUnstackableBuff<Buff_PaoTaOil_Burning>());
+        }
     }
 }
