@@ -80,15 +80,15 @@ namespace tower
                 }
             }
 
-            // The first-hit bonus goes to the current target, not to the damageable being hit. The
-            // target is removed from the list when it dies, so the list does not keep dead foes.
+            // The first-hit bonus goes to the damageable being hit the first time. It is removed
+            // from the list when it dies, so the list does not keep dead foes.
             if (talent22 != null)
             {
-                if (target != null && !attackedEnemies.Contains(target))
+                if (!attackedEnemies.Contains(damageable))
                 {
                     extraRate += talent22.ExtraRate;
-                    attackedEnemies.Add(target);
-                    target.AddBeforeDieEvent(RemoveFirstAttack);
+                    attackedEnemies.Add(damageable);
+                    damageable.AddBeforeDieEvent(RemoveFirstAttack);
                 }
             }
             
