@@ -24,12 +24,14 @@ namespace soldier
         private SoldierParameter tempParameter;
 
         /// <summary>
-        /// This soldier's parameters, taken from its data on first read, so a subclass can change
-        /// them before the base init builds the components from them.
+        /// This soldier's parameters, a copy of its data's taken on first read, so a subclass can
+        /// change them before the base init builds the components from them without changing the
+        /// data the next soldier of the kind is made from (CreateParameter would share the
+        /// damager and damageable parameters, and each new slime would add its form's hp again).
         /// </summary>
         public SoldierParameter TempParameter
         {
-            get => tempParameter ??= data.Parameter.CreateParameter();
+            get => tempParameter ??= JsonUtility.FromJson<SoldierParameter>(JsonUtility.ToJson(data.Parameter));
             protected set => tempParameter = value;
         }
 
