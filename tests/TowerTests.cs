@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using buff;
-using data;
 using Enemy;
 using game.manager;
 using soldier;
@@ -155,8 +154,6 @@ namespace Tests
         /// <summary>Every level passed (every tower open), then back to the title and into the slot again, whose map reads it.</summary>
         static readonly string Unlocked = ToMap + UnlockAll + "click LayerPanel/Buttom/LevelMapUi_WorldMap_Panel/SettingBtn\n"
             + "click LayerPanel/Middle/HomeUi_SettingPanel/Panel/BackToMenu_Btn\nwait 4\n" + ToMap;
-
-        const string Talents = "LayerPanel/Middle/HomeUi_TalentPanel/";
 
         [Fact]
         public void A_cannon_shell_of_the_oil_form_leaves_an_orc_burning_a_few_hp_a_second_until_the_burning_ends()
