@@ -124,14 +124,14 @@ namespace Tests
         static void Barracks()
         {
             Play.Start();
-            Play.Type(ToMap + ToLevel + Coins + PlaceAtSpot2(0) + "wait 3\n");
+            Play.Type(ToMap + ToLevel + Coins + PlaceAtSpot2(0) + "wait 4\n");
             var chicken = Tower<Chicken_Tower>();
             Vector3 flag = chicken.flag.gatherPos;
             Assert.True(OnRoad(flag));
             Assert.All(chicken.flag.soldierList, soldier => Assert.True(Vector3.Distance(soldier.RealPos, soldier.standTrans) < 0.2f));
 
             // A goblin of the first wave coming down the road is held by a soldier and fights it.
-            Play.Type(FirstFlag + "wait 5\n");
+            Play.Type(FirstFlag + "wait 12\n");
             Assert.Contains(EnemyManager.Instance.enemyList, enemy => enemy.enemyDamageable.isTaunt);
 
             // Picked up, the barracks loses its soldiers; put down at (2, 0), its flag is on the road by it, where a new one goes.

@@ -256,7 +256,7 @@ namespace soldier
         /// <summary>
         /// The enemy held is let go once it is farther from the soldier's place than the flag lets
         /// the soldier go (its attack range when the flag sets no distance); a swing in progress
-        /// is finished first. A shooting soldier holds none.
+        /// is finished first. A soldier that shoots holds none.
         /// </summary>
         protected virtual void CheckEnemyToFar()
         {
