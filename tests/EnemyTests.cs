@@ -133,6 +133,33 @@ namespace Tests
         }
 
         [Fact]
+        public void A_flying_enemy_falls_to_a_tower_that_hits_flying_ones()
+        {
+            string folder = Opened("2-3");
+            string common = Path.Combine(folder, "GameLocalData", "Common");
+            Directory.CreateDirectory(common);
+            File.WriteAllText(Path.Combine(common, "LocalSettingThing.json"), "{\"version\": \"1.0.0\", \"EnableEditor\": true, \"musicVolume\": 1, \"fxVolume\": 1}");
+            Fresh.Run(FlyingFalls, folder);
+        }
+
+        /// <summary>The hotpot, given the developer's coins, charged up by the player and turned into an archer, which hits flying enemies.</summary>
+        static void FlyingFalls()
+        {
+            Play.Start();
+            Play.Type(Enter("2-3"));
+            var hits = Hits();
+            Play.Type(Build(2) + "press <Keyboard>/leftShift\npress <Keyboard>/5\nwait 0.1\nrelease <Keyboard>/5\nrelease <Keyboard>/leftShift\n"
+                + "press <Keyboard>/d\nwait 1\nrelease <Keyboard>/d\npress <Keyboard>/s\nwait 0.55\nrelease <Keyboard>/s\n"
+                + "press <Keyboard>/e\nwait 2.5\nrelease <Keyboard>/e\nwait 0.5\n"
+                + "click GameWorldUiManager/Tower_Ui_Panel/GameUi_UpgradePanel(Clone)/TowerNextLevelUi/NextTower_1_Btn\nwait 1\n");
+            Assert.True(Tower().damager.normalCauseDamager.Parameter.IsAtkFloat);
+            Play.Type("wait 12\n");
+            // Shot down: the hits took the fish's 40 hp and it is gone.
+            Assert.True(hits.Where(hit => hit.name == "Flyfish").Sum(hit => hit.damage) >= 40);
+            Assert.Null(Enemy("Flyfish"));
+        }
+
+        [Fact]
         public void The_spider_girl_wraps_the_soldier_holding_her_in_an_egg_at_most_once_every_twelve_seconds()
         {
             Fresh.Run(SpiderEgg, Opened("2-2"));
