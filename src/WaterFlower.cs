@@ -85,15 +85,13 @@ public class WaterFlower : InteractiveableTouchObj, IAnimatorController, IPlug
     #region IAnimatorController
 
     /// <summary>
-    /// Entering Active starts one countdown, and completing Active starts another, so Recover can
-    /// be requested twice.
+    /// The countdown to Recover starts when Active completes, with CoolDown.
     /// </summary>
     public void AnimatorStateEnter()
     {
         if (curState == WaterFlowerState.Active)
         {
             PlayAudioClip();
-            StartCd();
         }
     }
 
