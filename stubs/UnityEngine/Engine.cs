@@ -96,7 +96,9 @@ namespace UnityEngine
                 {
                     foreach (SceneData s in loadedScenes.ToArray())
                     {
-                        foreach (GameObject root in s.roots.ToArray()) DestroyNow(root);
+                        // The roots go last made first, so what a level added goes before the scene's managers.
+                        GameObject[] roots = s.roots.ToArray();
+                        for (int i = roots.Length - 1; i >= 0; i--) DestroyNow(roots[i]);
                         loadedScenes.Remove(s);
                         unloaded.Add(s);
                     }
