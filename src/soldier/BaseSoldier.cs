@@ -168,6 +168,7 @@ namespace soldier
             base.OnPopObj();
             soldierState = SoldierState.Idle;
             Mono_Singleton<SoldierManager>.Instance.AddSoldier(this);
+            BaseEvent<SceneEventCenter>.Instance.EventTrigger<BaseSoldier>("OnSoldierSpawn", this);
         }
 
         /// <summary>
