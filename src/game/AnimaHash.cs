@@ -98,6 +98,7 @@ namespace game
         public static readonly int state_QPress = Animator.StringToHash("QPress");
         public static readonly int state_RangedAtk = Animator.StringToHash("RangedAtk");
         public static readonly int state_Recover = Animator.StringToHash("Recover");
+        public static readonly int state_Rest = Animator.StringToHash("Rest");
         public static readonly int state_RightClick = Animator.StringToHash("RightClick");
         public static readonly int state_Skill = Animator.StringToHash("Skill");
         public static readonly int state_Skill_1 = Animator.StringToHash("Skill_1");

@@ -755,7 +755,7 @@ void LookAround(){
     // The loop flips the turtle's facing once a second and stops if shellLock is set. On the last
     // tick it walks again, and randomTime 0 lets the next random action come right away.
     this.LoopDelayExecute(1,times,()=>shellLock,index => {
-        if(times==index){
+        if(times==index+1){
             randomTime=0;
             isLookAround=false;
             curState=TurtleState.Walk;

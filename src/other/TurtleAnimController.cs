@@ -24,6 +24,7 @@ namespace other
                 {TurtleState.InShell  , AnimaHash.state_InShell},
                 {TurtleState.Recover, AnimaHash.state_Recover },
                 {TurtleState.Walk, AnimaHash.state_Walk},
+                {TurtleState.Rest, AnimaHash.state_Rest},
             };
             // The public CurState and the base int curState must start in step, both at Idle.
             CurState = TurtleState.Idle;
