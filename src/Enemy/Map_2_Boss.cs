@@ -118,16 +118,11 @@ namespace Enemy
         }
         protected override void CheckEnemyState()
         {
-            // When the laser is ready and the shot can also play, the shot state overrides the
-            // laser state in the same frame.
-            if (skill_4_CanUse)
+            // The laser fires only on a charge that a threshold of hp has given.
+            if (skill_4_CanUse && laserTimes > 0)
             {
                 CurState = Map_2_Boss_State.Skill_4;
-                if (rangedDamager.CanPlayAtkAnim)
-                {
-                    CurState = Map_2_Boss_State.Skill_3;
-                    return;
-                }
+                return;
             }
             if (skill_3_CanUse)
             {
@@ -332,6 +327,7 @@ namespace Enemy
                     buffable.RemoveUnstackableBuff<Buff_EnemySpawnHide>();
                     break;
                 case Map_2_Boss_State.Skill_1:
+                    CurState = Map_2_Boss_State.Idle;
                     skill_1_Ready = false;
                     this.DelayExecute(skill_1_Parameter.AtkInterval, () =>
                     {

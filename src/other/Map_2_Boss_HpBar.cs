@@ -34,9 +34,8 @@ namespace other
 
         protected override float currentBlankProgress
         {
-            get => blankSp.size.x;
-            // Blank bar is sized straight from progress with no width scaling, unlike the hp bar.
-            set => blankSp.size = new Vector2(value, 0.95f);
+            get => blankSp.size.x / fullHpWidth;
+            set => blankSp.size = new Vector2(value * fullHpWidth, 0.95f);
         }
 
         public override void SetCharacter(DamageableHandle damageableHandle)

@@ -43,9 +43,10 @@ namespace plug
         public bool isTaunt => tauntSoldier != null;
 
         /// <summary>
-        /// Held by a soldier, so it stops and fights it.
+        /// Held by a soldier, so it stops and fights it; an enemy that has turned unstoppable (a boss's
+        /// roll) is held no more.
         /// </summary>
-        public bool isBlocking => isTaunt;
+        public bool isBlocking => isTaunt && CanBeTaunt;
 
         /// <summary>
         /// Whether a soldier may take it by itself: not floating and not unstoppable.
