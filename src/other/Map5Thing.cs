@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Player;
 using so;
 using UnityEngine;
 
@@ -8,7 +9,8 @@ namespace other
     /// The numbers map 5 shares between its bosses and scene things: how long the light stuns
     /// each boss, and the soldiers Map_5_SummonGround calls up for the towers standing on its
     /// places (one list per tower level, one entry per tower kind: soldier, physical single,
-    /// physical AoE, magic single, magic AoE).
+    /// physical AoE, magic single, magic AoE). In the levels where the player carries a lamp
+    /// (playerLight, a light of the level item), it goes with the player from the start.
     /// </summary>
     public class Map5Thing : MonoBehaviour
     {
@@ -21,6 +23,8 @@ namespace other
         [Header("StunTime")] [SerializeField] private float baynaEnemyStunTime = 3f;
         [SerializeField] private float blalckHairEnemyStunTime = 3f;
         [SerializeField] private float placia_Stage_1_StunTime = 3f;
+
+        [SerializeField] private Map_5_PlayerLight playerLight;
 
         public List<SoldierData> Summom_Level_1_List => summom_Level_1_List;
         public List<SoldierData> Summom_Level_2_List => summom_Level_2_List;
@@ -44,6 +48,14 @@ namespace other
         protected void Awake()
         {
             Instance = this;
+        }
+
+        private void Start()
+        {
+            if (playerLight != null)
+            {
+                playerLight.transform.SetParent(PlayerController.Instance.transform, false);
+            }
         }
     }
 }
