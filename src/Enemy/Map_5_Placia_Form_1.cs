@@ -162,6 +162,7 @@ namespace Enemy
                     this.enemyDamageable.Enable(true);
                     this.enemyMoveable.SetMoveEnable(true);
                     other.Mono_Singleton<other.Level_5_3_Boss_Hp_Bar>.Instance.Form_1_InitHp(this.enemyDamageable.CurHp, this.enemyDamageable.MaxHp);
+                    this.enemyDamageable.AddUpdateHpBarEvent(handle => other.Level_5_3_Boss_Hp_Bar.Instance.UpdateHp(handle.CurHp, handle.MaxHp));
                     this.enemyDamageable.worldHpBar.AppearHpBar();
                     return;
                 }

@@ -101,6 +101,7 @@ namespace Enemy
                 enemyDamageable.Enable(true);
                 enemyMoveable.SetMoveEnable(true);
                 Mono_Singleton<Level_5_3_Boss_Hp_Bar>.Instance.Form_2_InitHp(enemyDamageable.CurHp, enemyDamageable.MaxHp);
+                enemyDamageable.AddUpdateHpBarEvent(handle => Level_5_3_Boss_Hp_Bar.Instance.UpdateHp(handle.CurHp, handle.MaxHp));
                 enemyDamageable.worldHpBar.AppearHpBar();
                 this.DelayExecute(skill_1_firstUseCd, UseSkill_1);
                 this.DelayExecute(skill_3_firstUseCd, UseSkill_3);
@@ -336,8 +337,8 @@ namespace Enemy
         #region 死亡
 
         /// <summary>
-        /// Her held tower and portals are let go, the waves stop and every other enemy falls; the
-        /// level ends 3 s later.
+        /// Her held tower and portals are let go and her death plays; then the death effect of
+        /// 5-3 stops the waves, fells every other enemy and ends the level.
         /// </summary>
         public override void OnDie()
         {
@@ -348,9 +349,12 @@ namespace Enemy
             bodySize.DisableDeadFx(true);
             Level_5_3_Boss_Hp_Bar.Instance.PanelHide();
             DieRemove();
-            TimelineManager.Pause();
-            EnemyManager.Instance.KillAllEnemy();
-            GameShowController.Instance.DelayExecute(3, GameShowController.Instance.GameOver);
+        }
+
+        protected override void OnDeadAnimComplete()
+        {
+            Level_5_3_DeathEffect.Load().SetDeadFxWithCamera(this);
+            base.OnDeadAnimComplete();
         }
 
         #endregion

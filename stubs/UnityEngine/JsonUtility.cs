@@ -32,6 +32,9 @@ namespace UnityEngine
             protected override JsonObjectContract CreateObjectContract(Type objectType)
             {
                 JsonObjectContract c = base.CreateObjectContract(objectType);
+                // Unity makes a class with no parameterless constructor without running one.
+                if (c.DefaultCreator == null && !objectType.IsAbstract && !objectType.IsInterface)
+                    c.DefaultCreator = () => System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(objectType);
                 if (typeof(ISerializationCallbackReceiver).IsAssignableFrom(objectType))
                 {
                     c.OnSerializingCallbacks.Add((o, ctx) => ((ISerializationCallbackReceiver)o).OnBeforeSerialize());
