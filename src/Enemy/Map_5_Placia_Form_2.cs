@@ -3,7 +3,6 @@ using game.manager;
 using item;
 using other;
 using plug;
-using timeline;
 using tower;
 using UnityEngine;
 
