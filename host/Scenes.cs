@@ -37,6 +37,7 @@ namespace Host
                     Root("HandPoint");
                     Root("Player");
                     Root("KeyPrompt");
+                    Root("KeyPress");
                     Root("WaveFlag_Panel");
                     Root("GameWorldUiManager");
                     Root("SceneFxManager");

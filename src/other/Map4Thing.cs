@@ -130,9 +130,9 @@ namespace other
                     PlayerController.Instance.ChangeState(PlayerState.IceRun);
                     SingletonSo<AudioFxSo>.Instance.Map_4_Mush_Ice.PlayClip();
                     break;
-                // Blue alone already entered Muscle in UseSkill, so the state is left as is here.
+                // Blue alone played Muscle in UseSkill instead of the drink.
                 case 1000:
-
+                    PlayerController.Instance.PlayerResume();
                     break;
                 default:
                     FxPlayer.PlayFx("Fx_Player_Drink", PlayerController.Instance.FeetPos);

@@ -102,8 +102,8 @@ namespace other
             UpdateMushroomState(transform, mushroom);
             transform.position = start;
             data.AudioFxSo.Instance.Map_4_Throw_Fx.PlayClip();
-            // Both throws share one Parabola, so the second Reset restarts the first mushroom's
-            // flight from the start.
+            // Each throw flies its own arc.
+            Parabola parabola = new Parabola();
             parabola.Reset(start, target, PlayerSetting.Instance.curveHeight, PlayerSetting.Instance.curveSpeed);
             this.WaitFixedExecute(() => { return parabola.isDownReached; }, throwComplete,
                 () => { transform.position = parabola.Update(); }
