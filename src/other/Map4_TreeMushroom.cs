@@ -82,13 +82,12 @@ namespace other
         }
 
         /// <summary>
-        /// The parabola target is a fresh random spawn point; target itself is not used by the
-        /// flight.
+        /// The mushroom flies to a random spawn point, where its enemy comes out.
         /// </summary>
         void Jump()
         {
             target = Map_4_MushroomTree.Instance.GetRandomSpawnPoint();
-            parabola.Reset(this.transform.position + new Vector3(0, 1, 0), Map_4_MushroomTree.Instance.GetRandomSpawnPoint(), height, speed);
+            parabola.Reset(this.transform.position + new Vector3(0, 1, 0), target, height, speed);
             this.WaitFixedExecute(PushBulletCondition, FinishBullet, UpdateBulletPosition);
             // Fallback: finishes after maxDelayTime even if the landing is never reached.
             this.DelayExecute(maxDelayTime, FinishBullet);
@@ -123,8 +122,7 @@ namespace other
 
         void SpawnEnemy()
         {
-            // The enemy spawns at another random spawn point, not where the mushroom landed.
-            Enemy.EnemyManager.Instance.LoadEnemy(enemyData).InitEnemy("Path_0", Map_4_MushroomTree.Instance.GetRandomSpawnPoint(), 4);
+            Enemy.EnemyManager.Instance.LoadEnemy(enemyData).InitEnemy("Path_0", target, 4);
         }
 
         #region 对象池
