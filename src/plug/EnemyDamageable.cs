@@ -45,7 +45,7 @@ namespace plug
         /// <summary>
         /// Held by a soldier, so it stops and fights it.
         /// </summary>
-        public bool isBlocking => isTaunt;
+        public virtual bool isBlocking => isTaunt;
 
         /// <summary>
         /// Whether a soldier may take it by itself: not floating and not unstoppable.
