@@ -46,7 +46,7 @@ namespace plug
         /// Held by a soldier, so it stops and fights it; an enemy that has turned unstoppable (a boss's
         /// roll) is held no more.
         /// </summary>
-        public bool isBlocking => isTaunt && CanBeTaunt;
+        public virtual bool isBlocking => isTaunt && CanBeTaunt;
 
         /// <summary>
         /// Whether a soldier may take it by itself: not floating and not unstoppable.
