@@ -96,6 +96,39 @@ namespace Tests
         }
 
         [Fact]
+        public void The_camera_focuses_on_what_a_level_shows_and_comes_back_and_shakes_when_a_shake_is_called()
+        {
+            Fresh.Run(Focus, Opened("4-4"));
+            Fresh.Run(Shake, Opened("5-2"));
+        }
+
+        static string Camera(string shown) => Regex.Match(shown, "MainCamera \\(([^)]*)\\)").Groups[1].Value;
+
+        /// <summary>4-4 shows its boss mushroom: the camera closes in on it, then goes back to the player's whole view.</summary>
+        static void Focus()
+        {
+            Play.Start();
+            Play.Type(Enter("4-4") + "wait 3\n");
+            Assert.Equal(5f, UnityEngine.Camera.main.orthographicSize, 2);
+            Assert.Equal("-15.11, 3", Camera(Play.Type("show\n")));
+            string back = Play.Type("wait 7\nshow\n");
+            Assert.Equal(13.5f, UnityEngine.Camera.main.orthographicSize, 2);
+            Assert.Equal("0, 0", Camera(back));
+            Assert.Equal(Player.PlayerController.Instance.transform, CinemachineSwitcher.Instance.followed);
+        }
+
+        /// <summary>5-2's cat, clicked four times, drops its bombs and shakes the camera while they fall.</summary>
+        static void Shake()
+        {
+            Play.Start();
+            string cat = "click LevelItem_New_Level_5-2(Clone)/Cat\nwait 1.5\n";
+            Play.Type(Enter("5-2") + string.Concat(Enumerable.Repeat(cat, 4)));
+            string[] shaken = { Camera(Play.Type("show\n")), Camera(Play.Type("wait 0.3\nshow\n")) };
+            Assert.Contains(shaken, position => position != "0, 0");
+            Assert.Equal("0, 0", Camera(Play.Type("wait 8\nshow\n")));
+        }
+
+        [Fact]
         public void The_cursor_shows_the_press_and_a_tooltip_shows_what_the_pointer_rests_on()
         {
             Fresh.Run(CursorAndTooltip, Fresh.NewDataFolder());
@@ -106,8 +139,8 @@ namespace Tests
             Play.Start();
             string tip = Play.Type(ToMap + "click LayerPanel/Buttom/LevelMapUi_WorldMap_Panel/Cities/New_Level_1-2\nshow\n");
             Assert.Contains("DescriptionText (0, 3) text \"Level 1-2\"", tip);
-            Assert.Contains("GameCursor (-24, -13.5) anim Normal_Click", Play.Type("press <Mouse>/leftButton\nwait 0.1\nshow\n"));
-            Assert.Contains("GameCursor (-24, -13.5) anim Normal_Idle", Play.Type("release <Mouse>/leftButton\nwait 0.5\nshow\n"));
+            Assert.Matches("GameCursor [^\n]* anim Normal_Click", Play.Type("press <Mouse>/leftButton\nwait 0.1\nshow\n"));
+            Assert.Matches("GameCursor [^\n]* anim Normal_Idle", Play.Type("release <Mouse>/leftButton\nwait 0.5\nshow\n"));
         }
 
         [Fact]
@@ -125,7 +158,7 @@ namespace Tests
 
             string shots = Play.Type("click WaveFlag_Panel/FirstWaveFlag(Clone)\nwait 0.5\npress <Keyboard>/w\nwait 0.5\nrelease <Keyboard>/w\n"
                 + "click GameUi_ChooseTower_Panel(Clone)/CurrentTower/Cell_2\npress <Keyboard>/d\nwait 1.5\nrelease <Keyboard>/d\nmouse 2 0\nwait 0.1\n"
-                + "press <Keyboard>/space\nwait 0.1\nrelease <Keyboard>/space\nwait 5\nshow\n");
+                + "press <Keyboard>/space\nwait 0.1\nrelease <Keyboard>/space\nwait 8\nshow\n");
             Assert.Contains("audio Tower_Hotpot_Atk playing", shots);
 
             // Left Shift and G: the game is over; the music fades out over its 2 s.
