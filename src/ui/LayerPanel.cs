@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using data;
 using game.manager;
 using UnityEngine;
+using UnityEngine.InputSystem;
 
 namespace ui
 {
@@ -78,7 +79,16 @@ namespace ui
 
             Panel_Hide = layers[LayerType.Hide];
             Panel_Font = layers[LayerType.Font];
+
+            // A shown panel that takes input itself (the package) hears the pointer's moves and the
+            // confirm press of the UI map.
+            BaseEvent<EventCenter>.Instance.AddListener<InputAction.CallbackContext>("Ui_MouseMove",
+                context => { foreach (StaticPanel panel in ShownPanels()) panel.MouseMove(context); });
+            BaseEvent<EventCenter>.Instance.AddListener<InputAction.CallbackContext>("Ui_Click",
+                context => { foreach (StaticPanel panel in ShownPanels()) panel.Confirm(context); });
         }
+
+        private List<StaticPanel> ShownPanels() => panels.FindAll(panel => !panel.IsHide);
 
         /// <summary>
         /// Moves the panel to the layer of its CurLayerType, on top of that layer's other panels.

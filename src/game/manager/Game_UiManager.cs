@@ -106,6 +106,8 @@ namespace game.manager
             HomeUi_TowerPanel.Load();
 
             other.HomeUi_EditorPanel.Load();
+            packagePanel = Package_Panel.Load();
+            packagePanel.LoadAllPackage();
             GameUi_NewThingPanel.Load();
             GameUi_Curtain_Panel.Load();
             
