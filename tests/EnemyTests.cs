@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Enemy;
@@ -15,17 +14,8 @@ namespace Tests
     public class EnemyTests
     {
         /// <summary>A slot whose player has passed every level before map 2's, and those of map 2 up to the one before level.</summary>
-        static string Opened(string level)
-        {
-            string folder = Fresh.NewDataFolder();
-            string slot = Path.Combine(folder, "GameLocalData", "File_0");
-            Directory.CreateDirectory(slot);
-            var passed = new[] { "0-1", "1-1", "1-2", "1-3", "1-4", "1-5", "2-1", "2-2" }.TakeWhile(l => l != level);
-            File.WriteAllText(Path.Combine(slot, "LocalLevelThing.json"), "{\"localLevelDataDic\": {"
-                + string.Join(", ", passed.Select(l => "\"New_Level_" + l + "\": {\"isPassed\": true}"))
-                + "}, \"map_3_ExcavateCaveLevels\": [], \"map_4_FindFakeMushroomLevels\": []}");
-            return folder;
-        }
+        static string Opened(string level, bool editor = false) =>
+            Fresh.Slot(new[] { "0-1", "1-1", "1-2", "1-3", "1-4", "1-5", "2-1", "2-2" }.TakeWhile(l => l != level), editor);
 
         /// <summary>Into the level from the title; the player has fallen in.</summary>
         static string Enter(string level) => "wait 3\nclick LayerPanel/Middle/MainPanel/StartBtn\nclick LayerPanel/Middle/SavePanel/Slot_0/Choose\nwait 4\n"
@@ -135,11 +125,7 @@ namespace Tests
         [Fact]
         public void A_flying_enemy_falls_to_a_tower_that_hits_flying_ones()
         {
-            string folder = Opened("2-3");
-            string common = Path.Combine(folder, "GameLocalData", "Common");
-            Directory.CreateDirectory(common);
-            File.WriteAllText(Path.Combine(common, "LocalSettingThing.json"), "{\"version\": \"1.0.0\", \"EnableEditor\": true, \"musicVolume\": 1, \"fxVolume\": 1}");
-            Fresh.Run(FlyingFalls, folder);
+            Fresh.Run(FlyingFalls, Opened("2-3", true));
         }
 
         /// <summary>The hotpot, given the developer's coins, charged up by the player and turned into an archer, which hits flying enemies.</summary>

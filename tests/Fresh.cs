@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Runtime.Loader;
@@ -24,6 +26,27 @@ namespace Tests
             string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(path);
             return path;
+        }
+
+        /// <summary>
+        /// A new save folder whose slot 0 has the levels given passed and, with editor, the
+        /// developer's settings file with the hotkeys on, as a developer writes it before starting.
+        /// </summary>
+        public static string Slot(IEnumerable<string> passed, bool editor)
+        {
+            string folder = NewDataFolder();
+            string slot = Path.Combine(folder, "GameLocalData", "File_0");
+            Directory.CreateDirectory(slot);
+            File.WriteAllText(Path.Combine(slot, "LocalLevelThing.json"), "{\"localLevelDataDic\": {"
+                + string.Join(", ", passed.Select(l => "\"New_Level_" + l + "\": {\"isPassed\": true}"))
+                + "}, \"map_3_ExcavateCaveLevels\": [], \"map_4_FindFakeMushroomLevels\": []}");
+            if (editor)
+            {
+                string common = Path.Combine(folder, "GameLocalData", "Common");
+                Directory.CreateDirectory(common);
+                File.WriteAllText(Path.Combine(common, "LocalSettingThing.json"), "{\"version\": \"1.0.0\", \"EnableEditor\": true, \"musicVolume\": 1, \"fxVolume\": 1}");
+            }
+            return folder;
         }
 
         public static void Run(Action body, string dataFolder)

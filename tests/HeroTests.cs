@@ -10,14 +10,10 @@ namespace Tests
         /// <summary>A slot past the tutorial, so 1-1 is open; with levels, the skill levels of hero's three skills.</summary>
         static string Slot(string hero = null, string levels = null)
         {
-            string folder = Fresh.NewDataFolder();
-            string slot = Path.Combine(folder, "GameLocalData", "File_0");
-            Directory.CreateDirectory(slot);
-            File.WriteAllText(Path.Combine(slot, "LocalLevelThing.json"),
-                "{\"localLevelDataDic\": {\"New_Level_0-1\": {\"isPassed\": true}}, \"map_3_ExcavateCaveLevels\": [], \"map_4_FindFakeMushroomLevels\": []}");
+            string folder = Fresh.Slot(new[] { "0-1" }, false);
             if (levels != null)
             {
-                File.WriteAllText(Path.Combine(slot, "LocalHeroDataDic.json"),
+                File.WriteAllText(Path.Combine(folder, "GameLocalData", "File_0", "LocalHeroDataDic.json"),
                     "{\"curChooseHeroName\": \"" + hero + "\", \"heroSkillLevelDic\": {\"" + hero + "\": [" + levels + "]}}");
             }
             return folder;

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Text.RegularExpressions;
 using data;
 using GridSystem;
@@ -10,18 +9,7 @@ namespace Tests
     public class HomeTests
     {
         /// <summary>A slot past the tutorial (0-1), with the developer's hotkeys on or off.</summary>
-        static string Slot(bool editor)
-        {
-            string folder = Fresh.NewDataFolder();
-            string slot = Path.Combine(folder, "GameLocalData", "File_0"), common = Path.Combine(folder, "GameLocalData", "Common");
-            Directory.CreateDirectory(slot);
-            Directory.CreateDirectory(common);
-            File.WriteAllText(Path.Combine(slot, "LocalLevelThing.json"),
-                "{\"localLevelDataDic\": {\"New_Level_0-1\": {\"isPassed\": true}}, \"map_3_ExcavateCaveLevels\": [], \"map_4_FindFakeMushroomLevels\": []}");
-            File.WriteAllText(Path.Combine(common, "LocalSettingThing.json"),
-                "{\"version\": \"1.0.0\", \"EnableEditor\": " + (editor ? "true" : "false") + ", \"musicVolume\": 1, \"fxVolume\": 1}");
-            return folder;
-        }
+        static string Slot(bool editor) => Fresh.Slot(new[] { "0-1" }, editor);
 
         const string ToMap = "wait 3\nclick LayerPanel/Middle/MainPanel/StartBtn\nclick LayerPanel/Middle/SavePanel/Slot_0/Choose\nwait 4\n";
 

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Text.RegularExpressions;
 using data;
 using Enemy;
@@ -15,15 +14,7 @@ namespace Tests
         const string Hud = "LayerPanel/StaticUi/GameUi_GameDataPanel/";
 
         /// <summary>A slot whose player has finished the tutorial (0-1), so that 1-1 is open.</summary>
-        static string TutorialDone()
-        {
-            string folder = Fresh.NewDataFolder();
-            string slot = Path.Combine(folder, "GameLocalData", "File_0");
-            Directory.CreateDirectory(slot);
-            File.WriteAllText(Path.Combine(slot, "LocalLevelThing.json"),
-                "{\"localLevelDataDic\": {\"New_Level_0-1\": {\"isPassed\": true}}, \"map_3_ExcavateCaveLevels\": [], \"map_4_FindFakeMushroomLevels\": []}");
-            return folder;
-        }
+        static string TutorialDone() => Fresh.Slot(new[] { "0-1" }, false);
 
         /// <summary>Title, slot 0, the map's city 1-1 and its start; the player has fallen in after 5 s.</summary>
         const string ToLevel = "wait 3\nclick LayerPanel/Middle/MainPanel/StartBtn\nclick LayerPanel/Middle/SavePanel/Slot_0/Choose\nwait 4\n"

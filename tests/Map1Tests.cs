@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using buff;
 using data;
@@ -14,20 +13,7 @@ namespace Tests
     public class Map1Tests
     {
         /// <summary>A slot with the levels before this one passed and the developer's hotkeys on.</summary>
-        static string Opened(string level)
-        {
-            string folder = Fresh.NewDataFolder();
-            string slot = Path.Combine(folder, "GameLocalData", "File_0");
-            string common = Path.Combine(folder, "GameLocalData", "Common");
-            Directory.CreateDirectory(slot);
-            Directory.CreateDirectory(common);
-            var passed = new[] { "0-1", "1-1", "1-2", "1-3", "1-4" }.TakeWhile(l => l != level);
-            File.WriteAllText(Path.Combine(slot, "LocalLevelThing.json"), "{\"localLevelDataDic\": {"
-                + string.Join(", ", passed.Select(l => "\"New_Level_" + l + "\": {\"isPassed\": true}"))
-                + "}, \"map_3_ExcavateCaveLevels\": [], \"map_4_FindFakeMushroomLevels\": []}");
-            File.WriteAllText(Path.Combine(common, "LocalSettingThing.json"), "{\"version\": \"1.0.0\", \"EnableEditor\": true, \"musicVolume\": 1, \"fxVolume\": 1}");
-            return folder;
-        }
+        static string Opened(string level) => Fresh.Slot(new[] { "0-1", "1-1", "1-2", "1-3", "1-4" }.TakeWhile(l => l != level), true);
 
         const string ToMap = "wait 3\nclick LayerPanel/Middle/MainPanel/StartBtn\nclick LayerPanel/Middle/SavePanel/Slot_0/Choose\nwait 4\n";
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Enemy;
 using other;
@@ -13,20 +12,7 @@ namespace Tests
     public class Map2Tests
     {
         /// <summary>A slot whose player has passed every level before 2-5, with the developer's hotkeys on.</summary>
-        static string Slot()
-        {
-            string folder = Fresh.NewDataFolder();
-            string slot = Path.Combine(folder, "GameLocalData", "File_0");
-            string common = Path.Combine(folder, "GameLocalData", "Common");
-            Directory.CreateDirectory(slot);
-            Directory.CreateDirectory(common);
-            var passed = new[] { "0-1", "1-1", "1-2", "1-3", "1-4", "1-5", "2-1", "2-2", "2-3", "2-4" };
-            File.WriteAllText(Path.Combine(slot, "LocalLevelThing.json"), "{\"localLevelDataDic\": {"
-                + string.Join(", ", passed.Select(l => "\"New_Level_" + l + "\": {\"isPassed\": true}"))
-                + "}, \"map_3_ExcavateCaveLevels\": [], \"map_4_FindFakeMushroomLevels\": []}");
-            File.WriteAllText(Path.Combine(common, "LocalSettingThing.json"), "{\"version\": \"1.0.0\", \"EnableEditor\": true, \"musicVolume\": 1, \"fxVolume\": 1}");
-            return folder;
-        }
+        static string Slot() => Fresh.Slot(new[] { "0-1", "1-1", "1-2", "1-3", "1-4", "1-5", "2-1", "2-2", "2-3", "2-4" }, true);
 
         /// <summary>Into the level from the title; the player has fallen in.</summary>
         static string Enter(string level) => "wait 3\nclick LayerPanel/Middle/MainPanel/StartBtn\nclick LayerPanel/Middle/SavePanel/Slot_0/Choose\nwait 4\n"

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using data;
@@ -13,19 +12,8 @@ namespace Tests
     public class Map3Tests
     {
         /// <summary>A slot whose player has passed every level before the given one of map 3, with the developer's hotkeys on.</summary>
-        static string Opened(string level)
-        {
-            string folder = Fresh.NewDataFolder();
-            string slot = Path.Combine(folder, "GameLocalData", "File_0"), common = Path.Combine(folder, "GameLocalData", "Common");
-            Directory.CreateDirectory(slot);
-            Directory.CreateDirectory(common);
-            var passed = new[] { "0-1", "1-1", "1-2", "1-3", "1-4", "1-5", "2-1", "2-2", "2-3", "2-4", "2-5", "3-1", "3-2", "3-3", "3-4" }.TakeWhile(l => l != level);
-            File.WriteAllText(Path.Combine(slot, "LocalLevelThing.json"), "{\"localLevelDataDic\": {"
-                + string.Join(", ", passed.Select(l => "\"New_Level_" + l + "\": {\"isPassed\": true}"))
-                + "}, \"map_3_ExcavateCaveLevels\": [], \"map_4_FindFakeMushroomLevels\": []}");
-            File.WriteAllText(Path.Combine(common, "LocalSettingThing.json"), "{\"version\": \"1.0.0\", \"EnableEditor\": true, \"musicVolume\": 1, \"fxVolume\": 1}");
-            return folder;
-        }
+        static string Opened(string level) =>
+            Fresh.Slot(new[] { "0-1", "1-1", "1-2", "1-3", "1-4", "1-5", "2-1", "2-2", "2-3", "2-4", "2-5", "3-1", "3-2", "3-3", "3-4" }.TakeWhile(l => l != level), true);
 
         static string Key(string key, double seconds) => $"press <Keyboard>/{key}\nwait {seconds}\nrelease <Keyboard>/{key}\n";
 

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using buff;
@@ -17,24 +16,9 @@ namespace Tests
     public class Map4Tests
     {
         /// <summary>A slot whose player has passed maps 0 to 3 and map 4 up to the one before level; with editor, the developer's hotkeys.</summary>
-        static string Opened(string level, bool editor = false)
-        {
-            string folder = Fresh.NewDataFolder();
-            string slot = Path.Combine(folder, "GameLocalData", "File_0");
-            Directory.CreateDirectory(slot);
-            var levels = new[] { "0-1" }.Concat(Enumerable.Range(1, 3).SelectMany(m => Enumerable.Range(1, 5).Select(n => m + "-" + n)))
-                .Concat(new[] { "4-1", "4-2", "4-3", "4-4" }.TakeWhile(l => l != level));
-            File.WriteAllText(Path.Combine(slot, "LocalLevelThing.json"), "{\"localLevelDataDic\": {"
-                + string.Join(", ", levels.Select(l => "\"New_Level_" + l + "\": {\"isPassed\": true}"))
-                + "}, \"map_3_ExcavateCaveLevels\": [], \"map_4_FindFakeMushroomLevels\": []}");
-            if (editor)
-            {
-                string common = Path.Combine(folder, "GameLocalData", "Common");
-                Directory.CreateDirectory(common);
-                File.WriteAllText(Path.Combine(common, "LocalSettingThing.json"), "{\"version\": \"1.0.0\", \"EnableEditor\": true, \"musicVolume\": 1, \"fxVolume\": 1}");
-            }
-            return folder;
-        }
+        static string Opened(string level, bool editor = false) =>
+            Fresh.Slot(new[] { "0-1" }.Concat(Enumerable.Range(1, 3).SelectMany(m => Enumerable.Range(1, 5).Select(n => m + "-" + n)))
+                .Concat(new[] { "4-1", "4-2", "4-3", "4-4" }.TakeWhile(l => l != level)), editor);
 
         /// <summary>Into the level from the title (its challenge, with the developer's Left Shift + 4); the player has fallen in.</summary>
         static string Enter(string level, bool challenge = false) => "wait 3\nclick LayerPanel/Middle/MainPanel/StartBtn\nclick LayerPanel/Middle/SavePanel/Slot_0/Choose\nwait 4\n"

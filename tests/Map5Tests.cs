@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using data;
 using Enemy;
@@ -15,23 +14,8 @@ namespace Tests
     public class Map5Tests
     {
         /// <summary>A slot whose player has passed every level up to map 5 and those given; with the developer's settings (hotkeys) when editor.</summary>
-        static string Opened(bool editor, params string[] map5)
-        {
-            string folder = Fresh.NewDataFolder();
-            string slot = Path.Combine(folder, "GameLocalData", "File_0");
-            Directory.CreateDirectory(slot);
-            var passed = new[] { "0-1" }.Concat(Enumerable.Range(1, 4).SelectMany(m => Enumerable.Range(1, 5).Select(i => m + "-" + i))).Concat(map5);
-            File.WriteAllText(Path.Combine(slot, "LocalLevelThing.json"), "{\"localLevelDataDic\": {"
-                + string.Join(", ", passed.Select(l => "\"New_Level_" + l + "\": {\"isPassed\": true}"))
-                + "}, \"map_3_ExcavateCaveLevels\": [], \"map_4_FindFakeMushroomLevels\": []}");
-            if (editor)
-            {
-                string common = Path.Combine(folder, "GameLocalData", "Common");
-                Directory.CreateDirectory(common);
-                File.WriteAllText(Path.Combine(common, "LocalSettingThing.json"), "{\"version\": \"1.0.0\", \"EnableEditor\": true, \"musicVolume\": 1, \"fxVolume\": 1}");
-            }
-            return folder;
-        }
+        static string Opened(bool editor, params string[] map5) =>
+            Fresh.Slot(new[] { "0-1" }.Concat(Enumerable.Range(1, 4).SelectMany(m => Enumerable.Range(1, 5).Select(i => m + "-" + i))).Concat(map5), editor);
 
         static string Enter(string level) => "wait 3\nclick LayerPanel/Middle/MainPanel/StartBtn\nclick LayerPanel/Middle/SavePanel/Slot_0/Choose\nwait 4\n"
             + "click LayerPanel/Buttom/LevelMapUi_WorldMap_Panel/Cities/New_Level_" + level + "\nclick LayerPanel/Middle/HomeUi_Level_Panel/StartBtn\nwait 5\n";

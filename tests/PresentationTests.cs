@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using audio;
@@ -16,18 +15,7 @@ namespace Tests
         static readonly string[] Levels = new[] { "0-1" }.Concat(Enumerable.Range(1, 5).SelectMany(m => Enumerable.Range(1, 5).Select(i => m + "-" + i))).ToArray();
 
         /// <summary>A slot whose player has passed every level before the given one, with the developer's hotkeys on.</summary>
-        static string Opened(string level)
-        {
-            string folder = Fresh.NewDataFolder();
-            string slot = Path.Combine(folder, "GameLocalData", "File_0"), common = Path.Combine(folder, "GameLocalData", "Common");
-            Directory.CreateDirectory(slot);
-            Directory.CreateDirectory(common);
-            File.WriteAllText(Path.Combine(slot, "LocalLevelThing.json"), "{\"localLevelDataDic\": {"
-                + string.Join(", ", Levels.TakeWhile(l => l != level).Select(l => "\"New_Level_" + l + "\": {\"isPassed\": true}"))
-                + "}, \"map_3_ExcavateCaveLevels\": [], \"map_4_FindFakeMushroomLevels\": []}");
-            File.WriteAllText(Path.Combine(common, "LocalSettingThing.json"), "{\"version\": \"1.0.0\", \"EnableEditor\": true, \"musicVolume\": 1, \"fxVolume\": 1}");
-            return folder;
-        }
+        static string Opened(string level) => Fresh.Slot(Levels.TakeWhile(l => l != level), true);
 
         const string ToMap = "wait 3\nclick LayerPanel/Middle/MainPanel/StartBtn\nclick LayerPanel/Middle/SavePanel/Slot_0/Choose\nwait 4\n";
 

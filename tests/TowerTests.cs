@@ -17,16 +17,8 @@ namespace Tests
         /// <summary>A slot past the tutorial (0-1) with the developer's hotkeys on; passed 1-1 too when given its tower record.</summary>
         static string Slot(string towerThing = null)
         {
-            string passed = "\"New_Level_0-1\": {\"isPassed\": true}" + (towerThing != null ? ", \"New_Level_1-1\": {\"isPassed\": true}" : "");
-            string folder = Fresh.NewDataFolder();
-            string slot = Path.Combine(folder, "GameLocalData", "File_0");
-            string common = Path.Combine(folder, "GameLocalData", "Common");
-            Directory.CreateDirectory(slot);
-            Directory.CreateDirectory(common);
-            File.WriteAllText(Path.Combine(slot, "LocalLevelThing.json"),
-                "{\"localLevelDataDic\": {" + passed + "}, \"map_3_ExcavateCaveLevels\": [], \"map_4_FindFakeMushroomLevels\": []}");
-            File.WriteAllText(Path.Combine(common, "LocalSettingThing.json"), "{\"version\": \"1.0.0\", \"EnableEditor\": true, \"musicVolume\": 1, \"fxVolume\": 1}");
-            if (towerThing != null) File.WriteAllText(Path.Combine(slot, "LocalTowerThing.json"), towerThing);
+            string folder = Fresh.Slot(towerThing != null ? new[] { "0-1", "1-1" } : new[] { "0-1" }, true);
+            if (towerThing != null) File.WriteAllText(Path.Combine(folder, "GameLocalData", "File_0", "LocalTowerThing.json"), towerThing);
             return folder;
         }
 
