@@ -165,6 +165,30 @@ namespace Tests
         }
 
         [Fact]
+        public void The_dragons_first_skill_ignites_what_it_hits_and_after_a_move_the_cursor_is_normal_again()
+        {
+            Fresh.Run(DragonIgnites, Slot());
+        }
+
+        static void DragonIgnites()
+        {
+            Play.Start();
+            // The dragon on the road at (-6, -4); the waves called early bring wave 3's orc (120 hp) down the road.
+            Play.Type(ToLevel("Hero_FireDragon") + MoveHero(-6, -4) + "wait 2\n" + FirstFlag
+                + "wait 12\nclick WaveFlag_Panel/WaveFlag(Clone)\nwait 12\nclick WaveFlag_Panel/WaveFlag(Clone)\nwait 13\n");
+            string hit = Play.Type(Key("1") + Click(11, 4) + "wait 1.5\n" + Click(9.4f, 4.5f) + "show\n");
+            string burnt = Play.Type("wait 1\nshow\n");
+            Assert.DoesNotContain("Exception", hit);
+            Assert.True(OrcHp(burnt) < OrcHp(hit));
+
+            string moved = Play.Type(MoveHero(0, -4) + "wait 1\nshow\n");
+            Assert.Contains("anim Normal_Idle", Part(moved, "GameCursor"));
+            Assert.Contains("anim Normal_Click", Part(Play.Type("mouse 2 -2\npress <Mouse>/leftButton\nwait 0.05\nshow\n"), "GameCursor"));
+        }
+
+        static int OrcHp(string shown) => int.Parse(Regex.Match(Part(shown, "EnemyDetailPanel"), "text \"(\\d+)/120\"").Groups[1].Value);
+
+        [Fact]
         public void A_carried_tower_lands_on_the_spot_nearest_the_pointer_within_the_players_throw_range()
         {
             Fresh.Run(ThrowRange, Slot());

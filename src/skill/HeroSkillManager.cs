@@ -158,16 +158,13 @@ namespace skill
         }
 
         /// <summary>
-        /// Moves the hero. The first move (its birth) starts no cooldown, which is what would end
-        /// the aim, so the aim is left here.
+        /// Moves the hero, then leaves the aim (cursor, MarkPoint, SkillChecker), whether the move
+        /// started a cooldown or, as the first move (its birth), none.
         /// </summary>
         public void UseMoveSkill(HeroSkill skill)
         {
             skill.UseSkill();
-            if (skill.skillState == SkillState.Checking)
-            {
-                skill.CancelSkill();
-            }
+            skill.CancelSkill();
         }
 
         private HeroState SkillAnimState(HeroSkill skill)
