@@ -211,6 +211,31 @@ namespace Tests
         }
 
         [Fact]
+        public void A_clicked_barracks_soldier_shows_its_details_and_a_clicked_tower_its_range_and_upgrade()
+        {
+            Fresh.Run(InspectBarracks, Slot());
+        }
+
+        static void InspectBarracks()
+        {
+            Play.Start();
+            // The Chicken barracks (the altar's first cell) on spot (2, 0); its soldier stands at its flag near (2.49, -3.43).
+            Play.Type(ToLevel() + FirstFlag + "wait 0.5\n" + PlaceHotpot.Replace("Cell_2", "Cell_0") + "wait 3\n");
+            string soldier = Part(Play.Type(Click(2.49f, -3.13f) + "show\n"), "SoldierDetailPanel");
+            Assert.Contains("text \"Chicken\"", soldier);
+            Assert.Contains("text \"100/100\"", soldier);
+
+            string tower = Play.Type(Click(2, 0.5f) + "show\n");
+            Assert.Contains("TowerNextLevelUi (2, 2)", tower);
+            Assert.Contains("DamagerRange (2, 2)", tower);
+            Assert.DoesNotContain("SoldierDetailPanel", tower);
+
+            string none = Play.Type(Click(0, -2) + "show\n");
+            Assert.DoesNotContain("TowerNextLevelUi", none);
+            Assert.DoesNotContain("DetailPanel", none);
+        }
+
+        [Fact]
         public void A_soldiers_details_follow_its_hp_and_hide_when_the_click_goes_elsewhere()
         {
             Fresh.Run(InspectSoldier, Slot());
