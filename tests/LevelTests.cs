@@ -163,6 +163,27 @@ namespace Tests
         }
 
         [Fact]
+        public void The_pause_menus_back_to_the_map_leaves_the_levels_waves_behind_and_a_level_entered_again_plays_its_own()
+        {
+            Fresh.Run(BackToMap, TutorialDone());
+        }
+
+        static void BackToMap()
+        {
+            Play.Start();
+            string map = Play.Type(ToLevel + FirstFlag + "wait 3\nclick " + Hud + "SettingBtn\n"
+                + "click LayerPanel/Middle/GameUi_LevelSettingPanel/Panel/BackToMenu_Btn\nwait 30\nshow\n");
+            Assert.DoesNotContain("Exception", map);
+            Assert.Contains("LevelMapUiManger", map);
+            Assert.DoesNotContain("WaveFlag_Panel", map);
+            Assert.DoesNotContain("EnemyManager", map);
+
+            string again = Play.Type("click LayerPanel/Buttom/LevelMapUi_WorldMap_Panel/Cities/New_Level_1-1\n"
+                + "click LayerPanel/Middle/HomeUi_Level_Panel/StartBtn\nwait 5\n" + FirstFlag + "wait 4\nshow\n");
+            Assert.Contains("Goblin(Clone)", again);
+        }
+
+        [Fact]
         public void The_pause_menu_stops_time_until_resumed_and_speed_two_runs_it_twice_as_fast()
         {
             Fresh.Run(PauseAndSpeed, TutorialDone());

@@ -221,10 +221,11 @@ namespace game.manager
 
         /// <summary>
         /// Back to the home base, which is the level map for now (settlement's home, the pause
-        /// menu's back).
+        /// menu's back); the level's timeline stops as at game over, so its waves stay behind.
         /// </summary>
         public void ToBaseScene()
         {
+            TimelineManager.Pause();
             SceManager.LoadScene(SceneType.LevelMap);
         }
 
