@@ -146,6 +146,29 @@ namespace Tests
         }
 
         [Fact]
+        public void The_druid_at_half_hp_mid_shot_changes_into_its_second_form_where_it_stood()
+        {
+            Fresh.Run(DruidChanges, Opened("2-3"));
+        }
+
+        /// <summary>The barracks on (2, 0), whose soldier the druid stops to shoot; back to the altar, the hotpot thrown onto (8, 1), under whose fire it comes.</summary>
+        static void DruidChanges()
+        {
+            Play.Start();
+            Play.Type(Start("2-3", 0) + "press <Keyboard>/a\nwait 1.5\nrelease <Keyboard>/a\nwait 0.5\nclick GameUi_ChooseTower_Panel(Clone)/CurrentTower/Cell_2\n"
+                + "press <Keyboard>/d\nwait 3\nrelease <Keyboard>/d\nmouse 8 1\nwait 0.1\npress <Keyboard>/space\nwait 0.1\nrelease <Keyboard>/space\nwait 28\n");
+            Assert.NotNull(Enemy("HensinDruid"));
+            string seen = "";
+            for (int i = 0; i < 40 && Enemy("HensinDruid") != null; i++)
+            {
+                seen += Play.Type("wait 0.5\nshow\n");
+            }
+            Assert.Contains("HensinDruid(Clone) (6.34, 2.4) anim Skill", seen);
+            Assert.Null(Enemy("HensinDruid"));
+            Assert.Equal(6.34, Enemy("HensinDruid_Form2").transform.position.x, 2);
+        }
+
+        [Fact]
         public void The_spider_girl_wraps_the_soldier_holding_her_in_an_egg_at_most_once_every_twelve_seconds()
         {
             Fresh.Run(SpiderEgg, Opened("2-2"));

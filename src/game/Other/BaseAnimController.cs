@@ -35,6 +35,12 @@ namespace game.Other
 
         private List<int> forceChangeStateList = new List<int>();
 
+        /// <summary>
+        /// A lock state asked for while another lock plays (the druid's change at half hp, say),
+        /// played when that lock completes; a state that gets through first drops it.
+        /// </summary>
+        private int? waitingState;
+
         private Coroutine waitCoroutine;
 
         /// <summary>
@@ -97,7 +103,11 @@ namespace game.Other
             if (state == curState)
                 return;
             if (selfStateLock && !ForceChangeState(state))
+            {
+                if (lockStateList.Contains(state))
+                    waitingState = state;
                 return;
+            }
             ChangeState(state);
         }
 
@@ -106,6 +116,7 @@ namespace game.Other
         /// </summary>
         protected void ChangeState(int state)
         {
+            waitingState = null;
             ChangeAnimState(state);
             selfStateLock = lockStateList.Contains(state);
             WaitStateComplete(state);
@@ -137,14 +148,18 @@ namespace game.Other
 
         /// <summary>
         /// Completes tempState only if it is still the current state; the lock is lifted first so
-        /// the owner can move on from AnimatorStateComplete.
+        /// the owner can move on from AnimatorStateComplete, then the state waiting for the lock
+        /// is played, unless the owner has left the field.
         /// </summary>
         protected void Complete(int tempState)
         {
             if (tempState != curState)
                 return;
             selfStateLock = false;
+            int? next = waitingState;
             animatorController.AnimatorStateComplete();
+            if (next != null && go.IsActive)
+                SetAnim(next.Value);
         }
 
         /// <summary>
