@@ -114,6 +114,24 @@ namespace Tests
         }
 
         [Fact]
+        public void The_1_3_wall_button_sets_the_giant_striking_for_its_whole_clip_which_kills_the_goblins_in_its_range()
+        {
+            Fresh.Run(Giant, Opened("1-3"));
+        }
+
+        /// <summary>The player walks up to the wall button, which lights with the second wave, and presses it.</summary>
+        static void Giant()
+        {
+            Play.Start();
+            Play.Type(ToMap + Enter("1-3") + "click LayerPanel/Middle/GameUi_NewLevelThingPanel/Close\npress <Keyboard>/d\nwait 2\nrelease <Keyboard>/d\n"
+                + "press <Keyboard>/w\nwait 1.5\nrelease <Keyboard>/w\n" + FirstFlag + "wait 11\nclick WaveFlag_Panel/WaveFlag(Clone)\nwait 3.5\n");
+            int coins = CoinManager.Instance.CurrentCoin;
+            string shown = Play.Type("press <Keyboard>/e\nwait 0.1\nrelease <Keyboard>/e\nwait 1.8\nshow\n");
+            Assert.Contains("Gozilla (12, 8) sprite Gozilla anim Active", shown);
+            Assert.True(CoinManager.Instance.CurrentCoin > coins);
+        }
+
+        [Fact]
         public void The_tutorials_ring_offers_only_its_first_tower_and_its_upgrade_only_one_branch()
         {
             Fresh.Run(Tutorial, Opened("0-1"));

@@ -1,7 +1,8 @@
 // Stand-in for Unity's Animator (UnityEngine.AnimationModule): plays the states of its
 // RuntimeAnimatorController (see that file for the data) on one layer, "Base Layer". StringToHash
 // is the CRC-32 of the UTF-8 name. Play (by name or hash) takes effect at the animator's next update, which runs each frame after the scripts' Update
-// calls (Engine.Updated; at the fixed step for AnimatePhysics): the state is entered at the given
+// calls (Engine.Updated; at the fixed step for AnimatePhysics), or, for a Play made after that
+// update, after the LateUpdate calls, so that the end of the frame sees the state played: the state is entered at the given
 // normalized time (or 0; Play of the current state without a time changes nothing), its time
 // grows by the frame's delta time (unscaled for UnscaledTime) times speed, the clip events passed
 // are sent, and the controller's transitions are taken. A state the controller doesn't list (any
@@ -72,6 +73,7 @@ namespace UnityEngine
         {
             Engine.Updated += () => StepAll(false);
             Engine.FixedStep += () => StepAll(true);
+            Engine.LateUpdated += TakeAllPending;
             Engine.ResetDone += () => running.Clear();
         }
 
@@ -214,7 +216,20 @@ namespace UnityEngine
             }
         }
 
-        void Step(float dt)
+        /// <summary>
+        /// A Play made after the animator's update in a frame (from another animator's clip event,
+        /// say) is taken before the end of the frame, as Unity's animation update would have taken
+        /// it, so what the animator reports then is the state played; it is entered at the next update.
+        /// </summary>
+        static void TakeAllPending()
+        {
+            foreach (Animator a in running.ToArray())
+            {
+                if (a.hasPending && !a.destroyed && a.engineActive) a.TakePending();
+            }
+        }
+
+        void TakePending()
         {
             if (!started) StartOver();
             if (hasPending)
@@ -228,6 +243,11 @@ namespace UnityEngine
                     SwitchTo(target, start);
                 }
             }
+        }
+
+        void Step(float dt)
+        {
+            TakePending();
             if (current == null) return;
             bool first = !entered;
             if (first)
