@@ -76,6 +76,34 @@ public class PathManager : Mono_Singleton<PathManager>
     }
 
     /// <summary>
+    /// The NavPoint ahead on the line of an open path nearest pos, or null when none is within
+    /// range.
+    /// </summary>
+    public NavPoint NextNavNear(Vector3 pos, float range = float.MaxValue)
+    {
+        LevelPathLine closest = null;
+        float closestDis = range;
+        foreach (LevelPathLine line in GetComponentsInChildren<LevelPathLine>())
+        {
+            List<Vector3> points = GetPath(line.pathName);
+            float dis = DisToSegment(pos, points[line.StartIndex], points[line.StartIndex + 1]);
+            if (dis < closestDis)
+            {
+                closestDis = dis;
+                closest = line;
+            }
+        }
+        return closest == null ? null : closest.GetTargetNavPoint();
+    }
+
+    private static float DisToSegment(Vector3 pos, Vector3 a, Vector3 b)
+    {
+        Vector3 ab = b - a;
+        float t = ab.sqrMagnitude <= 0 ? 0 : Mathf.Clamp01(Vector3.Dot(pos - a, ab) / ab.sqrMagnitude);
+        return Vector2.Distance(pos, a + ab * t);
+    }
+
+    /// <summary>
     /// A closed path's gates and lines are off, so nothing is turned along it.
     /// </summary>
     public void SetPathEnable(string pathId, bool isEnable)

@@ -125,6 +125,35 @@ namespace Tests
         }
 
         [Fact]
+        public void A_portals_zombie_girl_takes_up_the_nearest_path_and_killed_in_her_shadow_leaves_her_shadow_girl_on_it()
+        {
+            Fresh.Run(PortalGirl, Opened(false));
+        }
+
+        /// <summary>
+        /// One of Placia's portals (as her second form opens them in 5-3) opened above 5-1's road, far from the player's lamp; its
+        /// second enemy is the zombie girl, whose shadow the portal's light breaks and a shadow witch gives back once she is out.
+        /// </summary>
+        static void PortalGirl()
+        {
+            Play.Start();
+            Play.Type(Enter("5-1") + "click WaveFlag_Panel/FirstWaveFlag(Clone)\n");
+            var portal = Level_5_3_Boss_Portal.Load();
+            portal.transform.position = new UnityEngine.Vector3(9, 6);
+            portal.PortalSuccess(1);
+            Play.Type("wait 2\n");
+            var girl = (Map5ZombieGirl)Enemy("Map5ZombieGirl");
+            Assert.Equal("Path_0", girl.PathID);
+            girl.ShadowResume();
+
+            girl.enemyDamageable.ImiDie();
+            string died = Play.Type("wait 2\n");
+            Assert.DoesNotContain("Exception", died);
+            Assert.False(girl.gameObject.activeSelf);
+            Assert.Equal("Path_0", Enemy("Map5ShadowGirl").PathID);
+        }
+
+        [Fact]
         public void Blackhair_shields_against_one_kind_of_hit_at_a_time_and_the_lamp_breaks_his_shield()
         {
             Fresh.Run(Shield, Opened(false, "5-1"));

@@ -266,14 +266,12 @@ namespace Enemy
         }
 
         /// <summary>
-        /// Stands at pos with no path, so it never walks.
+        /// Comes out at pos (a summon, say) and takes up the open path nearest it, toward the
+        /// point ahead on that line.
         /// </summary>
         public void InitEnemy(Vector3 pos)
         {
-            PathID = null;
-            wayPoints = new List<Vector3>();
-            curIndex = 0;
-            transform.position = pos;
+            InitEnemy(PathManager.Instance.NextNavNear(pos), pos);
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace other
     /// animation; then it hatches its EnemySpawnData: the group of enemies in its formation, once
     /// and then repeatTimes more, repeatInterval apart, and goes back to its pool. The enemies take
     /// the path nearest the egg (a path line within pathFindRange), heading for that line's next
-    /// point; with none near they stand where they hatch.
+    /// point; with none near, each takes up the path nearest itself (InitEnemy(pos)).
     /// </summary>
     public class Level_1_5_Boss_Egg : MonoPoolObj
     {
@@ -61,7 +61,7 @@ namespace other
 
         private void SpawnGroup()
         {
-            NavPoint nav = FindNextNav();
+            NavPoint nav = Mono_Singleton<PathManager>.Instance.NextNavNear(transform.position, pathFindRange);
             // The formation's "behind" is against the way the path runs.
             Vector2 back = nav != null ? -nav.dir : Vector2.up;
             var points = EnemyGenerator.EnemySpawnPoint(back, enemySpawnData.formationType, enemySpawnData.offset, transform.position);
@@ -78,37 +78,6 @@ namespace other
                     enemy.InitEnemy(points[i]);
                 }
             }
-        }
-
-        /// <summary>
-        /// The point ahead on the path line nearest the egg, or null when no path line is within
-        /// pathFindRange.
-        /// </summary>
-        private NavPoint FindNextNav()
-        {
-            Vector3 pos = transform.position;
-            LevelPathLine closest = null;
-            float closestDis = float.MaxValue;
-            foreach (var col in Physics2D.OverlapCircleAll(pos, pathFindRange, LayerMask.GetMask("Path")))
-            {
-                var line = col.GetComponent<LevelPathLine>();
-                if (line == null) continue;
-                var points = Mono_Singleton<PathManager>.Instance.GetPath(line.pathName);
-                float dis = DisToSegment(pos, points[line.StartIndex], points[line.StartIndex + 1]);
-                if (dis < closestDis)
-                {
-                    closestDis = dis;
-                    closest = line;
-                }
-            }
-            return closest == null ? null : closest.GetTargetNavPoint();
-        }
-
-        private static float DisToSegment(Vector3 pos, Vector3 a, Vector3 b)
-        {
-            Vector3 ab = b - a;
-            float t = ab.sqrMagnitude <= 0 ? 0 : Mathf.Clamp01(Vector3.Dot(pos - a, ab) / ab.sqrMagnitude);
-            return Vector2.Distance(pos, a + ab * t);
         }
     }
 }
