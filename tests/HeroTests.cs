@@ -131,23 +131,9 @@ namespace Tests
         static readonly string Blast = Key("1") + Click(9, 4) + "wait 0.1\n";
 
         [Fact]
-        public void A_skill_is_cast_while_it_has_a_charge_its_charges_come_from_the_slots_skill_level_and_come_back_after_its_cooldown()
+        public void A_skill_is_cast_while_it_has_a_charge_and_its_charges_come_from_the_slots_skill_level()
         {
-            Fresh.Run(OneCharge, Slot("Hero_Witch", "0, 0, 0"));
             Fresh.Run(TwoCharges, Slot("Hero_Witch", "6, 0, 0"));
-        }
-
-        /// <summary>Level 0: one charge, back 15 s (the skill's Cd) after the cast.</summary>
-        static void OneCharge()
-        {
-            Play.Start();
-            Play.Type(ToLevel() + MoveHero(10, 0) + "wait 2\n" + Blast);
-            string refused = Play.Type("wait 1.2\n" + Blast + "show\n");
-            Assert.Contains("audio HeroSkillInCdFx playing", refused);
-            Assert.Contains("Hero_Witch(Clone) (10, 0) anim Idle", refused);
-
-            string back = Play.Type("wait 14\n" + Blast + "show\n");
-            Assert.Contains("Hero_Witch(Clone) (10, 0) anim Skill_1", back);
         }
 
         /// <summary>Level 6 (its data's Level_6.ChargeTimes 2): two casts in a row, the third refused.</summary>

@@ -1,4 +1,3 @@
-using System.IO;
 using data;
 using game;
 using game.manager;
@@ -19,14 +18,6 @@ namespace Tests
 
         /// <summary>Quits from the map's menu, which saves the slot.</summary>
         const string Quit = "click " + Map + "SettingBtn\nclick " + Middle + "HomeUi_SettingPanel/Panel/Exit_Btn\n";
-
-        /// <summary>The developer's settings file with the hotkeys on, as a developer writes it before starting.</summary>
-        static void EnableEditor(string folder)
-        {
-            string common = Path.Combine(folder, "GameLocalData", "Common");
-            Directory.CreateDirectory(common);
-            File.WriteAllText(Path.Combine(common, "LocalSettingThing.json"), "{\"version\": \"1.0.0\", \"EnableEditor\": true, \"musicVolume\": 1, \"fxVolume\": 1}");
-        }
 
         /// <summary>Left Shift and 0: every level of the slot passed.</summary>
         const string UnlockAll = "press <Keyboard>/leftShift\npress <Keyboard>/0\nwait 0.1\nrelease <Keyboard>/0\nrelease <Keyboard>/leftShift\n";
@@ -106,8 +97,7 @@ namespace Tests
         [Fact]
         public void Passed_levels_open_the_next_city_their_towers_and_forms_which_are_kept_in_the_slot()
         {
-            string folder = Fresh.NewDataFolder();
-            EnableEditor(folder);
+            string folder = Fresh.Slot(new string[0], true);
             Fresh.Run(EquipTowerAndForm, folder);
             Fresh.Run(TowerAndFormStay, folder);
         }
@@ -149,8 +139,7 @@ namespace Tests
         [Fact]
         public void The_book_opens_a_boss_once_its_map_is_passed_and_keeps_unmet_enemies_locked()
         {
-            string folder = Fresh.NewDataFolder();
-            EnableEditor(folder);
+            string folder = Fresh.Slot(new string[0], true);
             Fresh.Run(OpenBook, folder);
         }
 

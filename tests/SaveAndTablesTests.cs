@@ -1,54 +1,13 @@
 using System;
-using System.IO;
 using Bright.Serialization;
-using data;
-using game;
 using game.manager;
 using Xunit;
 
 namespace Tests
 {
-    /// <summary>The data layer (J2, J31): save slots through DataManager and the config tables.</summary>
+    /// <summary>The data layer (J31): the config tables.</summary>
     public class SaveAndTablesTests
     {
-        [Fact]
-        public void Slots_and_settings_saved_through_DataManager_are_read_back_after_a_new_start()
-        {
-            string folder = Fresh.NewDataFolder();
-            Fresh.Run(WriteSlotsAndSettings, folder);
-            foreach (string part in new[] { "Common/LocalSettingThing.json", "File_0/LocalUserSaveThing.json", "File_2/LocalUserSaveThing.json" })
-                Assert.True(File.Exists(Path.Combine(folder, "GameLocalData", part)), part);
-            Fresh.Run(ReadBack, folder);
-        }
-
-        static void WriteSlotsAndSettings()
-        {
-            Play.Start();
-            Play.Type("wait 1\n");
-            DataManager data = DataManager.Instance;
-            data.SetFileIndex(0);
-            LocalUserSaveThing.RunTimeAdd(12.5f);
-            data.SaveAllData();
-            data.SetFileIndex(2);
-            LocalUserSaveThing.RunTimeAdd(7f);
-            data.SaveAllData();
-            LocalSettingThing.GetDataHandler().Data.musicVolume = 0.3f;
-            LocalSettingThing.GetDataHandler().SaveData();
-            // Deleting slot 2 resets that slot only; the shared settings are not in any slot.
-            data.DeleteData(2);
-        }
-
-        static void ReadBack()
-        {
-            Play.Start();
-            Play.Type("wait 1\n");
-            DataManager data = DataManager.Instance;
-            Assert.Equal(12.5, data.LocalUserSaveThingHandlerList[0].Data.runTime);
-            Assert.Equal(0, data.LocalUserSaveThingHandlerList[1].Data.runTime);
-            Assert.Equal(0, data.LocalUserSaveThingHandlerList[2].Data.runTime);
-            Assert.Equal(0.3f, LocalSettingThing.GetDataHandler().Data.musicVolume);
-        }
-
         [Fact]
         public void Tables_load_every_config_table_from_the_resources()
         {

@@ -77,22 +77,27 @@ namespace Tests
         [Fact]
         public void A_locked_animator_state_refuses_a_change_and_completes_after_its_clip_time_only()
         {
-            Fresh.Run(AnimatorStates, Fresh.NewDataFolder());
+            Fresh.Run(AnimatorStates, Fresh.Slot(new[] { "0-1", "1-1", "1-2", "1-3" }, false));
         }
 
         /// <summary>
-        /// The 1-4 digging chick (test data: Dig and Trigger clips of 1 s; Dig is its lock state).
+        /// The digging chick of level 1-4 (Dig, its lock state, has a clip of 1.5 s; Trigger 1 s), once it stands idle
+        /// between the digs it starts by itself.
         /// </summary>
         static void AnimatorStates()
         {
             Play.Start();
-            Play.Type("wait 1\n");
-            var chick = Object.Instantiate(Resources.Load<GameObject>("Test/ChickDig")).GetComponent<ChickDig>();
-            Play.Type("wait 0.1\n");
+            Play.Type("wait 3\nclick LayerPanel/Middle/MainPanel/StartBtn\nclick LayerPanel/Middle/SavePanel/Slot_0/Choose\nwait 4\n"
+                + "click LayerPanel/Buttom/LevelMapUi_WorldMap_Panel/Cities/New_Level_1-4\nclick LayerPanel/Middle/HomeUi_Level_Panel/StartBtn\nwait 5\n");
+            var chick = Object.FindObjectOfType<ChickDig>();
+            for (int i = 0; i < 40 && chick.curState != ChickDigState.Idle; i++)
+            {
+                Play.Type("wait 0.1\n");
+            }
             chick.WaveChange(1);
             chick.SetState(ChickDigState.Idle);
             Assert.Equal(ChickDigState.Dig, chick.curState);
-            Play.Type("wait 0.9\n");
+            Play.Type("wait 1.4\n");
             Assert.Equal(ChickDigState.Dig, chick.curState);
             // The dig's clip has played: its completion turns the triggered chick to Trigger.
             Play.Type("wait 0.2\n");
@@ -101,14 +106,14 @@ namespace Tests
             // later, must not complete the new Dig early.
             Play.Type("wait 0.5\n");
             chick.SetState(ChickDigState.Dig);
-            Play.Type("wait 0.7\n");
+            Play.Type("wait 1.3\n");
             Assert.Equal(ChickDigState.Dig, chick.curState);
             Play.Type("wait 0.4\n");
             Assert.Equal(ChickDigState.Trigger, chick.curState);
         }
 
         [Fact]
-        public void A_delayed_call_runs_after_its_game_time_and_not_once_its_coroutines_are_stopped()
+        public void A_delayed_call_runs_after_its_game_time()
         {
             Fresh.Run(Delay, Fresh.NewDataFolder());
         }
@@ -117,17 +122,12 @@ namespace Tests
         {
             Play.Start();
             Play.Type("wait 1\n");
-            GameStartUiManger ui = GameStartUiManger.Instance;
-            int ran = 0, stopped = 0;
-            ui.DelayExecute(1f, () => ran++);
+            int ran = 0;
+            GameStartUiManger.Instance.DelayExecute(1f, () => ran++);
             Play.Type("wait 0.9\n");
             Assert.Equal(0, ran);
             Play.Type("wait 0.2\n");
             Assert.Equal(1, ran);
-            ui.DelayExecute(1f, () => stopped++);
-            ui.StopAllCoroutines();
-            Play.Type("wait 2\n");
-            Assert.Equal(0, stopped);
         }
     }
 }

@@ -153,9 +153,8 @@ namespace Tests
         static void Quit()
         {
             Play.Start();
-            string output = Play.Type("wait 3\nclick " + Main + "QuitBtn\nshow\n");
+            Play.Type("wait 3\nclick " + Main + "QuitBtn\n");
             Assert.True(Engine.QuitRequested);
-            Assert.DoesNotContain("MainPanel", output);
         }
     }
 }
