@@ -98,9 +98,17 @@ public class PathManager : Mono_Singleton<PathManager>
 
     private static float DisToSegment(Vector3 pos, Vector3 a, Vector3 b)
     {
+        return Vector2.Distance(pos, ClosestOnSegment(pos, a, b));
+    }
+
+    /// <summary>
+    /// The point of the segment from a to b nearest pos.
+    /// </summary>
+    public static Vector3 ClosestOnSegment(Vector3 pos, Vector3 a, Vector3 b)
+    {
         Vector3 ab = b - a;
         float t = ab.sqrMagnitude <= 0 ? 0 : Mathf.Clamp01(Vector3.Dot(pos - a, ab) / ab.sqrMagnitude);
-        return Vector2.Distance(pos, a + ab * t);
+        return a + ab * t;
     }
 
     /// <summary>

@@ -266,12 +266,15 @@ namespace Enemy
         }
 
         /// <summary>
-        /// Comes out at pos (a summon, say) and takes up the open path nearest it, toward the
-        /// point ahead on that line.
+        /// Comes out at pos (a summon, say) and takes up the open path nearest it: it walks
+        /// straight onto that line, where the gates of its path turn it, and on toward the point
+        /// ahead.
         /// </summary>
         public void InitEnemy(Vector3 pos)
         {
-            InitEnemy(PathManager.Instance.NextNavNear(pos), pos);
+            NavPoint next = PathManager.Instance.NextNavNear(pos);
+            InitEnemy(next, pos);
+            SetTarget(PathManager.ClosestOnSegment(pos, next.previous.transform.position, next.transform.position));
         }
 
         /// <summary>
