@@ -144,6 +144,21 @@ namespace Tests
             Play.Type("wait 2\n");
             var girl = (Map5ZombieGirl)Enemy("Map5ZombieGirl");
             Assert.Equal("Path_0", girl.PathID);
+
+            // Shadowless, on the road further on, she takes a step and is killed before the physics step moves her (as a hit in a
+            // later FixedUpdate lands): she vanishes at once. A portal opened on the road behind brings her out there, where she stays.
+            Play.Type("wait 0.5\n");
+            var onRoad = girl.transform.position;
+            Play.Type("wait 2\n");
+            girl.enemyMoveable.MoveToTarget(girl.transform.position + UnityEngine.Vector3.left);
+            girl.enemyDamageable.ImiDie();
+            portal = Level_5_3_Boss_Portal.Load();
+            portal.transform.position = onRoad;
+            portal.PortalSuccess(1);
+            Play.Type("wait 0.3\n");
+            Assert.Same(girl, Enemy("Map5ZombieGirl"));
+            Assert.True(UnityEngine.Vector3.Distance(girl.transform.position, onRoad) < 0.1f, $"{girl.transform.position}, not {onRoad}");
+            Play.Type("wait 2\n");
             girl.ShadowResume();
 
             girl.enemyDamageable.ImiDie();

@@ -91,7 +91,12 @@ namespace UnityEngine
 
         public void AddTorque(float torque) => m_Torque += torque;
 
-        internal override void OnEngineActiveChanged(bool active) => PhysicsWorld.SetRegistered(this, active);
+        /// <summary>An inactive object's body leaves the simulation: a move still pending is dropped.</summary>
+        internal override void OnEngineActiveChanged(bool active)
+        {
+            if (!active) m_PendingPosition = null;
+            PhysicsWorld.SetRegistered(this, active);
+        }
 
         void Turn(float degrees)
         {
