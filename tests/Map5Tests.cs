@@ -138,9 +138,14 @@ namespace Tests
         {
             Play.Start();
             Play.Type(Enter("5-1") + "click WaveFlag_Panel/FirstWaveFlag(Clone)\n");
-            var portal = Level_5_3_Boss_Portal.Load();
-            portal.transform.position = new UnityEngine.Vector3(9, 6);
-            portal.PortalSuccess(1);
+            // The portal brings its second enemy, the girl, through at.
+            void Summon(UnityEngine.Vector3 at)
+            {
+                var portal = Level_5_3_Boss_Portal.Load();
+                portal.transform.position = at;
+                portal.PortalSuccess(1);
+            }
+            Summon(new UnityEngine.Vector3(9, 6));
             Play.Type("wait 2\n");
             var girl = (Map5ZombieGirl)Enemy("Map5ZombieGirl");
             Assert.Equal("Path_0", girl.PathID);
@@ -152,9 +157,7 @@ namespace Tests
             Play.Type("wait 2\n");
             girl.enemyMoveable.MoveToTarget(girl.transform.position + UnityEngine.Vector3.left);
             girl.enemyDamageable.ImiDie();
-            portal = Level_5_3_Boss_Portal.Load();
-            portal.transform.position = onRoad;
-            portal.PortalSuccess(1);
+            Summon(onRoad);
             Play.Type("wait 0.3\n");
             Assert.Same(girl, Enemy("Map5ZombieGirl"));
             Assert.True(UnityEngine.Vector3.Distance(girl.transform.position, onRoad) < 0.1f, $"{girl.transform.position}, not {onRoad}");
