@@ -301,11 +301,11 @@ namespace Enemy
         protected override void CheckEnemyState()
         {
             // Unstoppable is added while the speed is above the top threshold and the state is not
-            // yet Walk_3; it is removed once in Walk_3 and back at or below that threshold.
+            // yet Walk_3; it is removed once the speed is back at or below that threshold.
             if (enemyState != EnemyState.Walk_3 && enemyMoveable.Speed > change_State_3_Speed)
             {
                 StatusContainer.AddSpecialState(StateType.Unstoppable);
-            }else if (enemyState == EnemyState.Walk_3 && enemyMoveable.Speed <= change_State_3_Speed)
+            }else if (enemyMoveable.Speed <= change_State_3_Speed)
             {
                 StatusContainer.RemoveSpecialState(StateType.Unstoppable);
             }
@@ -372,6 +372,9 @@ namespace Enemy
         {
             // The tweens are created anew here and their callbacks are set again, because the
             // tweens given to OnComplete are replaced on every reset.
+            if (doTween_1 != null && doTween_1.IsActive()) doTween_1.Kill();
+            if (doTween_2 != null && doTween_2.IsActive()) doTween_2.Kill();
+            if (doTween_3 != null && doTween_3.IsActive()) doTween_3.Kill();
             doTween_1 = DOTween.To(() => currentExtraSpeed_1, x => currentExtraSpeed_1 = x, 
                 stage_1_Speed, stage_1_time)
                 .SetEase(Ease.Linear);

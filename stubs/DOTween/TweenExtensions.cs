@@ -1,6 +1,6 @@
 // Stand-in for DOTween (DG.Tweening, DOTween.dll): the chained settings (SetEase, SetUpdate,
-// OnComplete) and the controls (Kill, Pause, Restart) the game calls on a tween. Like DOTween's
-// safe mode, a null or killed tween is ignored.
+// OnComplete) and the controls (Kill, IsActive, Pause, Restart) the game calls on a tween. Like
+// DOTween's safe mode, a null or killed tween is ignored.
 namespace DG.Tweening
 {
     public static class TweenSettingsExtensions
@@ -31,6 +31,12 @@ namespace DG.Tweening
         public static void Kill(this Tween t, bool complete = false)
         {
             t?.Kill(complete);
+        }
+
+        /// <summary>False for a null, killed or completed tween.</summary>
+        public static bool IsActive(this Tween t)
+        {
+            return t != null && t.active;
         }
 
         public static T Pause<T>(this T t) where T : Tween
