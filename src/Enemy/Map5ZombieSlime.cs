@@ -5,8 +5,8 @@ using game;
 namespace Enemy
 {
     /// <summary>
-    /// Shadow enemy that sinks to 2.55 units; unlike the other sinkers, OnPopObj does not reset the
-    /// death effect or ground shadow.
+    /// Shadow enemy that sinks to 2.55 units; OnPopObj resets the death effect and ground shadow,
+    /// as the other shadow zombies do.
     /// </summary>
     public class Map5ZombieSlime : InfantryEnemy, IShadowEnemy, IPlayerLight
     {
@@ -35,14 +35,15 @@ namespace Enemy
             animator = new Map_5_Enemy_AnimController(this);
         }
         /// <summary>
-        /// Only the masks are reset on reuse; the death effect and shadow set by EnemySink stay as
-        /// they were.
+        /// The masks, the death effect and the shadow set by EnemySink are all reset on reuse.
         /// </summary>
         public override void OnPopObj()
         {
             base.OnPopObj();
             bodySp.maskInteraction = SpriteMaskInteraction.None;
             shadowSp.maskInteraction = SpriteMaskInteraction.None;
+            bodySize.DisableDeadFx(false);
+            bodySize.SetShadow(true);
             EnemyShadow.OnPop();
         }
         public void ShadowBreak()
