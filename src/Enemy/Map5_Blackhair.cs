@@ -111,6 +111,10 @@ namespace Enemy
             StatusContainer.RemoveAbnormal(StateType.BlackHairBlockPhy);
             StatusContainer.AddAbnormal(StateType.Dizzy);
             HideAllBlock();
+            if (BlackhariState == Map_5_Blackhari_State.Skill_1_Trigger)
+            {
+                RunSkillCd();
+            }
             BlackhariState = Map_5_Blackhari_State.Dizzy;
             // Pausing keeps the timer from adding a shield during the stun, since the delayed
             // callback already adds one.
