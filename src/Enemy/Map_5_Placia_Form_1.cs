@@ -506,7 +506,7 @@ namespace Enemy
         /// <summary>
         /// Locks the chosen keeper and skill_1_Count random others, or one more below half hp.
         /// Random picks are retried until they hit an enabled keeper not already chosen, so the
-        /// loop keeps going until enough distinct enabled keepers are found.
+        /// loop keeps going until enough distinct enabled keepers are found or none are left.
         /// </summary>
         private void RandomKeeper(item.TowerPickableKeeper keeper)
         {
@@ -519,7 +519,8 @@ namespace Enemy
             }
             
             var addedCount = 0;
-            while (addedCount < targetCount && addedCount < item.TowerPickableKeeper.AllPickableKeepers.Count)
+            var availableCount = item.TowerPickableKeeper.AllPickableKeepers.Count(k => !k.disable && k != keeper);
+            while (addedCount < targetCount && addedCount < availableCount)
             {
                 var randomKeeper = item.TowerPickableKeeper.AllPickableKeepers.RandomItem<item.TowerPickableKeeper>();
                 if (!randomKeeper.disable && !keepers.Contains(randomKeeper))
