@@ -10,7 +10,9 @@ namespace EquipmentSystem
         public void GenerateRandomEquipment(Vector3 position, EquipmentDic equipmentDic)
         {
             // Spawns the prefab of a weighted pick at the given position.
-            GameObject equipmentGo = Object.Instantiate(EquipmentDic.GetRandomEquipment(equipmentDic).prefab);
+            var equipment = EquipmentDic.GetRandomEquipment(equipmentDic);
+            if (equipment == null) return;
+            GameObject equipmentGo = Object.Instantiate(equipment.prefab);
             equipmentGo.transform.position = position;
         }
     }
