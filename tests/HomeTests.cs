@@ -40,6 +40,11 @@ namespace Tests
             string refused = Play.Type("click LevelItem_New_Level_1-1(Clone)/Equipment_Sword_2\nmouse 1.5 1.5\nwait 0.1\n" + Press + "show\n");
             Assert.Contains("Equipment_Sword_2 (-12, -2)", refused);
             Assert.Single(LocalPackageThingList());
+
+            // Put down with its upper cell above the grid, it is refused too, and not lost.
+            string off = Play.Type("click LevelItem_New_Level_1-1(Clone)/Equipment_Sword_2\nmouse 4.5 4.5\nwait 0.1\n" + Press + "show\n");
+            Assert.Contains("Equipment_Sword_2 (-12, -2)", off);
+            Assert.Single(LocalPackageThingList());
             Play.Type(Quit);
         }
 

@@ -102,7 +102,8 @@ namespace GridSystem
             transform.position = buildPos;
             canBuild = true;
             canDelete = true;
-            // Red means off the grid, magenta means blocked and fails the build, green means free.
+            // Red means off the grid and magenta means blocked; either fails the build. Green means
+            // free.
             // Deletion needs every cell to be off the grid.
             foreach (var cell in cells)
             {
@@ -110,6 +111,7 @@ namespace GridSystem
                 if (gridObj == null)
                 {
                     cell.GetComponent<Image>().color = Color.red;
+                    canBuild = false;
                 }
                 else if (!gridObj.CanBuild())
                 {
