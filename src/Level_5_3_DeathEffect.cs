@@ -32,6 +32,8 @@ public class Level_5_3_DeathEffect : MonoBehaviour, INormalPoolObj
 
     private Vector3 centerPos;
 
+    private Vector3 circleScale;
+
     [SerializeField]
     private int stepFirstExpCount = 10;
 
@@ -56,6 +58,7 @@ public class Level_5_3_DeathEffect : MonoBehaviour, INormalPoolObj
     protected void Awake()
     {
         DeathLine.Init();
+        circleScale = circleSp.transform.localScale;
     }
 
     /// <summary>
@@ -67,6 +70,7 @@ public class Level_5_3_DeathEffect : MonoBehaviour, INormalPoolObj
 
         bodySp.gameObject.SetActive(true);
         circleSp.gameObject.SetActive(false);
+        circleSp.transform.localScale = circleScale;
 
         // 直接写死玩家的位置
         transform.position = baseCharacter.transform.position;
