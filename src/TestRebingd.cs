@@ -28,7 +28,9 @@ using UnityEngine.InputSystem.Utilities;
 
         private void OnEnable()
         {
+            rebindButton.onClick.RemoveListener(DoRebing);
             rebindButton.onClick.AddListener(DoRebing);
+            resetButton.onClick.RemoveListener(DoResetRebing);
             resetButton.onClick.AddListener(DoResetRebing);
             Debug.Log("OnEnable");
         }
