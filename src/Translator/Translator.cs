@@ -20,10 +20,10 @@ namespace Translator{
 			var url = string.Format(k_Url, LangToStr(sourceLang), LangToStr(targetLang), Uri.EscapeDataString(text ?? ""));
 			var req = UnityWebRequest.Get(url);
 			await req.SendWebRequest();
-			// Only connection errors take this branch. The error message is passed to the callback
+			// Any request that does not succeed takes this branch. An empty string is passed to the callback
 			// as the result.
-			if (req.result == UnityWebRequest.Result.ConnectionError) {
-				cb.Invoke(req.error);
+			if (req.result != UnityWebRequest.Result.Success) {
+				cb.Invoke("");
 			} else {
 				cb.Invoke(TextAnalysis(req.downloadHandler.text));
 			}
@@ -33,29 +33,60 @@ namespace Translator{
         
 
 		/// <summary>
-		/// Returns the characters between the first and second double quote, e.g. x"ab"c gives ab.
-		/// Returns "" when there is no quote.
+		/// Returns the translated segments of the response joined together, with escapes resolved.
+		/// Returns "" when the response holds no segment.
 		/// </summary>
 		private static string TextAnalysis(string text)
 		{
 			char[] chars = text.ToCharArray();
 			StringBuilder s = new StringBuilder();
 			var startAdd = false;
+			var depth = 0;
+			var inString = false;
+			var first = false;
 			for (int i = 0; i < chars.Length; i++)
 			{
-				if (startAdd && chars[i].Equals('"'))
+				var c = chars[i];
+				if (inString)
 				{
-					break;
-				}
+					if (c == '\\' && i + 1 < chars.Length)
+					{
+						var n = chars[++i];
+						if (n == 'u' && i + 4 < chars.Length)
+						{
+							c = (char)Convert.ToInt32(new string(chars, i + 1, 4), 16);
+							i += 4;
+						}
+						else c = n == 'n' ? '\n' : n == 't' ? '\t' : n == 'r' ? '\r' : n;
+					}
+					else if (c == '"')
+					{
+						inString = false;
+						continue;
+					}
 
-				if (startAdd)
-				{
-					s.Append(chars[i]);
+					if (startAdd)
+					{
+						s.Append(c);
+					}
 				}
-
-				if (chars[i].Equals('"'))
+				else if (c == '"')
 				{
-					startAdd = true;
+					inString = true;
+					startAdd = depth == 3 && first;
+					first = false;
+				}
+				else if (c == '[')
+				{
+					if (++depth == 3) first = true;
+				}
+				else if (c == ']')
+				{
+					if (--depth == 1) break;
+				}
+				else if (c == ',' && depth == 3)
+				{
+					first = false;
 				}
 			}
 
