@@ -9,6 +9,7 @@ namespace buff
     public class Buff_Player_Ice : UnstackableBuff
     {
         private static float idleAnimPlayTime = 0.62f;
+        private int startCount;
         protected override void BuffDataChange()
         {
         }
@@ -19,8 +20,13 @@ namespace buff
             (AGOwner as BaseCharacter)?.StatusContainer.AddAbnormal(other.StateType.Stun);
             (AGOwner as BaseCharacter)?.StatusContainer.AddAbnormal(other.StateType.Ice);
             // PlayerIce is added 0.62 s after Stun and Ice, through a delay bound to the owner.
+            int currentStart = ++startCount;
             Mono_Extend.DelayExecute(AGOwner, idleAnimPlayTime, () =>
             {
+                if (currentStart != startCount)
+                {
+                    return;
+                }
                 (AGOwner as BaseCharacter)?.StatusContainer.AddAbnormal(other.StateType.PlayerIce);
             });
 
@@ -29,6 +35,7 @@ namespace buff
         protected override void OnStopBuff()
         {
             // Removes all three statuses, PlayerIce first.
+            startCount++;
             item.FxPlayer.PlayFx("Fx_IcedFx_Disappear", AGOwner.CenterPos);
             (AGOwner as BaseCharacter)?.StatusContainer.RemoveAbnormal(other.StateType.PlayerIce);
             (AGOwner as BaseCharacter)?.StatusContainer.RemoveAbnormal(other.StateType.Stun);
