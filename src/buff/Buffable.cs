@@ -135,8 +135,8 @@ namespace buff
         public void RemoveFirstStackableBuff<T>() where T : StackableBuff
         {
             var buffType = typeof(T);
-            if (!HadStackableBuff(buffType)) return;
-            // Needs at least one stack; an emptied list keeps its key, and index 0 would throw.
+            if (!HadStackableBuff(buffType) || StackableBuffDic[buffType].Count == 0) return;
+            // An emptied list keeps its key, so the count is checked before index 0.
             StackableBuffDic[buffType][0].DestroyBuff();
         }
 
