@@ -44,7 +44,7 @@ namespace game
 			// This relies on Start having built exactly count buttons.
 			for (int i = 0; i < count; i++)
 			{
-				Vector3 pos = transform.position + new Vector3(radius * Mathf.Cos(angle), radius * Mathf.Sin(angle), 0f);
+				Vector2 pos = (transform as RectTransform).anchoredPosition + new Vector2(radius * Mathf.Cos(angle), radius * Mathf.Sin(angle));
 				(buttons[i].transform as RectTransform).anchoredPosition = pos;
 				angle                                                    = angle + eachAngle;
 			}
