@@ -317,10 +317,11 @@ namespace game.manager
                 return tempPoints[0];
             }
             // 沒有在密度內的Point 繼續往下探
-            for (int i = 0; i < tempPoints.Count; i++)
+            List<Point> candidates = tempPoints;
+            for (int i = 0; i < candidates.Count; i++)
             {
                 // 繼續隨機一個方向
-                var tempPoint = GetRandomAroundPoint(maxDis - 1, density, type, tempPoints[i]);
+                var tempPoint = GetRandomAroundPoint(maxDis - 1, density, type, candidates[i]);
                 if (tempPoint != null) return tempPoint;
             }
             return null;
