@@ -36,6 +36,8 @@ namespace hero
 
         private SoldierState previouseState;
 
+        private int invulnerabilityVersion;
+
         public static bool hadSoldier { get; private set; }
 
         public override SoldierType Type => SoldierType.Hero;
@@ -97,14 +99,15 @@ namespace hero
             // The skill-2 buff is added and started on every pop.
             buff = buffable.AddUnstackableBuff<Buff_Hero_Hammer_2>(this);
             buff.StartBuff();
+            meleeDamager.OnKillDamageable.RemoveListener(OnKillEnemy);
             meleeDamager.OnKillDamageable.AddListener(OnKillEnemy);
             skillHeroHammer1 = hero.skillManager.GetSkill(0) as Skill_Hero_Hammer_1;
             hadSoldier = true;
             Support_Talent_1_2 data = SingletonSo<GameSetting>.Instance.supportTalentTreeData.GetTalent_1_2();
             if(data != null)
             {
-                // Adds to the existing extra rate instead of replacing it, so each pop adds it
-                // again.
+                // Adds to the existing extra rate instead of replacing it; OnPushObj takes it
+                // off again.
                 meleeDamager.normalCauseDamager.Atk.ExtraRate += data.ExtraRate;
             }
         }
@@ -113,6 +116,11 @@ namespace hero
         {
             base.OnPushObj();
             hadSoldier = false;
+            Support_Talent_1_2 data = SingletonSo<GameSetting>.Instance.supportTalentTreeData.GetTalent_1_2();
+            if(data != null)
+            {
+                meleeDamager.normalCauseDamager.Atk.ExtraRate -= data.ExtraRate;
+            }
         }
 
         private void OnKillEnemy(Damageable damageable)
@@ -321,8 +329,13 @@ namespace hero
         {
             soldierDamageable.SetInvulnerability(true);
             StatusContainer.RemoveController(true);
+            int version = ++invulnerabilityVersion;
             this.DelayExecute(time, () =>
             {
+                if (version != invulnerabilityVersion)
+                {
+                    return;
+                }
                 soldierDamageable.SetInvulnerability(false);
                 StatusContainer.RemoveController(false);
             });
