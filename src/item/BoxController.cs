@@ -95,7 +95,7 @@ namespace item
             boxState = BoxState.None;
             MarkPoint.Instance.RemoveTowerPickable();
             boxObj.SetActive(false);
-            tower.ReleaseObj();
+            if (tower != null) tower.ReleaseObj();
             pickable = null;
             player.ChangeState(PlayerState.Idle);
         }
