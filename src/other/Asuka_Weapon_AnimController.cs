@@ -54,6 +54,7 @@ namespace other
             AddLockState((int)HeroState.Attack_1);
             AddLockState((int)HeroState.Attack_2);
             AddLockState((int)HeroState.Attack_3);
+            AddLockState((int)HeroState.Ranged_Atk);
             
             ResetAnimDic();
 
