@@ -81,7 +81,13 @@ namespace other
                     picked.Add(keeper);
             }
 
-            // If no slot qualifies, both lists are empty and RandomItem runs on an empty list.
+            // If no slot qualifies, the tentacle goes back to waiting.
+            if (picked.Count <= 0 && unpick.Count <= 0)
+            {
+                Level_1_5_Boss.Instance.TentacleResume(this);
+                return;
+            }
+
             var towerKeeper = picked.Count <= 0 ? unpick.RandomItem() : picked.RandomItem();
             Show(towerKeeper);
         }
