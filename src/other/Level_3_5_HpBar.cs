@@ -66,18 +66,15 @@ namespace other
 
         private void AnimComplete()
         {
-            // The callback is cleared after invoking, so a second animation event does not run it
-            // twice.
-            if (animCompleteCallback != null)
-            {
-                animCompleteCallback();
-                animCompleteCallback = null;
-            }
-
+            // The callback is taken and cleared before it runs, and after a hide the bar is turned
+            // off first, so a show or hide started from the callback keeps its own clip and callback.
+            UnityAction callback = animCompleteCallback;
+            animCompleteCallback = null;
             if (!isShow)
             {
                 gameObject.SetActive(false);
             }
+            callback?.Invoke();
         }
     }
 }
