@@ -67,8 +67,6 @@ namespace other
 
 
            Level_1_5_ERingFx = SingletonSo<EggAudioFxSo>.Instance.Level_1_5_ERingFx;
-            
-           Level_1_5_ERingFx = SingletonSo<BossAudioFxSo>.Instance.Level_1_5_Boss_EggFx;
 
            // Each boss property is copied from the BossAudioFxSo entry of the same name.
            Level_1_5_Boss_Appear_Fx = SingletonSo<BossAudioFxSo>.Instance.Level_1_5_Boss_Appear_Fx;
