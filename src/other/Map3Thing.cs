@@ -249,9 +249,10 @@ namespace other
 
                 // The 1.53 s delay lets the bomb effect land before targets are searched, so
                 // damage uses the enemies at the spot at that moment, not at click time.
+                var bombPos = targetPos;
                 Mono_Extend.DelayExecute(this, 1.53f, () =>
                 {
-                    var targets = bombDamager.FindAttackTargets(targetPos);
+                    var targets = bombDamager.FindAttackTargets(bombPos);
                     foreach (var target in targets)
                     {
                         // Bone enemies have their bones destroyed before damage is applied.
@@ -264,7 +265,7 @@ namespace other
                         (target.go as BaseCharacter)?.StatusContainer.AddAbnormal(StateType.Stun, skill_StunTime);
                     }
 
-                    FadeFxPlayer.PlayFadeFx("Fx_Map3_MapSkill_Bomb_Shadow", targetPos, 0.2f, 2, 0);
+                    FadeFxPlayer.PlayFadeFx("Fx_Map3_MapSkill_Bomb_Shadow", bombPos, 0.2f, 2, 0);
                 });
 
 
