@@ -33,9 +33,10 @@ namespace other
         
         private void PlayerStateChange(Player.PlayerState playerState)
         {
-            // While the companion sword is active, the back sword is left unchanged.
+            // While the companion sword is active, the back sword is hidden.
             if (playerSword.isSwordActive)
             {
+                gameObject.SetActive(false);
                 return;
             }
             switch (playerState)
