@@ -58,16 +58,19 @@ namespace other
         {
             // The decrement happens at once, but the state change waits 0.48 s so it lands in step
             // with the dig animation.
-            digTimes--;
+            int remaining = --digTimes;
             this.DelayExecute(0.48f, () =>
             {
-                // The coins and achievement are tied to the delayed callback. A dig that leaves
-                // the count at or below zero pays each time it runs.
+                // The coins and achievement are tied to the delayed callback. Only the dig that
+                // brought the count to zero pays.
                 if (digTimes <= 0)
                 {
                     curState = NormalState.Idle;
-                    SteamAchievement.UnlockAchievement(SteamAchievement.ACHIEVEMENT.ACHIEVEMENT_18);
-                    Class_Singleton<game.manager.CoinManager>.Instance.GiveCoinWithFx(transform.position, giveCoin);
+                    if (remaining == 0)
+                    {
+                        SteamAchievement.UnlockAchievement(SteamAchievement.ACHIEVEMENT.ACHIEVEMENT_18);
+                        Class_Singleton<game.manager.CoinManager>.Instance.GiveCoinWithFx(transform.position, giveCoin);
+                    }
                 }
                 else
                 {
