@@ -128,8 +128,8 @@ namespace other {
 
             Vector2 targetPos;
             if(isVertical) {
-                // Vertical paging moves the panel down by whole pages from the recentred start.
-                targetPos = new Vector2(startPos.x, startPos.y - switchLength * _curPage);
+                // Vertical paging moves the panel up by whole pages from the recentred start.
+                targetPos = new Vector2(startPos.x, startPos.y + switchLength * _curPage);
             } else {
                 targetPos = new Vector2(startPos.x - switchLength * _curPage, startPos.y);
             }
@@ -141,7 +141,11 @@ namespace other {
             curIndex = index;
             // Page that holds index; with EachPageMax zero this divides by zero.
             int temp = index / EachPageMax;
-            if(curIndex > temp) { SwitchPage(false); } else if(curIndex < temp) { SwitchPage(true); }
+            while(curPage != temp) {
+                int before = curPage;
+                SwitchPage(curPage < temp);
+                if(curPage == before) { break; }
+            }
         }
     }
 }
