@@ -23,13 +23,15 @@ namespace other
         }
 
         /// <summary>
-        /// The callback is cleared after it runs, so one Show fires its callback at most once.
+        /// The callback is taken and cleared before it runs, so it fires at most once and a Show
+        /// made from it keeps its own callback.
         /// </summary>
         void MoveComplete()
         {
             gameObject.SetActive(false);
-            onComplete?.Invoke();
+            UnityAction callback = onComplete;
             onComplete = null;
+            callback?.Invoke();
         }
     }
 }
