@@ -23,7 +23,8 @@ namespace skill
             data = skillData as THeroSkillData;
             skillState      = data == null ? SkillState.Disable : SkillState.Ready;
             LoadThing();
-            SetLevel();
+            if (data != null)
+                SetLevel();
         }
 
         protected virtual void LoadThing()
