@@ -186,8 +186,9 @@ namespace skill
                 {
                     return;
                 }
+                float before = timeQueue.Peek().time;
                 timeQueue.Peek().Decrease(decreaseTimes);
-                decreaseTimes  -= timeQueue.Peek().time;
+                decreaseTimes  -= before;
             });
             // This runs at once with the full decrease, before the delayed steps above have taken
             // anything off it.
