@@ -111,7 +111,9 @@ namespace Tests
         static void InspectEnemy()
         {
             Play.Start();
-            string shown = Play.Type(ToLevel() + MoveHero(10, 0) + "wait 2\n" + FirstFlag + "wait 3\n" + Click(16.8f, 4.5f) + "show\n");
+            // The move key's aim, given up with a right click, leaves the next left click to the game.
+            string shown = Play.Type(ToLevel() + MoveHero(10, 0) + "wait 2\n" + FirstFlag + Key("q")
+                + "wait 0.2\npress <Mouse>/rightButton\nwait 0.1\nrelease <Mouse>/rightButton\nwait 2.6\n" + Click(16.8f, 4.5f) + "show\n");
             string panel = Part(shown, "EnemyDetailPanel");
             Assert.Contains("Text (109, 0) text \"Goblin\"", panel);
             Assert.Contains("text \"30/30\"", panel);

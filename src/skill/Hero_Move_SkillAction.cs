@@ -48,6 +48,7 @@ namespace skill
         {
             // Auto skills never enter aiming, so cancelling them has nothing to undo.
             if (skill.skillData.triggerType == TriggerType.Auto) { return; }
+            Ui_InputAction.Instance.HeroSkillBlock = false;
             hero.skillManager.EnableOtherSkill(this);
             skill.CancelSkill();
         }
