@@ -52,9 +52,7 @@ namespace skill
 
         protected override void SetLevel_4()
         {
-            // Reads the Level_1 cooldown reduction again at level 4, so both levels subtract the
-            // same amount.
-            Cd.ExtraValue -= data.Level_1.Time;
+            Cd.ExtraValue -= data.Level_4.Time;
         }
 
         protected override void SetLevel_5()
