@@ -35,18 +35,21 @@ namespace soldier
         }
 
         /// <summary>
-        /// An empty list does nothing. Otherwise it heals the candidate with the lowest CurHp, by
-        /// the damager's damage value.
+        /// An empty list, or one with no injured candidate, does nothing. Otherwise it heals the
+        /// injured candidate with the lowest CurHp, by the damager's damage value.
         /// </summary>
         private void FindLowHpSoldier(System.Collections.Generic.List<Damageable> damageables)
         {
             if (damageables.Count < 1)
                 return;
 
-            var target = damageables[0];
-            for (var i = 1; i < damageables.Count; i++)
-                if (!damageables[i].isMaxHp && damageables[i].CurHp < target.CurHp)
+            Damageable target = null;
+            for (var i = 0; i < damageables.Count; i++)
+                if (!damageables[i].isMaxHp && (target == null || damageables[i].CurHp < target.CurHp))
                     target = damageables[i];
+
+            if (target == null)
+                return;
 
             target.GainHealthWithFx(meleeDamager.normalCauseDamager.GetDamage);
         }
