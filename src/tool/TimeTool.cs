@@ -113,7 +113,7 @@ namespace tool
                 // ms / 10 shows hundredths, so 2.5 s → "02:50".
                 return String.Format("{0:D2}:{1:D2}", seconds, ms / 10);
             }
-            return $"{String.Format("{0:D2}", ms / 10)}ms";
+            return $"{String.Format("{0:D3}", ms)}ms";
         }
 
         public static string MsToTimeStr(float totalSec)
@@ -132,9 +132,9 @@ namespace tool
             }
             else if (seconds > 0)
             {
-                return String.Format("{0:D2}s:{1:D2}ms", seconds, ms / 10);
+                return String.Format("{0:D2}s:{1:D3}ms", seconds, ms);
             }
-            return $"{String.Format("{0:D2}", ms / 10)}ms";
+            return $"{String.Format("{0:D3}", ms)}ms";
         }
 
         public static string SecToSecTimeSimple(float totalSec)
@@ -161,7 +161,7 @@ namespace tool
         {
             MsToMinSec(totalMs, out int mins, out int seconds, out int ms);
             
-            return String.Format("{0:D2}s:{1:D2}ms", seconds, ms / 10);
+            return String.Format("{0:D2}s:{1:D3}ms", seconds, ms);
         }
         
         public static DateTime CurTime =>  DateTime.Now; 
