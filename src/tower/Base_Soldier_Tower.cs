@@ -155,7 +155,7 @@ namespace tower
             for (int i = 0; i < posArr.Length; i++)
             {
                 // 以防新的一般塔的射程不在范围之内，这里筛选一下
-                if (VectorThing.DisLongerThan(flagPos, posArr[i], 100f)) return;
+                if (VectorThing.DisLongerThan(flagPos, posArr[i], 100f)) continue;
                 // One soldier is recreated for each soldier the old tower had, each at its old
                 // feet position.
                 var soldier = flag.AddSoldier(option: SoldierData);
