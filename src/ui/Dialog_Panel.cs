@@ -135,6 +135,11 @@ namespace ui
         void TypingText()
         {
             if (!isTyping) return;
+            if (currentClipIndex >= content.Length)
+            {
+                isTyping = false;
+                return;
+            }
             // Plays the typing sound once every typingInterval characters, not once per character.
             if (currentTyping % typingInterval == 0)
             {
@@ -188,7 +193,7 @@ namespace ui
                 return;
             }
 
-            if (currentClipIndex < content.Length - 1)
+            if (currentClipIndex < content.Length)
             {
                 isTyping = false;
                 // Starts one character back because TypeComplete left out the character at
