@@ -73,8 +73,8 @@ namespace ui
             detail.CurDamageableHandle.pDef.valueChange.AddListener(UpdatePDef);
             detail.CurDamageableHandle.mDef.valueChange.AddListener(UpdateMDef);
             detail.Enemy.enemyDamageable.AddUpdateHpBarEvent(HpBarUpdate);
-            // HideDetail never removes this before-die listener. Each call to SeDetail for the
-            // same enemy adds it again.
+            // HideDetail removes this before-die listener again, so it is held only while this
+            // enemy is shown.
             detail.Enemy.enemyDamageable.AddBeforeDieEvent(BeforeDie);
 
             var curHp = detail.curHp;
@@ -121,6 +121,7 @@ namespace ui
             detail.CurDamageableHandle.pDef.valueChange.RemoveListener(UpdatePDef);
             detail.CurDamageableHandle.mDef.valueChange.RemoveListener(UpdateMDef);
             detail.Enemy.enemyDamageable.RemoveUpdateHpBarEvent(HpBarUpdate);
+            detail.Enemy.enemyDamageable.RemoveBeforeDieEvent(BeforeDie);
             detail = null;
         }
 
