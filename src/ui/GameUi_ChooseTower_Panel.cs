@@ -286,11 +286,11 @@ namespace ui
             }
         }
         /// <summary>
-        /// Starts from 1, so cell 0 keeps whatever active state the tutorial gave it.
+        /// Reactivates every cell, whatever active state the tutorial gave it.
         /// </summary>
         public void SetNormalMode()
         {
-            for (int i = 1; i < cells.Count; i++)
+            for (int i = 0; i < cells.Count; i++)
             {
                 cells[i].obj.SetActive(true);
             }
