@@ -74,6 +74,7 @@ namespace ui
         /// </summary>
         void BgLoop()
         {
+            loopBg.DOKill();
             loopBg.anchoredPosition = new Vector2(0, 0);
             loopBg.DOAnchorPosX(-0 - 3840, rollTime,false).SetUpdate(true).SetEase(Ease.Linear).onComplete = BgLoop;
         }

@@ -55,6 +55,19 @@ namespace DG.Tweening
             return tween;
         }
 
+        /// <summary>Kills every live tween of the target; the number killed.</summary>
+        internal static int Kill(UnityEngine.Object target, bool complete)
+        {
+            int count = 0;
+            foreach (Tween t in tweens.ToArray())
+            {
+                if (!t.active || !ReferenceEquals(t.target, target)) continue;
+                t.Kill(complete);
+                count++;
+            }
+            return count;
+        }
+
         static void Update()
         {
             if (tweens.Count == 0) return;

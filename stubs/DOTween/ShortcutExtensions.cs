@@ -1,6 +1,6 @@
 // Stand-in for DOTween (DG.Tweening, DOTween.dll): the Transform shortcuts the game calls (move,
 // local move, one-axis moves, scale, rotation and a random position shake), each a tween whose
-// target is the transform.
+// target is the transform, and DOKill by target.
 using System;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
@@ -10,6 +10,14 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
+        /// <summary>
+        /// Kills the tweens whose target is this component (a shortcut's transform, graphic or group).
+        /// </summary>
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            return TweenManager.Kill(target, complete);
+        }
+
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             return Move(() => target.position, x => target.position = x, endValue, duration, snapping, target);
