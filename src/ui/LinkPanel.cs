@@ -85,6 +85,16 @@ public class LinkPanel : MonoBehaviour
             linkPanel.Setcontent(list[i]);
             linkPanels.Add(linkPanel);
         }
+        // Links are resolved again once every child has its LinkPanel.
+        foreach (LinkPanel panel in linkPanels)
+        {
+            if (panel.index == -1)
+            {
+                continue;
+            }
+            panel.GetPreviousPanel();
+            panel.GetNextPanel();
+        }
         return linkPanels;
     }
 }
