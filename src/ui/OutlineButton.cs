@@ -21,7 +21,7 @@ namespace ui
             RectTransform rect = outlineObj.AddComponent<RectTransform>();
             outline = outlineObj.AddComponent<UnityEngine.UI.Image>();
 
-            rect.SetParent(transform);
+            rect.SetParent(transform, false);
             // When a "NewTag" child exists, the outline is moved just before the newly appended
             // last child so the tag still draws on top of the outline.
             if (transform.Find("NewTag"))
