@@ -57,7 +57,7 @@ namespace ui
             char[] arr = message.ToCharArray();
             foreach (char c in arr)
             {
-                myFont.GetCharacterInfo(c, out characterInfo, tex.fontSize);
+                myFont.GetCharacterInfo(c, out characterInfo, tex.fontSize, tex.fontStyle);
                 totalLength += characterInfo.advance;
             }
 
