@@ -91,11 +91,11 @@ namespace ui
             }
             else if (titleText.preferredWidth >= contentText.preferredWidth)
             {
-                width = titleText.preferredWidth;
+                width = Mathf.Max(width, titleText.preferredWidth);
             }
             else
             {
-                width = contentText.preferredWidth > maxContentWidth ? maxContentWidth : contentText.preferredWidth;
+                width = Mathf.Max(width, contentText.preferredWidth > maxContentWidth ? maxContentWidth : contentText.preferredWidth);
             }
             contentTextRect.sizeDelta = new Vector2(width, contentText.preferredHeight);
             // The content's centre sits below the running height, which is why UpdateTitleSize
