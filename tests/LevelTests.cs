@@ -202,6 +202,11 @@ namespace Tests
             Play.Type("click LayerPanel/Middle/GameUi_LevelSettingPanel/Panel/Resume_Btn\nwait 1\n");
             Assert.InRange(Time.time - resumed, 0.95f, 1.1f);
 
+            // Opened, resumed and opened again at once, while its fade away still runs: the menu stays in sight.
+            Play.Type("click " + Hud + "SettingBtn\nclick LayerPanel/Middle/GameUi_LevelSettingPanel/Panel/Resume_Btn\nclick " + Hud + "SettingBtn\nwait 1\n");
+            Assert.Equal(1f, GameObject.Find("GameUi_LevelSettingPanel").GetComponent<CanvasGroup>().alpha);
+            Play.Type("click LayerPanel/Middle/GameUi_LevelSettingPanel/Panel/Resume_Btn\nwait 0.5\n");
+
             float fast = Time.time;
             string speed = Play.Type("click " + Hud + "Speed_2_Btn\nwait 1\nshow\n");
             Assert.InRange(Time.time - fast, 1.9f, 2.1f);

@@ -56,6 +56,7 @@ namespace ui
             OnShowAction();
             if (group != null)
             {
+                group.DOKill();
                 group.alpha = 1f;
             }
             if (blockImg != null)
