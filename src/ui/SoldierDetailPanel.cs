@@ -53,8 +53,8 @@ namespace ui
             HideDetail();
             this.detail = detail;
 
-            // The before-die listener is not removed in HideDetail, so reselecting the same
-            // soldier stacks it.
+            // HideDetail removes the before-die listener along with the others, so reselecting the
+            // same soldier does not stack it.
             detail.Soldier.soldierDamageable.AddBeforeDieEvent(BeforeDie);
             detail.Soldier.soldierDamageable.AddUpdateHpBarEvent(HpBarUpdate);
             detail.Soldier.soldierDamageable.pDef.valueChange.AddListener(UpdatePDef);
@@ -99,6 +99,7 @@ namespace ui
             detail.Soldier.soldierDamageable.mDef.valueChange.RemoveListener(UpdateMDef);
             detail.Soldier.meleeDamager.normalCauseDamager.Atk.valueChange.RemoveListener(UpdateAtk);
             detail.Soldier.soldierDamageable.RemoveUpdateHpBarEvent(HpBarUpdate);
+            detail.Soldier.soldierDamageable.RemoveBeforeDieEvent(BeforeDie);
             detail = null;
         }
 
