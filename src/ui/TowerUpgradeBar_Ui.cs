@@ -152,8 +152,8 @@ namespace ui
         }
         
         /// <summary>
-        /// Picks the left position for one or two buttons and jumps there at once without changing
-        /// isRight.
+        /// Picks the left position for one or two buttons and jumps there at once, marking the bar
+        /// as on the left.
         /// </summary>
         public void CheckIsOneOrTwo(bool isOne)
         {
@@ -163,6 +163,7 @@ namespace ui
                 LeftPos = TwoLeftPos;
             
             this.rectTransform.anchoredPosition = LeftPos;
+            isRight = false;
         }
     }
 }
