@@ -57,14 +57,20 @@ namespace ui
             if (texture == null)
                 return;
             // Step 1: 随机中心点
+            HashSet<Vector2> usedDirs = new HashSet<Vector2>();
             for (int i = 0; i < numCells; i++)
             {
                 // The integer Random.Range excludes its upper bound, so seeds always lie inside
-                // the texture. Two seeds can coincide, and then the higher-index fragment gets no
-                // pixels.
-                centers.Add(new Vector2Int(
-                    Random.Range(0, texture.width),
-                    Random.Range(0, texture.height)));
+                // the texture. A seed whose direction from the centre is already taken is drawn
+                // again, so every fragment has its own direction key.
+                Vector2Int seed;
+                do
+                {
+                    seed = new Vector2Int(
+                        Random.Range(0, texture.width),
+                        Random.Range(0, texture.height));
+                } while (!usedDirs.Add((seed - imageCenter).normalized));
+                centers.Add(seed);
             }
 
             // Step 2: 创建空白碎片图
