@@ -122,6 +122,7 @@ namespace hero
         {
             base.OnPopObj();
             skill_Hero_Fighter_1 = hero.skillManager.GetSkill(0) as Skill_Hero_Fighter_1;
+            meleeDamager.OnKillDamageable.RemoveListener(OnKillEnemy);
             meleeDamager.OnKillDamageable.AddListener(OnKillEnemy);
             hadSoldier = true;
         }
