@@ -55,9 +55,12 @@ namespace other
         [SerializeField] int stepTwoBloodCount = 2;
 
         Vector3 centerPos;
+
+        Vector3 circleScale;
         protected void Awake()
         {
             DeathLine.Init();
+            circleScale = circleSp.transform.localScale;
         }
 
         #region action
@@ -73,6 +76,7 @@ namespace other
             TimelineManager.Pause();
             bodySp.gameObject.SetActive(true);
             circleSp.gameObject.SetActive(false);
+            circleSp.transform.localScale = circleScale;
 
             // The character needs a child named "Body" with a SpriteRenderer, or this throws
             // NullReferenceException.
