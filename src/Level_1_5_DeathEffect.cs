@@ -35,6 +35,8 @@ public class Level_1_5_DeathEffect : MonoBehaviour, INormalPoolObj
 
     private Vector3 centerPos;
 
+    private Vector3 circleScale;
+
     [SerializeField]
     private int stepFirstExpCount = 10;
 
@@ -59,6 +61,7 @@ public class Level_1_5_DeathEffect : MonoBehaviour, INormalPoolObj
     protected void Awake()
     {
         DeathLine.Init();
+        circleScale = circleSp.transform.localScale;
     }
 
     /// <summary>
@@ -72,6 +75,7 @@ public class Level_1_5_DeathEffect : MonoBehaviour, INormalPoolObj
 
         bodySp.gameObject.SetActive(true);
         circleSp.gameObject.SetActive(false);
+        circleSp.transform.localScale = circleScale;
 
         // Read before circleSp is moved on the next lines, so the center stays in world space.
         centerPos = circleSp.transform.position;
