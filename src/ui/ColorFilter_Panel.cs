@@ -31,6 +31,7 @@ namespace ui
         public static void ShowMask(Color color, float time)
         {
             Instance.Show();
+            Instance.filterImage.DOKill();
             Instance.filterImage.color = new Color(color.r, color.g, color.b, 0);
             Instance.filterImage.DOFade(color.a, time);
         }
