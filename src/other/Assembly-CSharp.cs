@@ -336,10 +336,11 @@ public void Show(float speed,Vector3[] curvePoints,UnityAction OnComplete=null){
 }
 void MoveComplete(){
     gameObject.SetActive(false);
-    // onComplete is cleared after calling it so a later MoveComplete cannot fire the previous
-    // caller's callback.
-    onComplete?.Invoke();
+    // onComplete is taken and cleared before calling it, so a later MoveComplete cannot fire the
+    // previous caller's callback and a run started from it keeps its own.
+    var callback=onComplete;
     onComplete=null;
+    callback?.Invoke();
 }
 void OnBeTaunt(Damageable damageable){
     // Anything that taunts the train dies at once.
