@@ -97,11 +97,11 @@ namespace Enemy
         {
             //找到落脚点
             Vector3 startPos = FindPathHitPos();
-            this.LoopDelayExecute(state_1_Interval, (int) state_1_Count, (index) =>
+            this.LoopDelayExecute(state_1_Interval, state_1_Count, (index) =>
             {
                 // Waves count down from the far end: with state_1_Count 5 and distance 5, the
                 // first call hits at ±25 and the last at ±5.
-                int k = ((int) state_1_Count - index);
+                int k = state_1_Count - index;
                 // Each tick hits both directions along the path from the same foot point.
                 CauseDamage(startPos, k * state_1_distance ); 
                 CauseDamage(startPos, -k * state_1_distance );

@@ -68,7 +68,7 @@ namespace GridSystem
             
             // Size is worked out per axis. For example, CellSize 1.5, a 40×40 template and a 2×3
             // shape give 120×180.
-            var sizeAll = grid.CellSize * (Vector2)cellOri.sizeDelta * (Vector2)so.size;
+            var sizeAll = grid.CellSize * cellOri.sizeDelta * (Vector2)so.size;
             ((RectTransform)transform).sizeDelta = sizeAll;
             
             image.rectTransform.sizeDelta = sizeAll ;

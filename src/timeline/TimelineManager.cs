@@ -281,8 +281,7 @@ namespace timeline
                 //波币比例
                 CommonWaveBonusCount = (float)(fasterTime / waveDuration);
 
-                var timeDelta = fasterTime;
-                so.SingletonSo<data.GameSetting>.Instance.supportTalentTreeData.CheckTalent_1_1(timeDelta);
+                so.SingletonSo<data.GameSetting>.Instance.supportTalentTreeData.CheckTalent_1_1(fasterTime);
             }
             else
             {
@@ -315,7 +314,7 @@ namespace timeline
             // An early start jumps the timeline straight to the wave's start. This runs after the
             // bonus above has been worked out from the old time.
             currentDirectorTime = waveStartTime;
-            game.manager.CoinManager.Instance.AddWaveCoin((float)CommonWaveBonusCount);
+            game.manager.CoinManager.Instance.AddWaveCoin(CommonWaveBonusCount);
             
             BaseEvent<SceneEventCenter>.Instance.EventTrigger("HideFlag");
             game.Other.PathArrow.HideAll();

@@ -185,7 +185,7 @@ namespace ui
                 var path = pathLines[0];
 
                 //箭头方向调整
-                float degree = (float)GetAngle.Angle(path.pointList[1], path.pointList[0]);
+                float degree = GetAngle.Angle(path.pointList[1], path.pointList[0]);
 
                 arrow.rotation = Quaternion.Euler(0, 0, degree);
             }
