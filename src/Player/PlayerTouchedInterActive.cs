@@ -127,10 +127,10 @@ namespace Player
         {
             interactiveables.Sort((a, b) =>
             {
-                float ds = Vector2.Distance(PlayerController.Instance.CenterPos, a.interActiveTransform.position);
-                float dsa = Vector2.Distance(PlayerController.Instance.CenterPos, b.interActiveTransform.position);
+                float distanceA = Vector2.Distance(PlayerController.Instance.CenterPos, a.interActiveTransform.position);
+                float distanceB = Vector2.Distance(PlayerController.Instance.CenterPos, b.interActiveTransform.position);
 
-                return ds.CompareTo(dsa);
+                return distanceA.CompareTo(distanceB);
             });
 
             return interactiveables;

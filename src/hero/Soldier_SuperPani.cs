@@ -241,8 +241,8 @@ namespace hero
             }
             if (meleeDamager.Damageables.Count > 2)
             {
-                var enemy1 = meleeDamager.Damageables[2].go.FeetPos;
-                targetPosList.Add(enemy1);
+                var enemy2 = meleeDamager.Damageables[2].go.FeetPos;
+                targetPosList.Add(enemy2);
 
             }
         }

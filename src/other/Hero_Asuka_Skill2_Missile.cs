@@ -245,27 +245,27 @@ namespace other
         
         private void Attack()
         {
-            Damageable pl = FindEnemy();
+            Damageable enemy = FindEnemy();
 
-            if (pl == null)
+            if (enemy == null)
             {
                 return;
             }
             
-            Vector3 centerPos = pl.go.CenterPos;
+            Vector3 centerPos = enemy.go.CenterPos;
 
             // Stage picks the projectile: missile_1, missile_2, then missile_3.
             if (Stage == 0)
             {
-                BulletManager.Instance.ShotBullet<TargetBullet>(missile_1, shotPoint.position, centerPos, pl, missileDamager);
+                BulletManager.Instance.ShotBullet<TargetBullet>(missile_1, shotPoint.position, centerPos, enemy, missileDamager);
             }
             else if (Stage == 1)
             {
-                BulletManager.Instance.ShotBullet<TargetBullet>(missile_2, shotPoint.position, centerPos, pl, missileDamager);
+                BulletManager.Instance.ShotBullet<TargetBullet>(missile_2, shotPoint.position, centerPos, enemy, missileDamager);
             }
             else
             {
-                BulletManager.Instance.ShotBullet<TargetBullet>(missile_3, shotPoint.position, centerPos, pl, missileDamager);
+                BulletManager.Instance.ShotBullet<TargetBullet>(missile_3, shotPoint.position, centerPos, enemy, missileDamager);
             }
         }
         

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 namespace ui
 {
     /// <summary>
-    /// Cooldown overlay: the mask fill follows elapsed time, then a short white flash marks the
+    /// Cooldown overlay: the mask fill follows the time left, then a short white flash marks the
     /// end.
     /// </summary>
     public class TimeCountDown : MonoBehaviour
@@ -53,11 +53,11 @@ namespace ui
             image.fillAmount = 1;
         }
 
-        public void OnCd(float runTime, float targetTime)
+        public void OnCd(float leftTime, float targetTime)
         {
-            // The fill is the elapsed fraction, e.g. 3 of 12 seconds gives 0.25. A targetTime of 0
+            // The fill is the fraction left, e.g. 3 of 12 seconds gives 0.25. A targetTime of 0
             // gives infinity or NaN rather than an exception.
-            fillAmount = runTime /targetTime;
+            fillAmount = leftTime /targetTime;
         }
 
         public void QuitCd(float totalTime)
