@@ -154,8 +154,8 @@ namespace ui
         }
         public void PanelShow()
         {
-            // This adds the offset to the original y instead of returning to it, so it only lands
-            // at rest after PanelHide; from rest it moves 200 up.
+            // The portrait waits below the screen at its original y; showing raises it 200 above
+            // that, into sight, and PanelHide drops it 200 below.
             hero.DOAnchorPosY(oriTitlePos.y + offset.y, 0.5f);
             // Only Hero_Fairy brings the skill panel back on show.
             if (BaseHero.Hero is Hero_Fairy)

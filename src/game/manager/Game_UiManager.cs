@@ -359,7 +359,7 @@ namespace game.manager
 
                 // Selected options grow to 1.1 times their size over 0.2 s; the animator runs only
                 // while selected.
-                Vector3 scale = isChoose ? Vector3.one * 1.1f : Vector3.one;
+                Vector3 scale = isChoose ? StaticValue.BtnEnterSize : StaticValue.BtnExitSize;
                 rectTransform.DOScale(scale,0.2f);
             
                 animator.enabled = isChoose;
