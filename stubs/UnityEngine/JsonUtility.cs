@@ -85,7 +85,7 @@ namespace UnityEngine
         public static string ToJson(object obj, bool prettyPrint)
         {
             if (obj == null) return "";
-            if (obj is Object o)
+            if (obj is Object)
             {
                 // The object itself is written field by field, not as a reference.
                 SerializedFields.BeforeSerialize(obj);

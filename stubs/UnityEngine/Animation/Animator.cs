@@ -317,7 +317,7 @@ namespace UnityEngine
         }
 
         /// <summary>A time in microseconds, so that the frames' summed float steps still reach 1.0 exactly.</summary>
-        internal static long Q(double seconds) => (long)Math.Round(seconds * 1e6);
+        internal static long Microseconds(double seconds) => (long)Math.Round(seconds * 1e6);
 
         /// <summary>Sends the clip events whose time lies in (from, to], or [from, to] on the state's first update.</summary>
         void SendEvents(RuntimeAnimatorController.State state, float from, float to, bool inclusive)
@@ -334,7 +334,7 @@ namespace UnityEngine
                 for (int k = firstLoop; k <= lastLoop; k++)
                 {
                     float t = k * length + at;
-                    if ((Q(t) > Q(from) || (inclusive && Q(t) == Q(from))) && Q(t) <= Q(to)) due.Add(new KeyValuePair<float, RuntimeAnimatorController.EventData>(t, e));
+                    if ((Microseconds(t) > Microseconds(from) || (inclusive && Microseconds(t) == Microseconds(from))) && Microseconds(t) <= Microseconds(to)) due.Add(new KeyValuePair<float, RuntimeAnimatorController.EventData>(t, e));
                 }
             }
             due.Sort((x, y) => x.Key.CompareTo(y.Key));

@@ -159,7 +159,7 @@ namespace UnityEngine
                 if (!fromAny && (current == null || t.from != current.name)) continue;
                 bool hasConditions = t.conditions != null && t.conditions.Count > 0;
                 float exit = ExitTime(t.exitTime, hasConditions);
-                if (exit >= 0 && (current == null || Animator.Q(normalizedTime) < Animator.Q(exit))) continue;
+                if (exit >= 0 && (current == null || Animator.Microseconds(normalizedTime) < Animator.Microseconds(exit))) continue;
                 if (fromAny && current != null && current.name == t.to && (!hasConditions || t.conditions.TrueForAll(c => c.trigger == null))) continue;
                 var triggers = new List<string>();
                 bool ok = true;

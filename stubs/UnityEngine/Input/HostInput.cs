@@ -27,7 +27,7 @@ namespace UnityEngine
 
         static void SetButton(string controlPath, bool pressed)
         {
-            InputFrame.Touch();
+            InputFrame.EnsureHooked();
             InputDevice device = null;
             InputControl control = null;
             if (InputDevices.SplitPath(controlPath, out string layout, out string local))
@@ -47,7 +47,7 @@ namespace UnityEngine
         /// <summary>Moves the pointer to a world point: the screen point is Camera.main's view of it, else (x, y).</summary>
         public static void MoveMouse(float worldX, float worldY)
         {
-            InputFrame.Touch();
+            InputFrame.EnsureHooked();
             var world = new Vector3(worldX, worldY, 0f);
             Camera cam = Camera.main;
             Vector3 screen = cam != null ? cam.WorldToScreenPoint(world) : world;
@@ -73,7 +73,7 @@ namespace UnityEngine
         /// </summary>
         public static bool Click(string hierarchyPath)
         {
-            InputFrame.Touch();
+            InputFrame.EnsureHooked();
             GameObject target = FindActive(hierarchyPath);
             if (target == null) return false;
             if (EventSystem.current == null) new GameObject("EventSystem").AddComponent<EventSystem>();

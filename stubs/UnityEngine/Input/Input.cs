@@ -32,7 +32,7 @@ namespace UnityEngine
         /// <summary>Holds or lets go of a key (or mouse or joystick button); a change marks the next frame's down/up.</summary>
         internal static void SetKey(KeyCode key, bool down)
         {
-            InputFrame.Touch();
+            InputFrame.EnsureHooked();
             if (key == KeyCode.None) return;
             if (down ? !held.Add(key) : !held.Remove(key)) return;
             if (!edges.TryGetValue(key, out FrameEdges e)) edges[key] = e = new FrameEdges();

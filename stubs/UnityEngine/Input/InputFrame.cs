@@ -59,7 +59,7 @@ namespace UnityEngine
         }
 
         /// <summary>Makes sure the frame hooks are in place.</summary>
-        internal static void Touch()
+        internal static void EnsureHooked()
         {
         }
 

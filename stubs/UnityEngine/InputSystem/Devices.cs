@@ -214,7 +214,7 @@ namespace UnityEngine.InputSystem
         /// <summary>The device a binding-path layout names, connecting the gamepad when asked for it.</summary>
         internal static InputDevice ForLayout(string layout)
         {
-            InputFrame.Touch();
+            InputFrame.EnsureHooked();
             switch (layout.ToLowerInvariant())
             {
                 case "mouse":

@@ -127,7 +127,7 @@ namespace UnityEngine.InputSystem
 
         public void Enable()
         {
-            InputFrame.Touch();
+            InputFrame.EnsureHooked();
             if (m_Enabled) return;
             m_Enabled = true;
             m_Phase = InputActionPhase.Waiting;

@@ -71,7 +71,7 @@ namespace UnityEngine.InputSystem
 
             public RebindingOperation Start()
             {
-                InputFrame.Touch();
+                InputFrame.EnsureHooked();
                 if (started) return this;
                 started = true;
                 completed = canceled = false;

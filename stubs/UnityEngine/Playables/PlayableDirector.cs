@@ -171,7 +171,7 @@ namespace UnityEngine.Playables
             if (justStarted) justStarted = false;
             else currentTime += dt;
             double length = m_PlayableAsset is TimelineAsset timeline ? timeline.Length : 0;
-            if (Animator.Q(currentTime) >= Animator.Q(length))
+            if (Animator.Microseconds(currentTime) >= Animator.Microseconds(length))
             {
                 switch (extrapolationMode)
                 {
@@ -205,7 +205,7 @@ namespace UnityEngine.Playables
                 if (playState != PlayState.Playing || graph == null || currentTime != now) return;
                 PlayableBehaviour behaviour = run.playable.node?.behaviour;
                 if (behaviour == null) continue;
-                bool inside = Animator.Q(now) >= Animator.Q(run.clip.start) && Animator.Q(now) < Animator.Q(run.clip.end);
+                bool inside = Animator.Microseconds(now) >= Animator.Microseconds(run.clip.start) && Animator.Microseconds(now) < Animator.Microseconds(run.clip.end);
                 run.playable.node.time = Math.Max(0, now - run.clip.start);
                 if (inside && !run.playing)
                 {
@@ -227,7 +227,7 @@ namespace UnityEngine.Playables
             {
                 if (track.muted) continue;
                 foreach (IMarker m in track.markers)
-                    if (m is INotification && Animator.Q(m.time) > Animator.Q(from) && Animator.Q(m.time) <= Animator.Q(now)) due.Add(m);
+                    if (m is INotification && Animator.Microseconds(m.time) > Animator.Microseconds(from) && Animator.Microseconds(m.time) <= Animator.Microseconds(now)) due.Add(m);
             }
             due.Sort((a, b) => a.time.CompareTo(b.time));
             var origin = new Playable(new PlayableNode { time = now });

@@ -12,7 +12,7 @@ namespace UnityEngine.InputSystem.UI
 
         void OnEnable()
         {
-            InputFrame.Touch();
+            InputFrame.EnsureHooked();
             if (m_VirtualMouse != null) return;
             m_VirtualMouse = new Mouse("VirtualMouse");
             InputDevices.all.Add(m_VirtualMouse);
