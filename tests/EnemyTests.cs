@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The enemies of map 2's levels (J10) and the rules they rest on, from the player's typed input.</summary>
+    /// <summary>The enemies of map 2's levels and the rules they rest on, from the player's typed input.</summary>
     public class EnemyTests
     {
         /// <summary>A slot whose player has passed every level before map 2's, and those of map 2 up to the one before level.</summary>

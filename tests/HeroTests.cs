@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The hero (J16), the player character (J17) and inspecting a unit (J18) in level 1-1, from the player's typed input.</summary>
+    /// <summary>The hero, the player character and inspecting a unit in level 1-1, from the player's typed input.</summary>
     public class HeroTests
     {
         /// <summary>A slot past the tutorial, so 1-1 is open; with levels, the skill levels of hero's three skills.</summary>
@@ -44,8 +44,7 @@ namespace Tests
         /// <summary>The lines of the object named name and of what it holds.</summary>
         static string Part(string shown, string name)
         {
-            Match m = Regex.Match(shown, "^( *)" + Regex.Escape(name) + " .*\\n(\\1 .*\\n)*", RegexOptions.Multiline);
-            return m.Value;
+            return Regex.Match(shown, "^( *)" + Regex.Escape(name) + " .*\\n(\\1 .*\\n)*", RegexOptions.Multiline).Value;
         }
 
         [Fact]

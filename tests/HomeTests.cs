@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The home systems and tools (J30 to J32): the package, the languages, the developer's hotkeys and play time.</summary>
+    /// <summary>The home systems and tools: the package, the languages, the developer's hotkeys and play time.</summary>
     public class HomeTests
     {
         /// <summary>A slot past the tutorial (0-1), with the developer's hotkeys on or off.</summary>
@@ -83,12 +83,12 @@ namespace Tests
 
         const string UnlockAll = "press <Keyboard>/leftShift\npress <Keyboard>/0\nwait 0.1\nrelease <Keyboard>/0\nrelease <Keyboard>/leftShift\n";
 
-        const string BackToMap = "click LayerPanel/Buttom/LevelMapUi_WorldMap_Panel/SettingBtn\nclick LayerPanel/Middle/HomeUi_SettingPanel/Panel/BackToMenu_Btn\nwait 4\n";
+        const string BackToTitle = "click LayerPanel/Buttom/LevelMapUi_WorldMap_Panel/SettingBtn\nclick LayerPanel/Middle/HomeUi_SettingPanel/Panel/BackToMenu_Btn\nwait 4\n";
 
         static void EditorOn()
         {
             Play.Start();
-            Play.Type(ToMap + UnlockAll + BackToMap + ToMap);
+            Play.Type(ToMap + UnlockAll + BackToTitle + ToMap);
             Assert.True(LocalLevelThing.LocalLevelDataDic.Get("New_Level_5-3").IsPassed);
             // Every city open: none shows its lock.
             Assert.DoesNotContain("Lock (0, 0) sprite Lock", Play.Type("show\n"));
@@ -102,7 +102,7 @@ namespace Tests
 
             // Some 35 s played, 15 of them in level 1-1: the slot shows the time on the title.
             string saves = Play.Type(ToLevel + "wait 15\nclick LayerPanel/StaticUi/GameUi_GameDataPanel/SettingBtn\nclick LayerPanel/Middle/GameUi_LevelSettingPanel/Panel/BackToMenu_Btn\nwait 4\n"
-                + BackToMap + "click LayerPanel/Middle/MainPanel/StartBtn\nshow\n");
+                + BackToTitle + "click LayerPanel/Middle/MainPanel/StartBtn\nshow\n");
             int seconds = int.Parse(Regex.Match(saves, "TimeText \\(0, 0\\) text \"(\\d+)s\"").Groups[1].Value);
             Assert.InRange(seconds, 28, 40);
         }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The level map (J6) and the illustrated book (J7), from the player's typed input.</summary>
+    /// <summary>The level map and the illustrated book, from the player's typed input.</summary>
     public class LevelMapTests
     {
         const string Map = "LayerPanel/Buttom/LevelMapUi_WorldMap_Panel/";

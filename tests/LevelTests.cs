@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Playing level 1-1 (J8, J9, J11, J19), from the player's typed input.</summary>
+    /// <summary>Playing level 1-1, from the player's typed input.</summary>
     public class LevelTests
     {
         const string Hud = "LayerPanel/StaticUi/GameUi_GameDataPanel/";

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Map 1 (J25): the tutorial, the challenges and the 1-5 boss, from the player's typed input.</summary>
+    /// <summary>Map 1: the tutorial, the challenges and the 1-5 boss, from the player's typed input.</summary>
     public class Map1Tests
     {
         /// <summary>A slot with the levels before this one passed and the developer's hotkeys on.</summary>

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Map 2's levels, props, trains and boss (J26) and the rules they rest on, from the player's typed input.</summary>
+    /// <summary>Map 2's levels, props, trains and boss and the rules they rest on, from the player's typed input.</summary>
     public class Map2Tests
     {
         /// <summary>A slot whose player has passed every level before 2-5, with the developer's hotkeys on.</summary>

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Map 3 (J27): its map skills, the 3-5 egg boss and its challenge, from the player's typed input, and the rules they rest on.</summary>
+    /// <summary>Map 3: its map skills, the 3-5 egg boss and its challenge, from the player's typed input, and the rules they rest on.</summary>
     public class Map3Tests
     {
         /// <summary>A slot whose player has passed every level before the given one of map 3, with the developer's hotkeys on.</summary>

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The levels of map 4 (J28) and the rules they rest on, from the player's typed input.</summary>
+    /// <summary>The levels of map 4 and the rules they rest on, from the player's typed input.</summary>
     public class Map4Tests
     {
         /// <summary>A slot whose player has passed maps 0 to 3 and map 4 up to the one before level; with editor, the developer's hotkeys.</summary>
@@ -54,7 +54,7 @@ namespace Tests
         static BaseEnemy Enemy(string name) => EnemyManager.Instance.enemyList.FirstOrDefault(e => e.data.Name == name);
 
         [Fact]
-        public void J28_level_4_1_from_the_map_two_mushrooms_picked_brewed_and_drunk_and_the_level_won()
+        public void Level_4_1_from_the_map_two_mushrooms_picked_brewed_and_drunk_and_the_level_won()
         {
             Fresh.Run(Level41, Opened("4-1"));
         }
@@ -265,7 +265,7 @@ namespace Tests
         static void Titans()
         {
             Play.Start();
-            var big = (System.Func<BigMushroomState>)(() => Level_4_4_BigMushroom.Instance.CurState);
+            var big = () => Level_4_4_BigMushroom.Instance.CurState;
             // The boss mushroom's shot in the second wave puts the big mushroom to sleep; the player walks over and slaps it.
             Play.Type(Enter("4-4") + Hotkey("6") + "wait 6\n" + FirstFlag + "wait 12\nclick WaveFlag_Panel/WaveFlag(Clone)\n");
             Until(() => big() == BigMushroomState.Dream);

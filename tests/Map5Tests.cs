@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Map 5 (J29): its levels, shadows and light, the witches and Placia, from the player's typed input.</summary>
+    /// <summary>Map 5: its levels, shadows and light, the witches and Placia, from the player's typed input.</summary>
     public class Map5Tests
     {
         /// <summary>A slot whose player has passed every level up to map 5 and those given; with the developer's settings (hotkeys) when editor.</summary>

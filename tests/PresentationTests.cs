@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>What talks to the player around the play (J20 to J24): dialogues, pop-ups, camera, cursor and tooltips, sound.</summary>
+    /// <summary>What talks to the player around the play: dialogues, pop-ups, camera, cursor and tooltips, sound.</summary>
     public class PresentationTests
     {
         static readonly string[] Levels = new[] { "0-1" }.Concat(Enumerable.Range(1, 5).SelectMany(m => Enumerable.Range(1, 5).Select(i => m + "-" + i))).ToArray();

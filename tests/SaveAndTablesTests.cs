@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The data layer (J31): the config tables.</summary>
+    /// <summary>The data layer: the config tables.</summary>
     public class SaveAndTablesTests
     {
         [Fact]
@@ -40,10 +40,10 @@ namespace Tests
         {
             Play.Start();
             string hero = UnityEngine.Resources.Load<UnityEngine.TextAsset>("Json/LubanGenerate/hero_parameter_json").text;
-            var row = Newtonsoft.Json.Linq.JArray.Parse(hero);
-            var mistyped = (Newtonsoft.Json.Linq.JArray)row.DeepClone();
+            var rows = Newtonsoft.Json.Linq.JArray.Parse(hero);
+            var mistyped = (Newtonsoft.Json.Linq.JArray)rows.DeepClone();
             mistyped[0]["id"] = "one";
-            var missing = (Newtonsoft.Json.Linq.JArray)row.DeepClone();
+            var missing = (Newtonsoft.Json.Linq.JArray)rows.DeepClone();
             ((Newtonsoft.Json.Linq.JObject)missing[0]).Remove("name");
             foreach (var bad in new[] { mistyped, missing })
             {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The shared layer every job stands on: events, the scene change, pools, the animator state
+    /// The shared layer the rest of the game stands on: events, the scene change, pools, the animator state
     /// machine and delayed calls, each through the objects the started game holds.
     /// </summary>
     public class SharedLayerTests

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The start and the title screen (J1-J5): each job from the player's typed input.</summary>
+    /// <summary>The start and the title screen, from the player's typed input.</summary>
     public class TitleScreenTests
     {
         const string Main = "LayerPanel/Middle/MainPanel/";

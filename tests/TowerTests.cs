@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The towers of level 1-1 (J12 to J15) from the player's typed input, and the rules they rest on.</summary>
+    /// <summary>The towers of level 1-1 from the player's typed input, and the rules they rest on.</summary>
     public class TowerTests
     {
         /// <summary>A slot past the tutorial (0-1) with the developer's hotkeys on; passed 1-1 too when given its tower record.</summary>
