@@ -206,7 +206,7 @@ namespace skill
         private void DropBomb(Vector3 randomPos, bool toRight = false)
         {
             BulletManager.Instance.DropGravityBullet(bulletData, randomPos, toRight, tHero.soldier.meleeDamager,
-                skillCauseDamager);
+                skillCauseDamager, (bullet, damageable) => OnHit(damageable));
         }
 
         private void OnHit(Damageable damageable)
