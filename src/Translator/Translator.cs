@@ -94,8 +94,8 @@ namespace Translator{
 		}
 
 		/// <summary>
-		/// Both Chinese variants need region codes. Every other language sends its enum name as the
-		/// code.
+		/// Both Chinese variants need region codes and Spanish is es. Every other language sends its
+		/// enum name as the code.
 		/// </summary>
 		private static string LangToStr(Language lang)
 		{
@@ -103,6 +103,7 @@ namespace Translator{
 			{
 				case Language.cn: return "zh-cn";
 				case Language.tw: return "zh-tw";
+				case Language.sp: return "es";
 			}
 
 			return lang.ToString();
